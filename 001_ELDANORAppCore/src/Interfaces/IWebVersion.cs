@@ -1,0 +1,13 @@
+using System;
+using ELDANOR.Data.Models.Update;
+
+namespace ELDANOR.App.Core.Interfaces
+{
+    /// <summary>
+    /// Compares the frontend version with a date and build number; buildNumber defaults to 1.
+    /// </summary>
+    public interface IWebVersion
+    {
+        bool GreaterEldanorFrontendVersion(DateTime versionDate, int buildNumber = 1);
+    }
+}

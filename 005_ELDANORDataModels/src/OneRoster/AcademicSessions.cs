@@ -1,0 +1,9 @@
+namespace ELDANOR.Data.Models.OneRoster
+{
+    /// <summary>
+    /// An internal placeholder type with no members.
+    /// </summary>
+    class AcademicSessions
+    {
+    }
+}
