@@ -101,5 +101,13 @@ namespace ELDANOR
         NoOwner = 45,
         ///<summary>At least one member could not be added to team</summary>
         TeamNotAdded = 46,
+        ///<summary>The request was accepted</summary>
+        Accepted = 47,
+        ///<summary>The reply had no content</summary>
+        WarningNoContent = 48,
+        ///<summary>The server is down for maintenance</summary>
+        ServerDownForMaintenance = 49,
+        ///<summary>The device has no NFC</summary>
+        NFCNotSupported = 50,
     }
 }

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using ELDANOR.Common.App;
+using static ELDANOR.Common.App;
 
 namespace ELDANOR.Data.Models
 {

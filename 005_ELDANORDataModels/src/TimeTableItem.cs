@@ -11,7 +11,7 @@ namespace ELDANOR.Data.Models
             /// <summary>
             /// Defaults to Danish when no language is given.
             /// </summary>
-            public LanguageTypes LanguageID { get; set; } = LanguageTypes.Danish;
+            public LanguageTypes LanguageID { get; set; } = LanguageTypes.da_DK;
             public bool SetCategory { get; set; }
             /// <summary>
             /// Color holds a category name, not a color value; "(No category)" marks an item

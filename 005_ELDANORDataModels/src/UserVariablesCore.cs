@@ -33,7 +33,7 @@ namespace ELDANOR.Data.Models
         /// <summary>
         /// Danish unless the login sets another language.
         /// </summary>
-        public LanguageTypes LanguageID { get; set; } = LanguageTypes.Danish;
+        public LanguageTypes LanguageID { get; set; } = LanguageTypes.da_DK;
         public bool KioskSSNClearText { get; set; } = true;
 
         public bool EnablePictures { get; set; }

@@ -93,7 +93,9 @@ namespace ELDANOR.Common
             [AllowedLicenseType(LicenseTypes.Absence)]
             [AllowedUserTypes(UserTypes.Student)]
             [Description("QR Attendance")]
-            QrAttendance = 18
+            QrAttendance = 18,
+            [Description("Feedback")]
+            Feedback = 19
         }
 
         public enum AbsencePage
@@ -130,7 +132,11 @@ namespace ELDANOR.Common
             [Description("Period")]
             Period = 3,
             [Description("Type")]
-            Type = 4
+            Type = 4,
+            [Description("All")]
+            ALL = 5,
+            [Description("Tab view")]
+            TabView = 6
         }
     }
 }

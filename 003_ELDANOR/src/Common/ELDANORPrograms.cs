@@ -118,5 +118,8 @@ namespace ELDANOR.Common
         [Description("Export to esas")]
         esas,
 
+        ELDANOR_AP_2011,
+        ELDANOR_AP_2014,
+
     }
 }

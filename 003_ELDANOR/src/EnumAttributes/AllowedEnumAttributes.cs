@@ -15,7 +15,7 @@ namespace ELDANOR.EnumAttributes
 
         public ELDANORPrograms[] EldanorProgram { get; private set; }
 
-        public AllowedELDANORProgramsAttribute(ELDANORPrograms[] eldanorProgram)
+        public AllowedELDANORProgramsAttribute(params ELDANORPrograms[] eldanorProgram)
         {
             EldanorProgram = eldanorProgram;
         }
@@ -30,7 +30,7 @@ namespace ELDANOR.EnumAttributes
 
         public LicenseTypes[] LicenseType { get; private set; }
 
-        public AllowedLicenseTypeAttribute(LicenseTypes[] licenseType)
+        public AllowedLicenseTypeAttribute(params LicenseTypes[] licenseType)
         {
             LicenseType = licenseType;
         }
@@ -45,7 +45,7 @@ namespace ELDANOR.EnumAttributes
 
         public UserTypes[] UserTypes { get; private set; }
 
-        public AllowedUserTypesAttribute(UserTypes[] UserTypes)
+        public AllowedUserTypesAttribute(params UserTypes[] UserTypes)
         {
             this.UserTypes = UserTypes;
         }

@@ -1,4 +1,3 @@
-using ELDANOR.Data.Api.Common;
 
 namespace ELDANOR.Data.Api.API
 {

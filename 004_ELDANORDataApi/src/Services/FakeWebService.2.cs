@@ -5,13 +5,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 
-using ELDANOR.Common.App;
-using ELDANOR.Data.Api.Extensions;
+using static ELDANOR.Common.App;
 using ELDANOR.Data.Api.Interfaces;
 using ELDANOR.Data.Api.Transactions;
 using ELDANOR.Data.Models;
 using ELDANOR.Data.Models.App;
-using ELDANOR.Data.Models.LessonHomework;
 using ELDANOR.Data.Models.Settings;
 
 namespace ELDANOR.Data.Api.Services
@@ -196,7 +194,7 @@ namespace ELDANOR.Data.Api.Services
                 {
                     MenuType.Homework,
                     MenuType.News,
-                    MenuType.YourInfo,
+                    MenuType.UserInformation,
                     MenuType.Grades,
                     MenuType.Timetable
                 },

@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using ELDANOR.Data.Api.Interfaces;
 using ELDANOR.Data.Api.Transactions;
 using ELDANOR.Data.Models;
-using ELDANOR.Data.Models.Results;
 
 namespace ELDANOR.Data.Api.Services
 {
@@ -133,7 +132,7 @@ namespace ELDANOR.Data.Api.Services
             {
                 // Built directly rather than through WebService.WebserviceResult so the serialized
                 // ErrorCode becomes the JSON payload.
-                return Task.FromResult(new EldanorJsonResponse(ELDANORExceptionCode.None, HttpStatusCode.OK, 
+                return Task.FromResult(new EldanorJsonResponse(ELDANORExceptionCode.Success, HttpStatusCode.OK, 
                     Newtonsoft.Json.JsonConvert.SerializeObject(data)));
             });
         }
@@ -175,7 +174,7 @@ namespace ELDANOR.Data.Api.Services
                 new Models.Vouchers.VoucherItem() {
                     VoucherStartDate = new DateTime(2019, 9, 3), VoucherEndDate = new DateTime(2019, 11, 14), SliId = 123, EducationType = "DU", Education = "1", Module = "Mo", ModuleNumber = 5, VoucherNumber = 5 }
             };
-            return new EldanorJsonResponse(Models.ELDANORExceptionCode.None, HttpStatusCode.OK, Newtonsoft.Json.JsonConvert.SerializeObject(list));
+            return new EldanorJsonResponse(ELDANORExceptionCode.Success, HttpStatusCode.OK, Newtonsoft.Json.JsonConvert.SerializeObject(list));
         }
 
         public Task<EldanorJsonResponse> GetActiveAlerts()
@@ -189,7 +188,7 @@ namespace ELDANOR.Data.Api.Services
         /// </summary>
         public async Task<EldanorJsonResponse> GetStudentCard()
         {
-            return new EldanorJsonResponse(Models.ELDANORExceptionCode.NFCNotSupported,
+            return new EldanorJsonResponse(ELDANORExceptionCode.NFCNotSupported,
                 HttpStatusCode.NotFound,
                 string.Empty);
         }
@@ -197,6 +196,21 @@ namespace ELDANOR.Data.Api.Services
         public Task<EldanorJsonResponse> GetEmployeeCard()
         {
             throw new NotImplementedException();
+        }
+
+        public async Task<EldanorJsonResponse> GetHomework(string language)
+        {
+            return WebService.WebserviceResult(Newtonsoft.Json.JsonConvert.SerializeObject(await new API.Fakes.FakeHomeworkApi().GetHomework(language)));
+        }
+
+        public Task<EldanorJsonResponse> GetTimetableSettings()
+        {
+            return Wait(500, () => Task.FromResult(WebService.WebserviceResult(Newtonsoft.Json.JsonConvert.SerializeObject(new TimetableSettings()))));
+        }
+
+        public async Task<EldanorJsonResponse> GetTimetable(string language)
+        {
+            return WebService.WebserviceResult(Newtonsoft.Json.JsonConvert.SerializeObject(await new API.Fakes.FakeTimetableApi().GetTimetable(language)));
         }
     }
 }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Net;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
-using ELDANOR.Common.App;
+using static ELDANOR.Common.App;
 using ELDANOR.Data.Api.Interfaces;
 using ELDANOR.Data.Api.Transactions;
 using ELDANOR.Data.Models;
@@ -12,7 +12,7 @@ using ELDANOR.Data.Models.Absence;
 namespace ELDANOR.Data.Api.Services
 {
 
-	public class FakeWebService : IWebService
+	public partial class FakeWebService : IWebService
 	{
 		/// <summary>
 		/// Waits for the delay before op is even called, so each reply arrives after at least
@@ -58,7 +58,7 @@ namespace ELDANOR.Data.Api.Services
 					// An empty string is used here rather than null, so the serialized JSON
 					// carries "" for this field.
 					AbsenceReason="",
-					AbsenceStatus=AbsenceStatus.None,
+					AbsenceStatus=0,
 					Activity="Activity",
 					ActivityDescription="Activity description",
 					ActivityShortDescription="Short description",
@@ -87,7 +87,7 @@ namespace ELDANOR.Data.Api.Services
 			// A single entry, so callers that list users for a lesson get exactly one row whatever
 			// timetableId and timetableAdminServerId are passed.
 			AbsenceItem[] payload = new[] {
-				new AbsenceItem("sli_id", "Too late", AbsenceReasonVerificationStatus.NotVerified) };
+				new AbsenceItem("sli_id", "Too late", 0) };
 			return Wait(500, () => Task.FromResult(WebService.WebserviceResult(JsonConvert.SerializeObject(payload), HttpStatusCode.OK,
 				1)));
 		}
@@ -119,9 +119,9 @@ namespace ELDANOR.Data.Api.Services
 		public Task<EldanorJsonResponse> CreateAbsenceReason(IEnumerable<TimetableItem> timetableItems)
 		{
 			// This reply is built with the EldanorJsonResponse constructor directly, using
-			// ELDANORExceptionCode.None, rather than through WebService.WebserviceResult like the
+			// ELDANORExceptionCode.Success, rather than through WebService.WebserviceResult like the
 			// others.
-			return Wait(500, () => Task.FromResult(new EldanorJsonResponse(ELDANORExceptionCode.None, HttpStatusCode.OK,
+			return Wait(500, () => Task.FromResult(new EldanorJsonResponse(ELDANORExceptionCode.Success, HttpStatusCode.OK,
 				string.Empty, 1)));
 		}
 

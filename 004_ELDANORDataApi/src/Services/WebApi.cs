@@ -11,6 +11,7 @@ using System.Threading.Tasks;
 using ELDANOR.Data.Api.Interfaces;
 using ELDANOR.Data.Api.Resources;
 using ELDANOR.Data.Api.Transactions;
+using WebResponse = ELDANOR.Data.Api.Transactions.WebResponse;
 
 [assembly: InternalsVisibleTo("ELDANOR.TestLib")]
 namespace ELDANOR.Data.Api.Services

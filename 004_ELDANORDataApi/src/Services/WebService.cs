@@ -17,7 +17,7 @@ namespace ELDANOR.Data.Api.Services
     using System.Runtime.CompilerServices;
     using System.Threading.Tasks;
     using Transactions;
-    using Transactions.Controllers;
+    using static Transactions.Controllers;
 
     public class WebService : IWebService
     {
@@ -519,7 +519,7 @@ namespace ELDANOR.Data.Api.Services
             // successes are stored.
             var response = await this.FetchFromCacheOrExecute("Settings_Password.JSON", () => this.RunApiRequest(request));
 
-            // IsSuccessful counts NoError, Created and Accepted as success, so a WarningNoContent
+            // IsSuccessful counts Success, SuccessCreated and Accepted as success, so a WarningNoContent
             // reply also triggers the second attempt.
             if (!IsSuccessful(response.StatusCode))
             {
@@ -863,7 +863,7 @@ namespace ELDANOR.Data.Api.Services
                         // No handler for this version.
                         if (handler == null)
                         {
-                            return new EldanorJsonResponse(ELDANORExceptionCode.HttpVersionNotSupported, HttpStatusCode.HttpVersionNotSupported, $"No handler for version {res.Version}");
+                            return new EldanorJsonResponse(ELDANORExceptionCode.VersionNotSupported, HttpStatusCode.HttpVersionNotSupported, $"No handler for version {res.Version}");
                         }
 
                         // This branch sits inside a case that only matches success codes,
@@ -985,7 +985,7 @@ namespace ELDANOR.Data.Api.Services
         /// ServiceUnavailable shares the NotFound code. A null result throws at the Length checks
         /// for OK and the default branch.
         /// </summary>
-        public static EldanorJsonResponse WebserviceResult(string result, HttpStatusCode httpStatusCode, int version)
+        public static EldanorJsonResponse WebserviceResult(string result, HttpStatusCode httpStatusCode = HttpStatusCode.OK, int version = 1)
         {
             switch (httpStatusCode)
             {
@@ -997,25 +997,25 @@ namespace ELDANOR.Data.Api.Services
                 case HttpStatusCode.ServiceUnavailable:
                     return new EldanorJsonResponse(ELDANORExceptionCode.NotFound, httpStatusCode, result, version);
                 case HttpStatusCode.InternalServerError:
-                    return new EldanorJsonResponse(ELDANORExceptionCode.InternalServerError, httpStatusCode, result, version);
+                    return new EldanorJsonResponse(ELDANORExceptionCode.ServerError, httpStatusCode, result, version);
                 case HttpStatusCode.BadRequest:
                     // BadRequest takes its code from the JSON body; a body that fails to parse
-                    // yields GenericError.
+                    // yields UnexpectedError.
                     return new EldanorJsonResponse(GetErrorCode(result), httpStatusCode, result, version);
                 case HttpStatusCode.NoContent:
                     return new EldanorJsonResponse(ELDANORExceptionCode.WarningNoContent, httpStatusCode, result, version);
                 case HttpStatusCode.Created:
-                    return new EldanorJsonResponse(ELDANORExceptionCode.Created, httpStatusCode, result, version);
+                    return new EldanorJsonResponse(ELDANORExceptionCode.SuccessCreated, httpStatusCode, result, version);
                 case HttpStatusCode.RequestTimeout:
                     return new EldanorJsonResponse(ELDANORExceptionCode.Timeout, httpStatusCode, result, version);
                 case HttpStatusCode.HttpVersionNotSupported:
-                    return new EldanorJsonResponse(ELDANORExceptionCode.HttpVersionNotSupported, httpStatusCode, result, version);
+                    return new EldanorJsonResponse(ELDANORExceptionCode.VersionNotSupported, httpStatusCode, result, version);
                 // OK with an empty body falls to the default branch and becomes WarningNoContent
-                // instead of NoError.
+                // instead of Success.
                 case HttpStatusCode.OK when result.Length > 0:
-                    return new EldanorJsonResponse(ELDANORExceptionCode.NoError, httpStatusCode, result, version);
+                    return new EldanorJsonResponse(ELDANORExceptionCode.Success, httpStatusCode, result, version);
                 default:
-                    return result.Length == 0 ? (new EldanorJsonResponse(ELDANORExceptionCode.WarningNoContent, httpStatusCode, result, version)) : new EldanorJsonResponse(ELDANORExceptionCode.GenericError, httpStatusCode, result, version);
+                    return result.Length == 0 ? (new EldanorJsonResponse(ELDANORExceptionCode.WarningNoContent, httpStatusCode, result, version)) : new EldanorJsonResponse(ELDANORExceptionCode.UnexpectedError, httpStatusCode, result, version);
             }
         }
         private static ELDANORExceptionCode GetErrorCode(string result)
@@ -1025,13 +1025,13 @@ namespace ELDANOR.Data.Api.Services
             {
                 var jsonResult = Newtonsoft.Json.JsonConvert.DeserializeObject<ErrorCode>(result);
                 // A body that deserializes to null makes this line throw, which the catch turns
-                // into GenericError. Any integer Code is cast even if it is not a defined
+                // into UnexpectedError. Any integer Code is cast even if it is not a defined
                 // ELDANORExceptionCode value.
                 declaredError = (ELDANORExceptionCode)jsonResult.Code;
             }
             catch (System.Exception)
             {
-                declaredError = ELDANORExceptionCode.GenericError;
+                declaredError = ELDANORExceptionCode.UnexpectedError;
             }
 
             return declaredError;
@@ -1051,8 +1051,8 @@ namespace ELDANOR.Data.Api.Services
         #endregion
         /// <summary>
         /// Accepted is counted as success here, but WebserviceResult never produces Accepted, so in
-        /// practice only NoError and Created pass.
+        /// practice only Success and SuccessCreated pass.
         /// </summary>
-        private static bool IsSuccessful(ELDANORExceptionCode code) => code == ELDANORExceptionCode.NoError || code == ELDANORExceptionCode.Created || code == ELDANORExceptionCode.Accepted;
+        private static bool IsSuccessful(ELDANORExceptionCode code) => code == ELDANORExceptionCode.Success || code == ELDANORExceptionCode.SuccessCreated || code == ELDANORExceptionCode.Accepted;
     }
 }

@@ -6,7 +6,7 @@ namespace ELDANOR.Data.Api.Transactions
 {
     public class EldanorJsonResponse : EldanorRawResponse<string>
     {
-        public EldanorJsonResponse(ELDANORExceptionCode statusCode, HttpStatusCode httpStatusCode, string result, int version) 
+        public EldanorJsonResponse(ELDANORExceptionCode statusCode, HttpStatusCode httpStatusCode, string result = null, int version = 1) 
             : base(statusCode, httpStatusCode, version, result, result)
         {
 

@@ -1,4 +1,3 @@
-using ELDANOR.Common.LMSHelper;
 using ELDANOR.Data.Models.Canvas;
 
 namespace ELDANOR.Data.Models.LMS

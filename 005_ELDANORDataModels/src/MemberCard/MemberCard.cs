@@ -1,5 +1,4 @@
 using System;
-using ELDANOR.Common.MemberCard;
 
 namespace ELDANOR.Data.Models.MemberCard
 {

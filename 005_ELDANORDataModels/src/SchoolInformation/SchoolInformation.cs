@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ELDANOR.Common.SchoolInformation;
 using Q = ELDANOR.Common;
 
 namespace ELDANOR.Data.Models.SchoolInformation

@@ -1,4 +1,3 @@
-using ELDANOR.Common.LMSHelper;
 
 namespace ELDANOR.Data.Models.itslearning
 {

@@ -6,6 +6,7 @@ using ELDANOR.Data.Api.API.Interfaces;
 using ELDANOR.Data.Models;
 using ELDANOR.Data.Models.Absence;
 using ELDANOR.Data.Models.App.CheckInOut;
+using CallInAbsence = ELDANOR.Data.Models.Absence.CallInAbsence;
 
 namespace ELDANOR.Data.Api.API.Fakes
 {
@@ -56,7 +57,7 @@ namespace ELDANOR.Data.Api.API.Fakes
         /// </summary>
         public Task<AbsenceItem[]> GetAbsenceUsersForTimetableId(string timetableId, string timeTableAdminServerId)
         {
-            return Task.FromResult(new AbsenceItem[] { new AbsenceItem("sli_id", "Too late", AbsenceCodes.Present, true) });
+            return Task.FromResult(new AbsenceItem[] { new AbsenceItem("sli_id", "Too late", (int)AbsenceCodes.Attended) });
         }
 
         /// <summary>

@@ -2,7 +2,7 @@ using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using ELDANOR.Common.App;
+using static ELDANOR.Common.App;
 using ELDANOR.Data.Api.API.Interfaces;
 using ELDANOR.Data.Models;
 

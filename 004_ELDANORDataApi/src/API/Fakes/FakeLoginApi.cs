@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
-using ELDANOR.Common.App;
+using static ELDANOR.Common.App;
 using ELDANOR.Data.Api.API.Interfaces;
 using ELDANOR.Data.Models;
 using ELDANOR.Data.Models.Absence;
@@ -86,7 +86,7 @@ namespace ELDANOR.Data.Api.API.Fakes
                 },
 
                 AppMenuListOrder = new List<MenuType>
-                    {MenuType.News, MenuType.Timetable, MenuType.MemberCard, MenuType.Grade, MenuType.Feedback},
+                    {MenuType.News, MenuType.Timetable, MenuType.StudentCard, MenuType.Grades, MenuType.Feedback},
                 DatabaseVersion = "7.39.59",
                 Licenses = new List<int> {7},
                 PushSettings = new AppPushSettings

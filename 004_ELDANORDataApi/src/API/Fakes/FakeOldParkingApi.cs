@@ -2,7 +2,7 @@ using System.Threading.Tasks;
 using Newtonsoft.Json;
 using ELDANOR.Common;
 using ELDANOR.Data.Api.API.Interfaces;
-using ELDANOR.Data.Api.Models;
+using ELDANOR.Data.Models.Parking;
 
 namespace ELDANOR.Data.Api.API.Fakes
 {

@@ -13,7 +13,7 @@ namespace ELDANOR.Data.Api.API.Fakes
         /// </summary>
         public Task<SchoolInformation> GetSchoolInformation()
         {
-            throw new ELDANORException(ELDANORExceptionCode.Networkissue);
+            throw new ELDANORException(ELDANORExceptionCode.NoNetworkAvailable);
         }
     }
 }

@@ -13,8 +13,8 @@ namespace ELDANOR.Data.Api.API.Fakes
         /// <summary>
         /// As in FakeSmsApi, the throw happens at the call itself, never through a faulted Task.
         /// </summary>
-        public Task<SmsAlertLogItem[]> GetActiveAlerts() { throw new ELDANORException(ELDANORExceptionCode.HttpErrorInternalServerError); }
-        public Task<SmsAlertSettings> GetSmsAlertSettings() { throw new ELDANORException(ELDANORExceptionCode.HttpErrorInternalServerError); }
-        public Task SendSmsAlert(SmsAlertTemplateItem alert) { throw new ELDANORException(ELDANORExceptionCode.HttpErrorInternalServerError); }
+        public Task<SmsAlertLogItem[]> GetActiveAlerts() { throw new ELDANORException(ELDANORExceptionCode.ServerError); }
+        public Task<SmsAlertSettings> GetSmsAlertSettings() { throw new ELDANORException(ELDANORExceptionCode.ServerError); }
+        public Task SendSmsAlert(SmsAlertTemplateItem alert) { throw new ELDANORException(ELDANORExceptionCode.ServerError); }
     }
 }

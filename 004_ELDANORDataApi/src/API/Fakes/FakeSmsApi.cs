@@ -15,9 +15,9 @@ namespace ELDANOR.Data.Api.API.Fakes
         /// before any Task exists; a caller that stores the Task to await later fails at the call
         /// instead.
         /// </summary>
-        public Task SendSmsTextMessage(SmsSendItem item, string language) { throw new ELDANORException(ELDANORExceptionCode.HttpErrorInternalServerError); }                
-        public Task<SmsTemplateItem[]> GetSmsTemplates() { throw new ELDANORException(ELDANORExceptionCode.HttpErrorInternalServerError); }
-        public Task<SmsUserItem[]> GetUsersByActivities(string[] activities) { throw new ELDANORException(ELDANORExceptionCode.HttpErrorInternalServerError); }
-        public Task<SmsLogItem[]> GetSmsLog() { throw new ELDANORException(ELDANORExceptionCode.HttpErrorInternalServerError); }
+        public Task SendSmsTextMessage(SmsSendItem item, string language) { throw new ELDANORException(ELDANORExceptionCode.ServerError); }                
+        public Task<SmsTemplateItem[]> GetSmsTemplates() { throw new ELDANORException(ELDANORExceptionCode.ServerError); }
+        public Task<SmsUserItem[]> GetUsersByActivities(string[] activities) { throw new ELDANORException(ELDANORExceptionCode.ServerError); }
+        public Task<SmsLogItem[]> GetSmsLog() { throw new ELDANORException(ELDANORExceptionCode.ServerError); }
     }
 }

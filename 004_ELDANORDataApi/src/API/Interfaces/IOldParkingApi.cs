@@ -1,5 +1,5 @@
 using System.Threading.Tasks;
-using ELDANOR.Data.Api.Models;
+using ELDANOR.Data.Models.Parking;
 
 namespace ELDANOR.Data.Api.API.Interfaces
 {

@@ -40,12 +40,12 @@ namespace ELDANOR.Data.Models.App.Notifications
     public class TimetableChangedPushNotification : BasePushNotificationItem
     {
         public int Id { get; set; }
-        public override ELDANOR.Common.NotificationType Type { get { return ELDANOR.Common.NotificationType.TimetableChangePush; } }
+        public override ELDANOR.Common.NotificationType Type { get { return ELDANOR.Common.NotificationType.TimetableChanged; } }
     }
 
     public class TimetablePushNotification : BasePushNotificationItem
     {
-        public override ELDANOR.Common.NotificationType Type { get { return ELDANOR.Common.NotificationType.TimetablePush; } }
+        public override ELDANOR.Common.NotificationType Type { get { return ELDANOR.Common.NotificationType.Timetable; } }
     }
 
     /// <summary>

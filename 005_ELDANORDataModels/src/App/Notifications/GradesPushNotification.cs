@@ -5,6 +5,6 @@ namespace ELDANOR.Data.Models.App.Notifications
 {
     public class GradesPushNotification : BasePushNotificationItem
     {
-        public override NotificationType Type => NotificationType.Grade;
+        public override NotificationType Type => NotificationType.Grades;
     }
 }

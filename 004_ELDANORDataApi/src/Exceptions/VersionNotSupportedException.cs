@@ -1,0 +1,21 @@
+using System;
+
+namespace ELDANOR.Data.Api.Exceptions
+{
+    /// <summary>
+    /// The server only accepts another version of a resource, and no handler for it was given.
+    /// </summary>
+    public class VersionNotSupportedException : Exception
+    {
+        public VersionNotSupportedException(int supportedVersion, object resourceUrl)
+            : base($"{resourceUrl} is only supported in version {supportedVersion}")
+        {
+            SupportedVersion = supportedVersion;
+            ResourceUrl = resourceUrl;
+        }
+
+        public int SupportedVersion { get; }
+
+        public object ResourceUrl { get; }
+    }
+}
