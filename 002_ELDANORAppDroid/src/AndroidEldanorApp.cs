@@ -8,6 +8,7 @@ using ELDANOR.App.Core.Interfaces.Services;
 using ELDANOR.App.Droid.PlatformSpecific;
 using ELDANOR.App.Droid.Services;
 using Application = Android.App.Application;
+using Context = Android.Content.Context;
 using DependencyService = Xamarin.Forms.DependencyService;
 
 namespace ELDANOR.App.Droid

@@ -18,6 +18,66 @@ namespace ELDANOR.App.Droid
 		{
 			global::Android.Runtime.ResourceIdManager.UpdateIdValues();
 		}
+
+
+        public partial class Attribute {
+
+            static Attribute() {
+                global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+            }
+
+            private Attribute() {
+            }
+        }
+
+        public class Boolean {
+
+            // aapt resource value: 0x7f010000
+            public const int abc_action_bar_embed_tabs = 2130968576;
+
+            // aapt resource value: 0x7f010001
+            public const int abc_config_actionMenuItemAllCaps = 2130968577;
+
+            // aapt resource value: 0x7f010002
+            public const int config_materialPreferenceIconSpaceReserved = 2130968578;
+
+            // aapt resource value: 0x7f010003
+            public const int is_tablet = 2130968579;
+
+            // aapt resource value: 0x7f010004
+            public const int mtrl_btn_textappearance_all_caps = 2130968580;
+
+            static Boolean() {
+                global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+            }
+
+            private Boolean() {
+            }
+        }
+
+		
+		public partial class Style {
+			static Style() {
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Style() {
+			}
+		}
+
+		// Ids of the resources in Resources/, numbered as aapt numbers an application's own types.
+		public partial class Drawable {
+			public const int icon_transperent = 0x7f020000;
+		}
+
+		public partial class Id {
+			public const int toolbar = 0x7f030000;
+		}
+
+		public partial class Layout {
+			public const int stub = 0x7f040000;
+			public const int stub_tabs = 0x7f040001;
+		}
 	}
 }
 #pragma warning restore 1591

@@ -109,5 +109,25 @@ namespace ELDANOR
         ServerDownForMaintenance = 49,
         ///<summary>The device has no NFC</summary>
         NFCNotSupported = 50,
+        ///<summary>The check-in time is later than the check-out time</summary>
+        CheckInAfterCheckOut = 51,
+        ///<summary>The time between check-in and check-out is too short</summary>
+        CheckInPeriodTooShort = 52,
+        ///<summary>Check-out needs a reason, which is then reviewed</summary>
+        CheckOutButRewiewReason = 53,
+        ///<summary>The server does not support this data</summary>
+        DataNotSupported = 54,
+        ///<summary>The function is not available in demo mode</summary>
+        FunctionUnavailableOnDemo = 55,
+        ///<summary>No timetable was found</summary>
+        NoTimetable = 56,
+        ///<summary>The device is not known to the server</summary>
+        UnknownDevice = 57,
+        ///<summary>Profile picture could not be loaded</summary>
+        FailedToLoadProfilePicture = 58,
+        ///<summary>The app settings controller returned an error</summary>
+        AppSettingsControllerReturnedError = 59,
+        ///<summary>The data received is missing or not valid</summary>
+        InvalidData = 60,
     }
 }

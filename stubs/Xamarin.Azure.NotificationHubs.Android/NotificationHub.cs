@@ -28,10 +28,28 @@ namespace WindowsAzure.Messaging.NotificationHubs
         public IDictionary<string, string> Data { get; set; } = new Dictionary<string, string>();
     }
 
+    /// <summary>
+    /// The device's registration: the hubs it was started with and its tags.
+    /// </summary>
     public static class NotificationHub
     {
         public static INotificationListener Listener { get; private set; }
 
+        public static List<(string HubName, string ConnectionString)> Hubs { get; } = new List<(string, string)>();
+
+        public static HashSet<string> Tags { get; } = new HashSet<string>();
+
+        /// <summary>
+        /// This device's push channel; one for the life of the process.
+        /// </summary>
+        public static string PushChannel { get; } = System.Guid.NewGuid().ToString("N");
+
         public static void SetListener(INotificationListener listener) => Listener = listener;
+
+        public static void Start(Android.App.Application application, string hubName, string connectionString) => Hubs.Add((hubName, connectionString));
+
+        public static void AddTag(string tag) => Tags.Add(tag);
+
+        public static void ClearTags() => Tags.Clear();
     }
 }

@@ -16,6 +16,7 @@ namespace Xamarin.Forms.Platform.Android
 {
     public class FormsAppCompatActivity : Activity
     {
+        private static FormsAppCompatActivity current;
         private Xamarin.Forms.Application application;
         private List<Page> shown = new List<Page>();
         private bool started;
@@ -34,6 +35,9 @@ namespace Xamarin.Forms.Platform.Android
         protected void LoadApplication(Xamarin.Forms.Application application)
         {
             this.application = application;
+            if (current != null)
+                Looper.MainLooper.Idle -= current.ShowPages;
+            current = this;
             Looper.MainLooper.Idle += ShowPages;
             if (Intent?.Action == Intent.ActionView && Intent.Data != null)
                 application.SendOnAppLinkRequestReceived(new Uri(Intent.Data.ToString()));
@@ -48,6 +52,19 @@ namespace Xamarin.Forms.Platform.Android
             else
                 application?.SendResume();
             started = true;
+        }
+
+        /// <summary>
+        /// Back closes the top modal page, else the main page handles it (a navigation page pops);
+        /// when nothing handles it the activity finishes.
+        /// </summary>
+        public override void OnBackPressed()
+        {
+            var navigation = application?.MainPage?.Navigation;
+            if (navigation?.ModalStack.Count > 0)
+                navigation.PopModalAsync();
+            else if (application?.MainPage?.SendBackButtonPressed() != true)
+                base.OnBackPressed();
         }
 
         /// <summary>

@@ -36,6 +36,8 @@ using Style = Xamarin.Forms.Style;
 
 namespace ELDANOR.App.Core.Forms
 {
+    // Compiled, so the XAML's types resolve in this assembly, not in the platform app's that derives from it.
+    [XamlCompilation(XamlCompilationOptions.Compile)]
     public abstract partial class EldanorApp : Application, IListener<LoginCommand>, IListener<LogoutCommand>
     {
         public static ELDANOR.Data.Api.Interfaces.ILogger Logger = new EldanorAppLogger();
@@ -358,6 +360,24 @@ namespace ELDANOR.App.Core.Forms
             return this.kernel.Get<IAuthService>();
         }
 
+        /// <summary>
+        /// Applies a school's public settings: its forced language, its text overrides and its
+        /// theme colours. Without a Theme the current colours are kept.
+        /// </summary>
+        public static void ApplyPublicSettings(ITranslator translator, Data.Models.App.PublicSettings settings)
+        {
+            GlobalConfig.Config.ForcedLanguage = settings.ForceLanguage;
+            translator.Language = ELDANOR.App.Core.Resources.CultureInfoHelper.GetCultureInfo();
+
+            if (settings.Translations == null)
+                translator.ClearOverrides();
+            else
+                translator.Overrides = settings.Translations;
+
+            if (settings.Theme != null)
+                Styles.EldanorStyles.UpdateColors(Color.FromHex(settings.Theme.ColorPrimary), Color.FromHex(settings.Theme.ColorSecondary));
+        }
+
         public static void LogException(Exception ex, IDictionary<string, string> messages = null,
             [CallerMemberName] string memberName = null,
             [CallerFilePath] string filePath = null,
@@ -373,7 +393,7 @@ namespace ELDANOR.App.Core.Forms
             Logger.LogAnomaly(content, filePath, memberName);
         }
 
-        public static void LogAnalytic(string memberName, IDictionary<string, string> content)
+        public static void LogAnalytic(string memberName, Dictionary<string, string> content)
         {
             Logger.LogAnalytic(memberName, content);
         }

@@ -1,5 +1,4 @@
 using System;
-using ELDANOR.Data.Models.Update;
 
 namespace ELDANOR.App.Core.Interfaces
 {

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
-using ELDANOR.App.Core.Exceptions;
 using ELDANOR.App.Core.Forms;
 using ELDANOR.App.Core.Helpers;
 using ELDANOR.App.Core.Interfaces;
@@ -185,9 +184,9 @@ namespace ELDANOR.App.Core.Services
         public async Task<ELDANORExceptionCode> Authenticate(string username, string password)
         {
             if (!(username?.Length > 0))
-                return ELDANORExceptionCode.NoUsernameOrPassword;
+                return ELDANORExceptionCode.NoInput;
             if (!(password?.Length > 0))
-                return ELDANORExceptionCode.NoUsernameOrPassword;
+                return ELDANORExceptionCode.NoInput;
             // A demo credential pair replaces loginApi with demo data, and that replacement stays
             // for every later call on this service.
             if ((username.Equals("81422") && password.Equals("42")) || (username.ToLower().Equals("user81422") && password.Equals("DEMO_PASSWORD")))
@@ -207,7 +206,7 @@ namespace ELDANOR.App.Core.Services
                 // back.
                 Preferences.Set("Version", deviceInfo.AppVersion);
                 if (user == null)
-                    return ELDANORExceptionCode.NoConnection;
+                    return ELDANORExceptionCode.NoNetworkAvailable;
                 CurrentUser = ParseLogin(user.Token);
                 // The server's settings replace those from ParseLogin, including any licences it
                 // carried over.
@@ -215,7 +214,7 @@ namespace ELDANOR.App.Core.Services
                 CurrentUser.LastUpdated = Time.Now;
                 SaveLogin();
                 AuthChanged?.Invoke(this, EventArgs.Empty);
-                return ELDANORExceptionCode.NoException;
+                return ELDANORExceptionCode.Success;
             }
             catch (ELDANORException e)
             {
@@ -236,15 +235,15 @@ namespace ELDANOR.App.Core.Services
                 }, deviceInfo.AppVersion);
 
                 if (newUser == null)
-                    return ELDANORExceptionCode.NoConnection;
+                    return ELDANORExceptionCode.NoNetworkAvailable;
                 CurrentUser = ParseLogin(newUser.Token);
                 CurrentUser.AppSettings = newUser.AppSettings;
                 CurrentUser.LastUpdated = Time.Now;
                 // This replaces the name taken from the token and may set Username to null.
-                Username = CurrentUser.AppSettings?.UserVariables?.UserName;
+                Username = CurrentUser.AppSettings?.UserVariables?.Username;
                 SaveLogin();
                 AuthChanged?.Invoke(this, EventArgs.Empty);
-                return ELDANORExceptionCode.NoException;
+                return ELDANORExceptionCode.Success;
             }
             catch (ELDANORException e)
             {

@@ -3,7 +3,7 @@ using PCLStorage;
 using System.Threading.Tasks;
 using System.Collections.Generic;
 using System.Linq;
-using ELDANOR.Common.App;
+using static ELDANOR.Common.App;
 using ELDANOR.Data.Api.Interfaces;
 using ELDANOR.App.Core.Resources.JsonParse;
 using ELDANOR.App.Core.Interfaces.Services;

@@ -25,7 +25,7 @@ using ELDANOR.App.Core.Forms.Pages.Vouchers;
 using ELDANOR.App.Core.Interfaces;
 using ELDANOR.App.Core.Interfaces.Services;
 using ELDANOR.App.Core.ViewModels.Menu;
-using ELDANOR.Common.App;
+using static ELDANOR.Common.App;
 using ELDANOR.Data.Models;
 using Xamarin.Essentials;
 
@@ -133,8 +133,8 @@ namespace ELDANOR.App.Core.Services
             }
 
             // A saved local order is kept as it stands when it holds exactly the server's set.
-            // Otherwise it is merged: for example, local [Grade, Home] with server [Home,
-            // Timetable] gives [Home, Timetable].
+            // Otherwise it is merged: for example, local [Grades, News] with server [News,
+            // Timetable] gives [News, Timetable].
             if (listFinal.Any())
             {
                 // Both lists are distinct, so equal counts plus every server entry present in
@@ -158,9 +158,9 @@ namespace ELDANOR.App.Core.Services
             // result, which holds exactly the server's entries.
             for (var i = 0; i < listServer.Count; ++i)
             {
-                // Push settings are offered when Home, Timetable or Grade appears anywhere in the
+                // Push settings are offered when News, Timetable or Grades appears anywhere in the
                 // final list.
-                if (listFinal[i] == MenuType.Home || listFinal[i] == MenuType.Timetable || listFinal[i] == MenuType.Grade)
+                if (listFinal[i] == MenuType.News || listFinal[i] == MenuType.Timetable || listFinal[i] == MenuType.Grades)
                 {
                     showPush = true;
                     break;
@@ -180,8 +180,8 @@ namespace ELDANOR.App.Core.Services
         }
 
         /// <summary>
-        /// The translation key is "Menu" plus the enum member name, for example MenuType.Grade
-        /// becomes "MenuGrade". Any new member needs a matching resource key.
+        /// The translation key is "Menu" plus the enum member name, for example MenuType.Grades
+        /// becomes "MenuGrades". Any new member needs a matching resource key.
         /// </summary>
         private MenuWrapper CreateWrapper(MenuType type)
         {
@@ -200,15 +200,15 @@ namespace ELDANOR.App.Core.Services
         {
             switch (type)
             {
-                case MenuType.Home:
+                case MenuType.News:
                     return "\uE0E5";
-                case MenuType.Grade:
+                case MenuType.Grades:
                     return "\uE8D0";
                 case MenuType.Timetable:
                     return "\uE8DF";
                 case MenuType.Homework:
                     return "\uE242";
-                case MenuType.Absence:
+                case MenuType.AbsenceRegistration:
                     return "\uE896";
                 case MenuType.StudentCard:
                     return "\uEA67";
@@ -216,19 +216,19 @@ namespace ELDANOR.App.Core.Services
                     return "\uEA67";
                 case MenuType.Parking:
                     return "\uE54F";
-                case MenuType.UserInfo:
+                case MenuType.UserInformation:
                     return "\uE853";
-                case MenuType.MyAbsence:
+                case MenuType.AbsenceUserStatistic:
                     return "\uF0C5";
-                case MenuType.Links:
+                case MenuType.LinkCollection:
                     return "\uE157";
-                case MenuType.Sms:
+                case MenuType.SmsSend:
                     return "\uE0D8";
                 case MenuType.ChangePassword:
                     return "\uE898";
-                case MenuType.CallInSick:
+                case MenuType.ReportAbsence:
                     return "\uF220";
-                case MenuType.SchoolInfo:
+                case MenuType.SchoolInformation:
                     return "\uE88E";
                 case MenuType.SmsAlert:
                     return "\uE002";
@@ -236,7 +236,7 @@ namespace ELDANOR.App.Core.Services
                     return "\uE638";
                 case MenuType.Lending:
                     return "\uE865";
-                case MenuType.StudentCheck:
+                case MenuType.QrAttendance:
                     return "\uEB4F";
             }
 
@@ -250,15 +250,15 @@ namespace ELDANOR.App.Core.Services
         {
             switch (viewType)
             {
-                case MenuType.Home:
+                case MenuType.News:
                     return typeof(NewsPage);
-                case MenuType.Grade:
+                case MenuType.Grades:
                     return typeof(GradesTabbedPage);
                 case MenuType.Timetable:
                     return typeof(TimeTablePage);
                 case MenuType.Homework:
                     return typeof(HomeworkPage);
-                case MenuType.Absence:
+                case MenuType.AbsenceRegistration:
                     return typeof(AbsenceDatesPage);
                 case MenuType.StudentCard:
                     return typeof(StudentCardPage);
@@ -266,27 +266,27 @@ namespace ELDANOR.App.Core.Services
                     return typeof(EmployeeCardPage);
                 case MenuType.Parking:
                     return typeof(NewParkingPage);
-                case MenuType.UserInfo:
+                case MenuType.UserInformation:
                     return typeof(UserInfoPage);
-                case MenuType.MyAbsence:
+                case MenuType.AbsenceUserStatistic:
                     return typeof(MyAbsenceTabbedPage);
-                case MenuType.Links:
+                case MenuType.LinkCollection:
                     return typeof(LinksPage);
                 case MenuType.SmsAlert:
                     return typeof(SmsAlertDepartmentPage);
-                case MenuType.Sms:
+                case MenuType.SmsSend:
                     return typeof(SmsTabbedPage);
                 case MenuType.ChangePassword:
                     return typeof(ChangePasswordPage);
-                case MenuType.CallInSick:
+                case MenuType.ReportAbsence:
                     return typeof(CallInSickChoicePage);
-                case MenuType.SchoolInfo:
+                case MenuType.SchoolInformation:
                     return typeof(SchoolInfoTabbedPage);
                 case MenuType.Vouchers:
                     return typeof(VouchersPage);
                 case MenuType.Lending:
                     return typeof(LendingPage);
-                case MenuType.StudentCheck:
+                case MenuType.QrAttendance:
                     return typeof(CheckInOutLandingPage);
             }
             return null;

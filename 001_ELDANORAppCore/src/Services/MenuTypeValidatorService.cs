@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using ELDANOR.App.Core.Interfaces;
 using ELDANOR.App.Core.Interfaces.Services;
 using ELDANOR.App.Core.Resources;
-using ELDANOR.Common.App;
+using static ELDANOR.Common.App;
 
 namespace ELDANOR.App.Core.Services
 {
@@ -33,11 +33,11 @@ namespace ELDANOR.App.Core.Services
             var dict = new Dictionary<MenuType, Func<bool>>
                            {
                                {
-                                   MenuType.Home,
+                                   MenuType.News,
                                    () => { return true; }
                                },
                                {
-                                   MenuType.Grade,
+                                   MenuType.Grades,
                                    () => { return ShowGrades(); }
                                },
                                {
@@ -49,7 +49,7 @@ namespace ELDANOR.App.Core.Services
                                    () => { return true; }
                                },
                                {
-                                   MenuType.Absence,
+                                   MenuType.AbsenceRegistration,
                                    () => { return ShowAbsenceRegistration(); }
                                },
                                {
@@ -65,19 +65,19 @@ namespace ELDANOR.App.Core.Services
                                    () => { return ShowParking(); }
                                },
                                {
-                                   MenuType.UserInfo,
+                                   MenuType.UserInformation,
                                    () => { return true; }
                                },
                                {
-                                   MenuType.MyAbsence,
+                                   MenuType.AbsenceUserStatistic,
                                    () => { return ShowUserAbsenceStats(); }
                                },
                                {
-                                   MenuType.Links,
+                                   MenuType.LinkCollection,
                                    () => { return ShowLinks(); }
                                },
                                {
-                                   MenuType.Sms,
+                                   MenuType.SmsSend,
                                    () => { return ShowSendSms(); }
                                },
                                {
@@ -93,11 +93,11 @@ namespace ELDANOR.App.Core.Services
                                    () => { return ShowChangePassword(); }
                                },
                                {
-                                   MenuType.CallInSick,
+                                   MenuType.ReportAbsence,
                                    () => { return ShowReportAbsence(); }
                                },
                                {
-                                   MenuType.SchoolInfo,
+                                   MenuType.SchoolInformation,
                                    () => { return ShowSchoolInfo(); }
                                },
                                {
@@ -105,7 +105,7 @@ namespace ELDANOR.App.Core.Services
                                    () => { return ShowLending(); }
                                },
                                {
-                                   MenuType.StudentCheck,
+                                   MenuType.QrAttendance,
                                    () => { return ShowQrAttendance(); }
                                }
                            };

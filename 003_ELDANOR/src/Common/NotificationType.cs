@@ -10,7 +10,8 @@ namespace ELDANOR.Common
         Timetable = 2,
         TimetableChanged = 3,
         Grades = 4,
-        Alert = 5
+        Alert = 5,
+        PasswordExpired = 6
     } 
 
 }

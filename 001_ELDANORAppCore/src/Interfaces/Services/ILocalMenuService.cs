@@ -1,5 +1,5 @@
 using System.Threading.Tasks;
-using ELDANOR.Common.App;
+using static ELDANOR.Common.App;
 
 namespace ELDANOR.App.Core.Interfaces.Services
 {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using ELDANOR.App.Core.ViewModels.Menu;
-using ELDANOR.Common.App;
+using static ELDANOR.Common.App;
 
 namespace ELDANOR.App.Core.Interfaces.Services
 {

@@ -1,4 +1,4 @@
-using ELDANOR.Common.App;
+using static ELDANOR.Common.App;
 
 namespace ELDANOR.App.Core.Interfaces.Services
 {

@@ -79,14 +79,14 @@ namespace ELDANOR.App.Core.Models.Timetable
 
         public bool HasAbsenceReason => ShowAbsenceStatus &&
                                         !string.IsNullOrEmpty(AbsenceReason) &&
-                                        Status != AbsenceStatusEnum.None;
+                                        Status != AbsenceStatusEnum.Attended;
 
         public bool CanEditAbsence
         {
             get
             {
-                // Events with no status, or ones that have not started yet, cannot take a reason.
-                if (Status == AbsenceStatusEnum.None || StartTime > Time.Now)
+                // Attended events, or ones that have not started yet, cannot take a reason.
+                if (Status == AbsenceStatusEnum.Attended || StartTime > Time.Now)
                 {
                     return false;
                 }
@@ -191,16 +191,16 @@ namespace ELDANOR.App.Core.Models.Timetable
             string colorHex;
             switch (Status)
             {
-                case AbsenceStatusEnum.LateArrival:
+                case AbsenceStatusEnum.TooLate:
                     colorHex = AbsenceSettings.AbsenceColorLate;
                     break;
-                case AbsenceStatusEnum.AbsentLegal:
+                case AbsenceStatusEnum.ApprovedAbsence:
                     colorHex = AbsenceSettings.AbsenceColorLegal;
                     break;
-                case AbsenceStatusEnum.AbsentIllegal:
+                case AbsenceStatusEnum.IllegalAbsence:
                     colorHex = AbsenceSettings.AbsenceColorIllegal;
                     break;
-                // None and any other unlisted status use the present colour.
+                // Attended and any other unlisted status use the present colour.
                 default:
                     colorHex = AbsenceSettings.AbsenceColorPresent;
                     break;

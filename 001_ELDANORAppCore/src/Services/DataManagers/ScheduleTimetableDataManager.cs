@@ -1,6 +1,5 @@
 using System.Linq;
 using System.Threading.Tasks;
-using ELDANOR.App.Core.Extensions;
 using ELDANOR.App.Core.Helpers;
 using ELDANOR.App.Core.Interfaces;
 using ELDANOR.App.Core.Interfaces.DataManagers;

@@ -14,7 +14,6 @@ using ELDANOR.App.Core.Models.Timetable;
 using ELDANOR.App.Core.Resources.Image;
 using ELDANOR.App.Core.Resources.JsonParse;
 using ELDANOR.App.Core.ViewModels.Base;
-using ELDANOR.App.Core.ViewModels.Factory;
 using ELDANOR.App.Core.ViewModels.General;
 using ELDANOR.App.Utilities.AsyncLoader.ViewModels;
 using ELDANOR.Data.Api.API.Interfaces;
@@ -355,8 +354,8 @@ namespace ELDANOR.App.Core.ViewModels.Absence
 				Note = new AbsenceNote
 				{
 					NoteMessage = result,
-					NoteCreateTime = DateTime.Now,
-					NoteDate = DateTime.Now
+					NoteCreateTime = DateTime.Now.ToString("s"),
+					NoteDate = DateTime.Now.ToString("s")
 				},
 				TimetableItems = new List<TimetableItem>
 				{
@@ -623,7 +622,7 @@ namespace ELDANOR.App.Core.ViewModels.Absence
 				return false;
 			}
 			LoadFinalStage();
-			LoadFirstStage(ELDANORExceptionCode.None);
+			LoadFirstStage(ELDANORExceptionCode.Success);
 			ShowToast("ApproveSucces", ToastLevel.Success);
 			// Clearing the selection after a successful verification hides the verify and note
 			// buttons.

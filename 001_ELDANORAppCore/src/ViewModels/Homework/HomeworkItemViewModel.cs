@@ -116,7 +116,7 @@ namespace ELDANOR.App.Core.ViewModels.Homework
         }
         public string Subject => SelectedTimetableItem?.Subject;
 
-        public bool CanChangeHomework => AuthService.IsEmployee && AuthService.HasLicense(License.TimeTableHomework);
+        public bool CanChangeHomework => AuthService.IsEmployee && AuthService.HasLicense(Resources.License.TimeTableHomework);
 
         public override void Focused() {
             base.Focused();

@@ -7,7 +7,6 @@ using ELDANOR.App.Core.Interfaces;
 using ELDANOR.App.Core.Interfaces.DataManagers;
 using ELDANOR.App.Core.Interfaces.Services;
 using ELDANOR.App.Core.Models.Timetable;
-using ELDANOR.App.Core.Navigation;
 using ELDANOR.App.Core.ViewModels.Base;
 using ELDANOR.App.Core.ViewModels.General;
 using ELDANOR.Data.Api.Interfaces;

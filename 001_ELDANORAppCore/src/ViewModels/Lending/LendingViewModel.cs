@@ -55,7 +55,7 @@ namespace ELDANOR.App.Core.ViewModels.Lending
             Lendings.AddRange(items.Select(i => new LendingItemWrapper(TextSource, i)), NotifyCollectionChangedAction.Add);
             // On iOS only, after half a second a throwaway row is added and removed again, raising
             // two more change notifications on the list after it has been filled.
-            if(DeviceInfo.DevicePlatform == PhoneTypeClass.iOS) {
+            if(DeviceInfo.DevicePlatform == PhoneTypeClass.Iphone) {
                 await Task.Delay(500);
                 var dummy = new LendingItemWrapper(TextSource, new LendingItem());
                 Lendings.Add(dummy);

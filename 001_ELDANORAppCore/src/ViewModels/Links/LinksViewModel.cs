@@ -20,8 +20,7 @@ namespace ELDANOR.App.Core.ViewModels.Links
     using ELDANOR.Data.Models.App;
 
     /// <summary>
-    /// Lists the current user's saved links from the app settings already held by the auth service;
-    /// linksApi is stored but never called here.
+    /// Lists the current user's links, fetched from the links API.
     /// </summary>
     public class LinksViewModel : BaseViewModel
     {
@@ -53,10 +52,7 @@ namespace ELDANOR.App.Core.ViewModels.Links
                 return;
             EldanorApp.LogAnalytic("Links viewed", new Dictionary<string, string>());
 
-            UserVariablesApp userVariables = AuthService.CurrentUser.AppSettings?.UserVariables;
-            // userVariables is null when AppSettings is null, and the ToArray inside Task.Run then
-            // throws on the background task.
-            await Loader.Load(() => Task.Run(() => userVariables.Links.ToArray()), SetItems);
+            await Loader.Load(linksApi.GetLinks, SetItems);
         }
 
         /// <summary>

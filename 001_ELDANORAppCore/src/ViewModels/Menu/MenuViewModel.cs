@@ -10,19 +10,16 @@ using ELDANOR.App.Core.Interfaces;
 using ELDANOR.App.Core.Interfaces.Services;
 using ELDANOR.App.Core.Models;
 using ELDANOR.App.Core.Resources;
-using ELDANOR.App.Core.Resources.CommandExceptionHandling;
 using ELDANOR.App.Core.Resources.Image;
 using ELDANOR.App.Core.ViewModels.Base;
-using ELDANOR.App.Resources;
 using ELDANOR.Common;
-using ELDANOR.Common.App;
+using static ELDANOR.Common.App;
 using ELDANOR.Data.Api.API.Interfaces;
 using ELDANOR.Data.Api.Interfaces;
 using ELDANOR.Data.Models;
 using ELDANOR.Data.Models.App;
 using ELDANOR.Data.Models.Settings;
 using ELDANOR.Data.Models.Sms.Alert;
-using ELDANOR.Data.Models.Sms.Mobile;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 
@@ -268,7 +265,7 @@ namespace ELDANOR.App.Core.ViewModels.Menu
             }
             catch (System.Net.Http.HttpRequestException)
             {
-                await ShowEldanorCodeDialog(ELDANORExceptionCode.ConnectionError);
+                await ShowEldanorCodeDialog(ELDANORExceptionCode.NoNetworkAvailable);
                 return null;
             }
         }
@@ -454,15 +451,15 @@ namespace ELDANOR.App.Core.ViewModels.Menu
             if ((await pushNotificationApi.GetSubscriptions()) != null)
                 return;
             
-            // Defaults: all subscriptions on, with 0 hours for SubTimetableHoursBefore.
+            // Defaults: all subscriptions on, with 0 hours for TimeTableReminderHours.
             await pushNotificationApi.UpdateSubscriptions(
                 new UpdateSubscriptionCommand()
                 {
-                    SubGrades = true,
-                    SubNews = true,
-                    SubTimetable = true,
-                    SubTimetableChanges = true,
-                    SubTimetableHoursBefore = 0,
+                    Grades = true,
+                    News = true,
+                    TimeTableReminder = true,
+                    TimeTableChanged = true,
+                    TimeTableReminderHours = 0,
                 }
             );
         }

@@ -66,7 +66,7 @@ namespace ELDANOR.App.Core.ViewModels.News
             NewsItemWraps.AddRange(range, NotifyCollectionChangedAction.Add);
 
             //fix IOS bug with webview not loaded
-            if (DeviceInfo.DevicePlatform == PhoneTypeClass.IOS)
+            if (DeviceInfo.DevicePlatform == PhoneTypeClass.Iphone)
             {
                 // On iOS, waits 500 ms, then adds and removes a blank item so the list raises two
                 // change events and redraws its cells.

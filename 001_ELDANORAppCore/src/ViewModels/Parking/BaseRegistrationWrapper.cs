@@ -11,7 +11,7 @@ namespace ELDANOR.App.Core.ViewModels.Parking
     /// Shared edit and delete behaviour for rows; subclasses supply the plate text and how an
     /// update is sent.
     /// </summary>
-    public abstract class BaseRegistrationWrapper : ViewModel, ELDANOR.App.Core.Interfaces.IBaseRegistrationWrapper
+    public abstract class BaseRegistrationWrapper : ViewModel, IBaseRegistrationWrapper
     {
         public abstract string LicensePlate { get; }
 

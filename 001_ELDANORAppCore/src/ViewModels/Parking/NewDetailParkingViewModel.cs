@@ -15,14 +15,9 @@ using ELDANOR.Data.Models.Parking;
 using ELDANOR.Data.Models.Parking.Commands;
 using ELDANOR.App.Core.Events;
 using Microsoft.AppCenter.Analytics;
-using ELDANOR.App.Core.Events.Parking.Exceptions;
-using ELDANOR.App.Core.Events.Parking;
 using ELDANOR.App.Utilities.AsyncLoader.ViewModels;
-using ELDANOR.Data.Models.Payment.Commands;
-using ELDANOR.App.Core.Domain;
 using PCLStorage;
 using Xamarin.Forms;
-using ELDANOR.Data.Models.Payment.Commands.StripeCommands;
 
 namespace ELDANOR.App.Core.ViewModels.Parking
 {
@@ -161,8 +156,8 @@ namespace ELDANOR.App.Core.ViewModels.Parking
                 return;
             }
             
-            // Checked only against the plates already loaded; the server's Duplicate error covers
-            // plates added elsewhere since the last refresh.
+            // Checked only against the plates already loaded; the server's AllreadyExists error
+            // covers plates added elsewhere since the last refresh.
             if (MyPlates?.Any(reg => string.Equals(reg.LicensePlate, regNo, StringComparison.InvariantCultureIgnoreCase))
                         == true)
             {
@@ -194,7 +189,7 @@ namespace ELDANOR.App.Core.ViewModels.Parking
                 EldanorApp.LogException(e);
                 // A duplicate means the local list was out of date, so it is refreshed before the
                 // user is told.
-                if (e.ExceptionCode == ELDANORExceptionCode.Duplicate)
+                if (e.ExceptionCode == ELDANORExceptionCode.AllreadyExists)
                 {
                     // refresh and inform trying to create a duplicate plate
                     await RefreshContent();

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using ELDANOR.App.Core.Collections;
-using ELDANOR.App.Core.Domain.Parking.EventArgs;
 using ELDANOR.App.Core.Events;
 using ELDANOR.App.Core.Forms;
 using ELDANOR.App.Core.Helpers;
@@ -15,7 +14,6 @@ using ELDANOR.Data.Api.Interfaces;
 using ELDANOR.Data.Models.Parking;
 using ELDANOR.App.Utilities.AsyncLoader.ViewModels;
 using System.Linq;
-using ELDANOR.App.Core.ViewModels.MyPage.User.SubPages;
 using Microsoft.AppCenter.Analytics;
 using System.Collections.Specialized;
 

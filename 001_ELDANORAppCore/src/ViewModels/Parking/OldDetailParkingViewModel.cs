@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using Newtonsoft.Json;
 using ELDANOR.App.Core.Collections;
 using ELDANOR.App.Core.Events;
-using ELDANOR.App.Core.Exceptions;
 using ELDANOR.App.Core.Helpers;
 using ELDANOR.App.Core.Interfaces;
 using ELDANOR.App.Core.Interfaces.Services;
@@ -14,7 +13,7 @@ using ELDANOR.App.Core.ViewModels.Base;
 using ELDANOR.Data.Api.API.Interfaces;
 using ELDANOR.Data.Api.Helpers;
 using ELDANOR.Data.Api.Interfaces;
-using ELDANOR.Data.Api.Models;
+using ELDANOR.Data.Models.Parking;
 
 
 namespace ELDANOR.App.Core.ViewModels.Parking
@@ -248,7 +247,7 @@ namespace ELDANOR.App.Core.ViewModels.Parking
                 {
                     // The server already has this plate, so the list is refreshed to show it
                     // rather than reporting a generic failure.
-                    if (e.ExceptionCode == ELDANORExceptionCode.AlreadyExists)
+                    if (e.ExceptionCode == ELDANORExceptionCode.AllreadyExists)
                     {
                         var refreshTask = ApiGetParking();
 
@@ -380,8 +379,8 @@ namespace ELDANOR.App.Core.ViewModels.Parking
             switch (registration.SystemType)
             {
                 // As far as we know the ExternalIDs for these systems should be equal to the Parking_Users_ID
-                case ELDANOR.Common.Parking.Telepark:
-                case ELDANOR.Common.Parking.LPR:
+                case ELDANOR.Common.Parking.ParkZone:
+                case ELDANOR.Common.Parking.CityParking:
                     // For these two systems the external ID is set from Parking_Users_ID before
                     // sending.
                     registration.ExternalParkingPlaceID = registration.Parking_Users_ID.ToString();
@@ -410,8 +409,8 @@ namespace ELDANOR.App.Core.ViewModels.Parking
             switch (registration.SystemType)
             {
                 // As far as we know the ExternalIDs for these systems should be equal to the Parking_Users_ID
-                case ELDANOR.Common.Parking.Telepark:
-                case ELDANOR.Common.Parking.LPR:
+                case ELDANOR.Common.Parking.ParkZone:
+                case ELDANOR.Common.Parking.CityParking:
                     registration.ExternalParkingPlaceID = registration.Parking_Users_ID.ToString();
                     break;
             }

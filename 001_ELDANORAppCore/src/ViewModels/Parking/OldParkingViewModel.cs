@@ -8,7 +8,7 @@ using ELDANOR.Data.Api.API.Interfaces;
 using ELDANOR.Data.Api.Exceptions;
 using ELDANOR.Data.Api.Helpers;
 using ELDANOR.Data.Api.Interfaces;
-using ELDANOR.Data.Api.Models;
+using ELDANOR.Data.Models.Parking;
 
 
 namespace ELDANOR.App.Core.ViewModels.Parking

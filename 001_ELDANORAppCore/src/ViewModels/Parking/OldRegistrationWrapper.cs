@@ -5,7 +5,7 @@ using ELDANOR.App.Core.Forms;
 using ELDANOR.App.Core.Helpers;
 using ELDANOR.App.Core.Interfaces;
 using ELDANOR.App.Core.ViewModels.Base;
-using ELDANOR.Data.Api.Models;
+using ELDANOR.Data.Models.Parking;
 
 namespace ELDANOR.App.Core.ViewModels.Parking
 {

@@ -18,16 +18,16 @@ namespace ELDANOR.App.Core.ViewModels.Password
 	{
 		private readonly IPasswordApi passwordApi;
 		private string username;
-		private Settings settings;
+		private ELDANOR.Data.Models.Password.Settings settings;
 
 		public PasswordViewModel(IDeviceInfoService deviceInfo, IDialogManager dialogs, IFileManager fileManager, IAuthService authService, IEventAggregator eventAggregator, IPasswordApi passwordApi)
 			: base(deviceInfo, dialogs, fileManager, authService, eventAggregator)
 		{
 			this.passwordApi = passwordApi;
-			Loader = new Utilities.AsyncLoader.ViewModels.ViewModelLoader<Settings>();
+			Loader = new Utilities.AsyncLoader.ViewModels.ViewModelLoader<ELDANOR.Data.Models.Password.Settings>();
 		}
 
-		public Utilities.AsyncLoader.ViewModels.ViewModelLoader<Settings> Loader { get; }
+		public Utilities.AsyncLoader.ViewModels.ViewModelLoader<ELDANOR.Data.Models.Password.Settings> Loader { get; }
 
 		/// <summary>
 		/// Loading is shown through Loader instead of the base class overlay.
@@ -78,12 +78,12 @@ namespace ELDANOR.App.Core.ViewModels.Password
 			await Loader.Load(this.GetSettings, this.SetSettings);
 		}
 
-		private Task<Settings> GetSettings()
+		private Task<ELDANOR.Data.Models.Password.Settings> GetSettings()
 		{
 			return passwordApi.GetPasswordSettings(TextSource.Language.Name);
 		}
 
-		private void SetSettings(Settings settings)
+		private void SetSettings(ELDANOR.Data.Models.Password.Settings settings)
 		{
 			Settings = settings;
 		}
@@ -93,7 +93,7 @@ namespace ELDANOR.App.Core.ViewModels.Password
 		/// </summary>
 		public string PasswordPolicy => Settings == null ? Translate(nameof(TranslationStrings.Loading)) : Settings.ResetPasswordPolicyDescription;
 
-		public Settings Settings
+		public ELDANOR.Data.Models.Password.Settings Settings
 		{
 			get => settings;
 			private set

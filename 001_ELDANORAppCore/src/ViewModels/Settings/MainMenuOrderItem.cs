@@ -1,5 +1,5 @@
 using System.Windows.Input;
-using ELDANOR.Common.App;
+using static ELDANOR.Common.App;
 using Xamarin.Forms;
 
 namespace ELDANOR.App.Core.ViewModels.Settings

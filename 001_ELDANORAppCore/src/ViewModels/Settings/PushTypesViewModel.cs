@@ -9,7 +9,7 @@ using ELDANOR.App.Core.ViewModels.Base;
 using ELDANOR.App.LocalizationResources;
 using ELDANOR.Data.Api.API;
 using ELDANOR.Data.Api.Interfaces;
-using ELDANOR.Common.App;
+using static ELDANOR.Common.App;
 using ELDANOR.Data.Models.Settings;
 using ELDANOR.App.Core.Events;
 using Xamarin.Forms;
@@ -29,11 +29,11 @@ namespace ELDANOR.App.Core.ViewModels.Settings
         /// </summary>
         public UpdateSubscriptionCommand savedSubs = new UpdateSubscriptionCommand
         {
-            SubGrades = true,
-            SubNews = true,
-            SubTimetable = true,
-            SubTimetableChanges = true,
-            SubTimetableHoursBefore = 2
+            Grades = true,
+            News = true,
+            TimeTableReminder = true,
+            TimeTableChanged = true,
+            TimeTableReminderHours = 2
         };
         public ObservableCollection<PushTypeItem> Items { get; } = new ObservableCollection<PushTypeItem>();
 
@@ -113,18 +113,18 @@ namespace ELDANOR.App.Core.ViewModels.Settings
              {
                  if(menuList[i] == MenuType.News)
                  {
-                     Items.Add(new PushTypeItem(this) {Text = Translate("AcceptNews"), ToggledState = savedSubs.SubNews, PushType = PushtypesEnum.News});
+                     Items.Add(new PushTypeItem(this) {Text = Translate("AcceptNews"), ToggledState = savedSubs.News, PushType = PushtypesEnum.News});
                      
                  }
                  if(menuList[i] == MenuType.Grades)
                  {
-                     Items.Add(new PushTypeItem(this){Text = Translate("AcceptGrades"), ToggledState = savedSubs.SubGrades, PushType = PushtypesEnum.Grades});
+                     Items.Add(new PushTypeItem(this){Text = Translate("AcceptGrades"), ToggledState = savedSubs.Grades, PushType = PushtypesEnum.Grades});
 
                  }
-                 if(menuList[i] == MenuType.TimeTable)
+                 if(menuList[i] == MenuType.Timetable)
                  {
-                     Items.Add(new PushTypeItem(this){Text = Translate("AcceptTimetable"), ToggledState = savedSubs.SubTimetable, PushType = PushtypesEnum.TimeTable});
-                     Items.Add(new PushTypeItem(this){Text = Translate("AcceptTimetableChanges"), ToggledState = savedSubs.SubTimetableChanges, PushType = PushtypesEnum.TimeTableChanges});
+                     Items.Add(new PushTypeItem(this){Text = Translate("AcceptTimetable"), ToggledState = savedSubs.TimeTableReminder, PushType = PushtypesEnum.TimeTable});
+                     Items.Add(new PushTypeItem(this){Text = Translate("AcceptTimetableChanges"), ToggledState = savedSubs.TimeTableChanged, PushType = PushtypesEnum.TimeTableChanges});
 
                  }
 

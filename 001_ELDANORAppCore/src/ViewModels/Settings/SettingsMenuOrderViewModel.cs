@@ -13,7 +13,7 @@ using ELDANOR.Data.Api.Interfaces;
 namespace ELDANOR.App.Core.ViewModels.Settings
 {
     using LocalizationResources;
-    using global::ELDANOR.Common.App;
+    using static global::ELDANOR.Common.App;
 
     public class SettingsMenuOrderViewModel : BaseViewModel
     {

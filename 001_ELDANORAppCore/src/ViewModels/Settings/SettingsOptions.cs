@@ -10,7 +10,7 @@ using ELDANOR.App.Core.Models;
 using ELDANOR.App.Core.Resources.JsonParse;
 using Newtonsoft.Json;
 using ELDANOR.Data.Api.Interfaces;
-using ELDANOR.Common.App;
+using static ELDANOR.Common.App;
 using ELDANOR.Data.Models.Settings;
 
 namespace ELDANOR.App.Core.ViewModels.Settings

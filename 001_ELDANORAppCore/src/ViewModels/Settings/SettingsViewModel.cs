@@ -10,7 +10,6 @@ using ELDANOR.App.Core.Interfaces.Services;
 using ELDANOR.App.Core.Models;
 using ELDANOR.App.Core.Resources.JsonParse;
 using ELDANOR.App.Core.Services;
-using ELDANOR.App.Core.Utils;
 using ELDANOR.App.Core.ViewModels.Base;
 using ELDANOR.App.LocalizationResources;
 using ELDANOR.Data.Api.Interfaces;

@@ -11,7 +11,6 @@ using ELDANOR.Data.Api.API.Interfaces;
 using ELDANOR.Data.Api.Interfaces;
 using ELDANOR.Data.Models;
 using ELDANOR.Data.Models.Sms.Alert;
-using ELDANOR.Data.Models.Sms.Template;
 
 namespace ELDANOR.App.Core.ViewModels.Sms
 {

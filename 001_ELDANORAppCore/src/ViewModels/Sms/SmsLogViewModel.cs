@@ -97,7 +97,7 @@ namespace ELDANOR.App.Core.ViewModels.Sms
 
             // On iOS, after a short delay, a dummy group is added and removed straight away. This
             // fires two more change events on Logs.
-            if (DeviceInfo.DevicePlatform == Common.PhoneTypeClass.iOS)
+            if (DeviceInfo.DevicePlatform == Common.PhoneTypeClass.Iphone)
             {
                 await Task.Delay(100);
                 // The dummy holds one empty item because the wrapper constructor rejects an empty

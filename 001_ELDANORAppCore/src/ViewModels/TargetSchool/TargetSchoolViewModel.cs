@@ -4,11 +4,11 @@ using System.Threading.Tasks;
 using ELDANOR.App.Core.Events;
 using ELDANOR.App.Core.Interfaces;
 using ELDANOR.App.Core.Interfaces.Services;
-using ELDANOR.App.Core.Models.GlobalConfig;
+using static ELDANOR.App.Core.Models.GlobalConfig;
 using ELDANOR.App.Core.Resources;
 using ELDANOR.App.Core.ViewModels.Base;
 using ELDANOR.Common.SSO;
-using ELDANOR.Data.Api.API.AzureApi;
+using static ELDANOR.Data.Api.API.AzureApi;
 using ELDANOR.Data.Api.API.Interfaces;
 using ELDANOR.Data.Api.Interfaces;
 
@@ -134,7 +134,7 @@ namespace ELDANOR.App.Core.ViewModels.TargetSchool
 			}
 			if (success)
 			{
-				App.ApplyPublicSettings(TextSource, customerService.Info.PublicSettings);
+				Forms.EldanorApp.ApplyPublicSettings(TextSource, customerService.Info.PublicSettings);
 			}
 
 			// A school whose public settings have no Theme counts as unusable: the customer is

@@ -1,7 +1,6 @@
 using System.Linq;
 using System.Threading.Tasks;
 using ELDANOR.App.Core.Events.Commands;
-using ELDANOR.App.Core.Exceptions;
 using ELDANOR.App.Core.Helpers;
 using ELDANOR.App.Core.Interfaces;
 using ELDANOR.App.Core.Interfaces.Services;

@@ -4,7 +4,6 @@ using Telerik.XamarinForms.Common;
 using Telerik.XamarinForms.Input;
 using ELDANOR.App.Core.Models.Timetable;
 using ELDANOR.App.Core.ViewModels.General;
-using ELDANOR.App.Core.Views;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Device = Xamarin.Forms.Device;

@@ -1,6 +1,5 @@
 using System;
 using ELDANOR.App.Core.Forms.Extensions;
-using ELDANOR.App.Core.Forms.Graphics;
 using ELDANOR.App.Core.Interfaces;
 using ELDANOR.App.Core.Models.Timetable;
 using ELDANOR.App.Core.ViewModels.Absence;

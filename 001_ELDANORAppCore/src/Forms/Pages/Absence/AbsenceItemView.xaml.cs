@@ -5,7 +5,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace ELDANOR.App.Core.Forms.Pages.Absence {
-    [XamlCompilation(option: XamlCompilationOptions.Compile)]
+    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class AbsenceItemView : ContentView {
 //////////////////// Fields ////////////////////
         private bool isWorking = false;

@@ -18,31 +18,31 @@ namespace ELDANOR.App.Core.Forms.Pages.Absence
 
 			var settings = viewModel.AbsenceSettings;
 			AddButton (settings.PresentLabel, settings.AbsenceColorPresent, (s, e) => {
-				Selection?.Invoke (this, AbsenceStatusEnum.Present);
+				Selection?.Invoke (this, AbsenceStatusEnum.Attended);
 				// The choice is raised before the page pops, so subscribers see it while this page
 				// is still on the stack.
 				Navigation.PopAsync (true);
-			}, viewModel.LegendStatus == AbsenceStatusEnum.Present);
+			}, viewModel.LegendStatus == (int) AbsenceStatusEnum.Attended);
 
 			if (settings.AbsenceShowLate) {
 				AddButton (settings.LateLabel, settings.AbsenceColorLate, (s, e) => {
-					Selection?.Invoke (this, AbsenceStatusEnum.Late);
+					Selection?.Invoke (this, AbsenceStatusEnum.TooLate);
 					Navigation.PopAsync (true);
-				}, viewModel.LegendStatus == AbsenceStatusEnum.Late);
+				}, viewModel.LegendStatus == (int) AbsenceStatusEnum.TooLate);
 			}
 
 			if (settings.AbsenceShowLegal) {
 				AddButton (settings.LegalLabel, settings.AbsenceColorLegal, (s, e) => {
-					Selection?.Invoke (this, AbsenceStatusEnum.Legal);
+					Selection?.Invoke (this, AbsenceStatusEnum.ApprovedAbsence);
 					Navigation.PopAsync (true);
-				}, viewModel.LegendStatus == AbsenceStatusEnum.Legal);
+				}, viewModel.LegendStatus == (int) AbsenceStatusEnum.ApprovedAbsence);
 			}
 
 			if (settings.AbsenceShowIllegal) {
 				AddButton (settings.IllegalLabel, settings.AbsenceColorIllegal, (s, e) => {
-					Selection?.Invoke (this, AbsenceStatusEnum.Illegal);
+					Selection?.Invoke (this, AbsenceStatusEnum.IllegalAbsence);
 					Navigation.PopAsync (true);
-				}, viewModel.LegendStatus == AbsenceStatusEnum.Illegal);
+				}, viewModel.LegendStatus == (int) AbsenceStatusEnum.IllegalAbsence);
 			}
 		}
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ELDANOR.App.Core.ViewModels.CheckInOut;
-using ELDANOR.Data.Dtos;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using ZXing.Mobile;

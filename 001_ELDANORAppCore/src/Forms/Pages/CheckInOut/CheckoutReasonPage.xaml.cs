@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using ELDANOR.App.Core.Forms.Dialogs.AnimDialog;
+using static ELDANOR.App.Core.Forms.Dialogs.AnimDialog;
 using ELDANOR.App.Core.Helpers;
 using ELDANOR.App.Core.ViewModels.CheckInOut;
 using ELDANOR.Data.Api.Helpers;

@@ -3,7 +3,7 @@ using ELDANOR.App.Core.Forms.Styles;
 using ELDANOR.App.Core.Helpers;
 using ELDANOR.App.Core.Interfaces;
 using ELDANOR.App.Core.ViewModels.Grades;
-using ELDANOR.Common.App;
+using static ELDANOR.Common.App;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -19,7 +19,7 @@ public partial class GradesTabbedPage : TabbedPage
         InitializeComponent();
         BindingContext = resolver.Get<GradesViewModel>();
 
-        BarTextColor = ViewExtensions.GetNavBarTextColor();
+        BarTextColor = ELDANOR.App.Core.Helpers.ViewExtensions.GetNavBarTextColor();
         BarBackgroundColor = EldanorStyles.ColorPrimary;
     }
 
@@ -49,7 +49,7 @@ public partial class GradesTabbedPage : TabbedPage
 
         switch (ViewModel.GradeSettings.GradesViewType)
         {
-            case GradesViewType.Recent:
+            case GradesViewType.Day:
                 // Indexes follow the child order in the XAML: recent, course, term, type.
                 // Reordering children there changes which tab each setting opens.
                 CurrentPage = Children[0];
@@ -57,10 +57,10 @@ public partial class GradesTabbedPage : TabbedPage
             case GradesViewType.Course:
                 CurrentPage = Children[1];
                 break;
-            case GradesViewType.Term:
+            case GradesViewType.Period:
                 CurrentPage = Children[2];
                 break;
-            case GradesViewType.Grade:
+            case GradesViewType.Type:
                 CurrentPage = Children[3];
                 break;
         }

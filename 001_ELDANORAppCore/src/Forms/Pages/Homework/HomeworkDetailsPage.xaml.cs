@@ -1,6 +1,5 @@
 using System;
 using ELDANOR.App.Core.Forms.Pages.Absence;
-using ELDANOR.App.Resources;
 using ELDANOR.App.Core.Interfaces;
 using ELDANOR.App.Core.ViewModels.Absence;
 using ELDANOR.App.Core.ViewModels.Homework;

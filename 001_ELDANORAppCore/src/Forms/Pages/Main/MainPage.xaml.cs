@@ -60,7 +60,7 @@ namespace ELDANOR.App.Core.Forms.Pages.Main
         {
             // The dialog appears only while the user has not yet answered; it waits until loading
             // ends and is skipped when no user is signed in.
-            if (Settings.CollectAnalytics.HasValue) return;
+            if (Helpers.Settings.CollectAnalytics.HasValue) return;
 
             await Task.Delay (3000);
             while (ViewModel.IsLoading) {
@@ -94,7 +94,7 @@ namespace ELDANOR.App.Core.Forms.Pages.Main
 
         public async void SetPage (Page page)
         {
-            var navBarTextColor = ViewExtensions.GetNavBarTextColor ();
+            var navBarTextColor = ELDANOR.App.Core.Helpers.ViewExtensions.GetNavBarTextColor ();
 
             var navPage = new NavigationPage (page) {
                 BarTextColor = navBarTextColor,

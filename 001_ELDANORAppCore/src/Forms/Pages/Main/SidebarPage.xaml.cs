@@ -12,7 +12,7 @@ using ELDANOR.App.Core.ViewModels.CheckInOut;
 using ELDANOR.App.Core.ViewModels.Menu;
 using ELDANOR.App.Core.ViewModels.News;
 using ELDANOR.Common;
-using ELDANOR.Common.App;
+using static ELDANOR.Common.App;
 using ELDANOR.Data.Models;
 using ELDANOR.Data.Models.App.Notifications;
 using Xamarin.Essentials;
@@ -82,25 +82,25 @@ namespace ELDANOR.App.Core.Forms.Pages.Main
                     // handler.
                     switch (basePushNotification.Type)
                     {
-                        case NotificationType.NewsNotification:
+                        case NotificationType.News:
                             await HandleNewsNotification((NewsPushNotification)basePushNotification);
                             break;
 
-                        case NotificationType.TimetableNotification:
+                        case NotificationType.Timetable:
                         // Both timetable kinds open the same page.
-                        case NotificationType.CourseTimetableNotification:
+                        case NotificationType.TimetableChanged:
                             await HandleTimetableChangedNotification();
                             break;
 
-                        case NotificationType.GradesNotification:
+                        case NotificationType.Grades:
                             await HandleGradesNotification((GradesPushNotification)basePushNotification);
                             break;
 
-                        case NotificationType.AlertNotification:
+                        case NotificationType.Alert:
                             await HandleAlertNotification((AlertPushNotification)basePushNotification);
                             break;
 
-                        case NotificationType.PasswordExpiredNotification:
+                        case NotificationType.PasswordExpired:
                             await HandlePasswordExpiredNotification(basePushNotification);
                             break;
 
@@ -121,7 +121,7 @@ namespace ELDANOR.App.Core.Forms.Pages.Main
 
         private async Task HandleQrNotification(string qrCode)
         {
-            if (!validator.ValidMenuType(MenuType.CheckInOut))
+            if (!validator.ValidMenuType(MenuType.QrAttendance))
             {
                 await ViewModel.ShowDialogBox("Forbidden", "Error", "Back");
                 return;

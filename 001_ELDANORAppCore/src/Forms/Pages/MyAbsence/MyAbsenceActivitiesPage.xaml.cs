@@ -11,7 +11,6 @@ using ELDANOR.App.Core.ViewModels.AbsenceStudent;
 
 namespace ELDANOR.App.Core.Forms.Pages.MyAbsence
 {
-    [XamlFilePath("Forms\\Pages\\MyAbsence\\MyAbsenceActivitiesPage.xaml")]
     public partial class MyAbsenceActivitiesPage : ContentPage
     {
         public MyAbsenceActivitiesPage()

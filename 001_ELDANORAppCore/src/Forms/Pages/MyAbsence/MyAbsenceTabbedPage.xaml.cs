@@ -8,7 +8,7 @@ using ELDANOR.App.Core.Helpers;
 using ELDANOR.App.Core.Interfaces;
 using ELDANOR.App.Core.Forms.Styles;
 using ELDANOR.App.Core.ViewModels.AbsenceStudent;
-using ELDANOR.Common.App;
+using static ELDANOR.Common.App;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -24,7 +24,7 @@ namespace ELDANOR.App.Core.Forms.Pages.MyAbsence
             this.resolver = resolver;
             this.InitializeComponent();
             BindingContext = resolver.Get<AbsenceUserStatisticViewModel>();
-            BarTextColor = ViewExtensions.GetNavBarTextColor();
+            BarTextColor = ELDANOR.App.Core.Helpers.ViewExtensions.GetNavBarTextColor();
             BarBackgroundColor = EldanorStyles.ColorPrimary;
         }
 
@@ -66,16 +66,16 @@ namespace ELDANOR.App.Core.Forms.Pages.MyAbsence
                     Page newPage;
                     switch (authorizedPage)
                     {
-                        case AbsencePage.Graph:
+                        case AbsencePage.Graphs:
                             newPage = resolver.Get<MyAbsenceGraphsPage>();
                             break;
-                        case AbsencePage.Occurence:
+                        case AbsencePage.Occurrences:
                             newPage = resolver.Get<MyAbsenceOccurrencesPage>();
                             break;
-                        case AbsencePage.Course:
+                        case AbsencePage.Courses:
                             newPage = resolver.Get<MyAbsenceCoursesPage>();
                             break;
-                        case AbsencePage.Activity:
+                        case AbsencePage.Activities:
                             newPage = resolver.Get<MyAbsenceActivitiesPage>();
                             break;
                         default:

@@ -2,12 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using ELDANOR.App.Core.Forms.Extensions;
-using ELDANOR.App.Core.Forms.Templates.Page.Cell;
 using ELDANOR.App.Core.Helpers;
 using ELDANOR.App.Core.ViewModels.Parking;
 using ELDANOR.App.Utilities.AsyncLoader;
-using ELDANOR.App.Utilities.AsyncLoader.Extensions;
-using ELDANOR.App.Utilities.AsyncLoader.Models;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

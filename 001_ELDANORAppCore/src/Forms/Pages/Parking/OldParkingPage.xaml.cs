@@ -2,7 +2,7 @@ using System;
 using System.Threading.Tasks;
 using ELDANOR.App.Core.Interfaces;
 using ELDANOR.App.Core.ViewModels.Parking;
-using ELDANOR.Data.Api.Models;
+using ELDANOR.Data.Models.Parking;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

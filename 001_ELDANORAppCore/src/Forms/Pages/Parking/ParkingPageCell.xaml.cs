@@ -1,5 +1,4 @@
 using ELDANOR.App.Core.Models;
-using ELDANOR.Common.Models.Parking;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -32,7 +32,6 @@ namespace ELDANOR.App.Core.Forms.Pages.SchoolInfo
 	}
 
 
-	[XamlFilePath("Forms\\Pages\\SchoolInfo\\SchoolInfoDepartmentCell.xaml")]
 	public partial class SchoolInfoDepartmentCell : ViewCell
 	{
 		public SchoolInfoCellItem<DepartmentViewModel> ViewModel => BindingContext as SchoolInfoCellItem<DepartmentViewModel>;

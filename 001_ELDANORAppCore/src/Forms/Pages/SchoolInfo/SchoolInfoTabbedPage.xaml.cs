@@ -9,7 +9,6 @@ using Xamarin.Forms.Xaml;
 
 namespace ELDANOR.App.Core.Forms.Pages.SchoolInfo
 {
-    [XamlFilePath("Forms\\Pages\\SchoolInfo\\SchoolInfoTabbedPage.xaml")]
     public partial class SchoolInfoTabbedPage : TabbedPage
     {
         public SchoolInfoTabbedPage(IResolver resolver)
@@ -18,7 +17,7 @@ namespace ELDANOR.App.Core.Forms.Pages.SchoolInfo
             // The details tab binds to History on this view model; the other two tabs inherit it
             // as their context.
             BindingContext = resolver.Get<SchoolInfoViewModel>();
-            BarTextColor = ViewExtensions.GetNavBarTextColor();
+            BarTextColor = ELDANOR.App.Core.Helpers.ViewExtensions.GetNavBarTextColor();
             BarBackgroundColor = EldanorStyles.ColorPrimary;
         }
 

@@ -9,7 +9,6 @@ using ELDANOR.App.Core.Interfaces;
 using ELDANOR.App.Core.Interfaces.Services;
 using ELDANOR.App.Core.Models;
 using ELDANOR.App.Core.Services;
-using ELDANOR.App.Core.ViewModels.Authentication;
 using ELDANOR.App.Core.ViewModels.Base;
 using ELDANOR.App.Core.ViewModels.Settings;
 using ELDANOR.Data.Api.API;
@@ -19,9 +18,9 @@ using ELDANOR.Data.Models.Settings;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Xamarin.Essentials;
-using ELDANORExceptionCode = ELDANOR.App.Core.ViewModels.Base.ELDANORExceptionCode;
+using ELDANORExceptionCode = ELDANOR.ELDANORExceptionCode;
 using EldanorApp = ELDANOR.App.Core.Forms.EldanorApp;
-using ELDANOR.App.Core.Helper;
+using ELDANOR.App.Core.Helpers;
 
 namespace ELDANOR.App.Core.Forms.Pages.Settings
 {
@@ -288,18 +287,18 @@ namespace ELDANOR.App.Core.Forms.Pages.Settings
                             if (shouldShowPush)
                             {
                                 string deviceId = deviceInfo.DeviceId;
-                                string deviceOS = deviceInfo.DevicePlatform;
+                                ELDANOR.Common.PhoneTypeClass deviceOS = deviceInfo.DevicePlatform;
                                 DevicePushInfoCommand push = new DevicePushInfoCommand { DeviceID = deviceId, DeviceToken = deviceToken, DeviceOS = deviceOS };
                                 await pushNotificationApi.RegisterPush(push);
                                 ViewModel.ShowToast(ELDANORExceptionCode.Success);
 
                                 // A null subscription list marks the first registration on this
                                 // server, which then subscribes to every notification type with
-                                // SubTimetableHoursBefore set to 0.
+                                // TimeTableReminderHours set to 0.
                                 if ((await pushNotificationApi.GetSubscriptions()) == null)
                                 {
                                     //first time register
-                                    UpdateSubscriptionCommand subscriptionCommand = new UpdateSubscriptionCommand { SubGrades = true, SubNews = true, SubTimetable = true, SubTimetableChanges = true, SubTimetableHoursBefore = 0 };
+                                    UpdateSubscriptionCommand subscriptionCommand = new UpdateSubscriptionCommand { Grades = true, News = true, TimeTableReminder = true, TimeTableChanged = true, TimeTableReminderHours = 0 };
                                     await pushNotificationApi.UpdateSubscriptions(subscriptionCommand);
                                 }
                             }
@@ -313,7 +312,7 @@ namespace ELDANOR.App.Core.Forms.Pages.Settings
                         }
                         else
                         {
-                            Login login = JsonConvert.DeserializeObject<Login>(await fileManager.ReadFromFile("Login.JSON"));
+                            Models.Login login = JsonConvert.DeserializeObject<Models.Login>(await fileManager.ReadFromFile("Login.JSON"));
                             await deviceInfo.UpdatePushToken(login.AppSettings.PushSettings, Auth.Username);
                         }
 
@@ -340,13 +339,13 @@ namespace ELDANOR.App.Core.Forms.Pages.Settings
                         Xamarin.Essentials.Preferences.Set("PushChoice", 2, $"{cid}");
                         // The login file is read in both branches here, so a missing or unreadable
                         // file surfaces as a toast even on the new endpoint path.
-                        Login login = JsonConvert.DeserializeObject<Login>(await fileManager.ReadFromFile("Login.JSON"));
+                        Models.Login login = JsonConvert.DeserializeObject<Models.Login>(await fileManager.ReadFromFile("Login.JSON"));
                         if (webVersion.GreaterEldanorFrontendVersion(new DateTime(2022, 6, 20), 1))
                         {
                             //new api endpoint
                             string deviceToken = await deviceInfo.GetDeviceToken();
                             string deviceId = deviceInfo.DeviceId;
-                            string deviceOS = deviceInfo.DevicePlatform;
+                            ELDANOR.Common.PhoneTypeClass deviceOS = deviceInfo.DevicePlatform;
                             DevicePushInfoCommand push = new DevicePushInfoCommand { DeviceID = deviceId, DeviceToken = deviceToken, DeviceOS = deviceOS };
                             await pushNotificationApi.DeRegisterPush(push);
                             ViewModel.ShowToast(ELDANORExceptionCode.Success);

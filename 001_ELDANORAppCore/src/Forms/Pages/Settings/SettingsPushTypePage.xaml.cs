@@ -4,7 +4,7 @@ using ELDANOR.App.Core.Interfaces;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using ELDANOR.Data.Api.API;
-using ELDANOR.Common.App;
+using static ELDANOR.Common.App;
 using ELDANOR.App.Core.ViewModels.Settings;
 using ELDANOR.Data.Models.Settings;
 using Xamarin.Essentials;
@@ -50,11 +50,11 @@ namespace ELDANOR.App.Core.Forms.Pages.Settings
             }
 
             // validation and assigning of new settings field
-            if (PushItemViewmodel.ValidField(MenuType.TimeTable))
+            if (PushItemViewmodel.ValidField(MenuType.Timetable))
             {
                 // Prefills the field with the saved hours-before value, so saving unchanged keeps
                 // it.
-                timeTableTimeEntry.Text = PushItemViewmodel.savedSubs.SubTimetableHoursBefore.ToString();
+                timeTableTimeEntry.Text = PushItemViewmodel.savedSubs.TimeTableReminderHours.ToString();
 
                 TTHBEntryLabel.Text = PushItemViewmodel.Translate("TimeTableWarningTime");
                 Entry_grid.IsVisible = true;
@@ -95,26 +95,26 @@ namespace ELDANOR.App.Core.Forms.Pages.Settings
 
                 // Each push type is read only when its menu is available; otherwise its flag stays
                 // false and is sent as unsubscribed.
-                if (item.PushType == PushtypesEnum.Note && PushItemViewmodel.ValidField(MenuType.Message))
+                if (item.PushType == PushtypesEnum.Grades && PushItemViewmodel.ValidField(MenuType.Grades))
                 {
                     notification_isEnabled = item.ToggledState;
                 }
-                else if (item.PushType == PushtypesEnum.News && PushItemViewmodel.ValidField(MenuType.Office))
+                else if (item.PushType == PushtypesEnum.News && PushItemViewmodel.ValidField(MenuType.News))
                 {
                     news_isEnabled = item.ToggledState;
                 }
-                else if (item.PushType == PushtypesEnum.TimeTable && PushItemViewmodel.ValidField(MenuType.TimeTable))
+                else if (item.PushType == PushtypesEnum.TimeTable && PushItemViewmodel.ValidField(MenuType.Timetable))
                 {
                     timeTable_isEnabled = item.ToggledState;
                 }
-                else if (item.PushType == PushtypesEnum.TimeTableChanges && PushItemViewmodel.ValidField(MenuType.TimeTable))
+                else if (item.PushType == PushtypesEnum.TimeTableChanges && PushItemViewmodel.ValidField(MenuType.Timetable))
                 {
                     timeTableChanges_isEnabled = item.ToggledState;
                 }
             }
 
             // validation
-            if (PushItemViewmodel.ValidField(MenuType.TimeTable) && !string.IsNullOrWhiteSpace(timeTableTimeEntry.Text))
+            if (PushItemViewmodel.ValidField(MenuType.Timetable) && !string.IsNullOrWhiteSpace(timeTableTimeEntry.Text))
             {
                 // Reached only for non-blank text from the numeric field. NumberStyles.Number also
                 // accepts a sign and group separators.
@@ -124,11 +124,11 @@ namespace ELDANOR.App.Core.Forms.Pages.Settings
             // Every flag is sent on each save, so types not shown are overwritten with false.
             UpdateSubscriptionCommand commmand = new UpdateSubscriptionCommand()
             {
-                SubGrades = notification_isEnabled,
-                SubNews = news_isEnabled,
-                SubTimetableChanges = timeTableChanges_isEnabled,
-                SubTimetable = timeTable_isEnabled,
-                SubTimetableHoursBefore = timeTableTime
+                Grades = notification_isEnabled,
+                News = news_isEnabled,
+                TimeTableChanged = timeTableChanges_isEnabled,
+                TimeTableReminder = timeTable_isEnabled,
+                TimeTableReminderHours = timeTableTime
             };
 
             api.UpdateSubscriptions(commmand);

@@ -21,7 +21,7 @@ namespace ELDANOR.App.Core.Forms.Pages.Sms
             Children.Add(resolver.Get<SmsSendActivitiesPage>());
             Children.Add(resolver.Get<SmsLogPage>());
 
-            BarTextColor = ViewExtensions.GetNavBarTextColor();
+            BarTextColor = ELDANOR.App.Core.Helpers.ViewExtensions.GetNavBarTextColor();
             BarBackgroundColor = EldanorStyles.ColorPrimary;
         }
 

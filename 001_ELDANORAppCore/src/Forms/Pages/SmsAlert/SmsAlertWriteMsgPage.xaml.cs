@@ -1,6 +1,5 @@
 using System.CodeDom.Compiler;
 using System.Threading.Tasks;
-using ELDANOR.App.Core.Forms.Pages.Checkout;
 using ELDANOR.App.Core.Interfaces;
 using ELDANOR.App.Core.Services;
 using ELDANOR.App.Core.ViewModels;

@@ -1,7 +1,7 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using System.Threading.Tasks;
-using ELDANOR.Data.Api.API.AzureApi;
+using static ELDANOR.Data.Api.API.AzureApi;
 using ELDANOR.App.Core.Interfaces;
 using MWC = ELDANOR.App.Core.Forms.Pages.ChangePassword;
 using ELDANOR.App.Core.Events;

@@ -8,7 +8,6 @@ using ELDANOR.App.Core.Interfaces;
 using ELDANOR.App.Core.Models.Timetable;
 using ELDANOR.App.Core.ViewModels.AbsenceStudent;
 using ELDANOR.App.Core.ViewModels.Timetable;
-using ELDANOR.App.Utilities.Utils;
 using ELDANOR.Data.Models.Absence;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -11,7 +11,6 @@ using Xamarin.Forms.Xaml;
 
 namespace ELDANOR.App.Core.Forms.Pages.TimeTable
 {
-    [XamlFilePath("Forms\\Pages\\TimeTable\\TimeTablePage.xaml")]
     public partial class TimeTablePage : BaseContentPage
     {
         private readonly IResolver resolver;

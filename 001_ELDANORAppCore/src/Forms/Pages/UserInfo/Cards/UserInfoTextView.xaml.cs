@@ -5,8 +5,8 @@ namespace ELDANOR.App.Core.Forms.Pages.UserInfo.Cards
 {
     public partial class UserInfoTextView : ContentView
     {
-        public static readonly BindableProperty TextProperty = BindableProperty.Create(nameof(UserInfoIconTextView.Text), typeof(string), typeof(UserInfoIconTextView), default(string), BindingMode.OneWay);
-        public static readonly BindableProperty TitleProperty = BindableProperty.Create(nameof(UserInfoIconTextView.Title), typeof(string), typeof(UserInfoIconTextView), default(string), BindingMode.OneWay);
+        public static readonly BindableProperty TextProperty = BindableProperty.Create(nameof(UserInfoTextView.Text), typeof(string), typeof(UserInfoTextView), default(string), BindingMode.OneWay);
+        public static readonly BindableProperty TitleProperty = BindableProperty.Create(nameof(UserInfoTextView.Title), typeof(string), typeof(UserInfoTextView), default(string), BindingMode.OneWay);
 
         public UserInfoTextView()
         {

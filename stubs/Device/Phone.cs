@@ -1,0 +1,415 @@
+// Stand-in for an Android phone (no Android here): it does what Android does when the app is
+// launched (creates MainActivity with an intent, runs its create and start steps on the main
+// looper), shows the current screen as text and carries out a user's taps and typing.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using Acr.UserDialogs;
+using Android.Content;
+using Android.OS;
+using ELDANOR.App.Core.Forms;
+using ELDANOR.App.Droid;
+using Rg.Plugins.Popup.Pages;
+using Rg.Plugins.Popup.Services;
+using Xamarin.Forms;
+using Xamarin.Forms.Internals;
+using ZXing.Net.Mobile.Forms;
+using Platform = Xamarin.Forms.Platform.Android.Forms;
+
+namespace ELDANOR.Device
+{
+    public class Phone
+    {
+        private readonly List<(string Label, Action Act, Action<string> Type)> targets = new List<(string, Action, Action<string>)>();
+
+        private Phone(MainActivity activity)
+        {
+            Activity = activity;
+        }
+
+        public MainActivity Activity { get; }
+
+        public EldanorApp App => Run(() => Xamarin.Forms.Application.Current as EldanorApp);
+
+        /// <summary>
+        /// Launches the app as Android does: a new MainActivity with the intent (a launcher intent
+        /// by default), then its create and start steps. Waits until the app has started.
+        /// </summary>
+        public static Phone Launch(Intent intent = null, int timeoutSeconds = 30)
+        {
+            var looper = Looper.PrepareMainLooper();
+            MainActivity activity = null;
+            RunOn(looper, () =>
+            {
+                activity = new MainActivity { Intent = intent ?? new Intent(Intent.ActionMain) };
+                activity.PerformCreate(null);
+                activity.PerformStart();
+            });
+            var phone = new Phone(activity);
+            var app = phone.App;
+            if (!app.InitializeOp.Task.Wait(TimeSpan.FromSeconds(timeoutSeconds)))
+                throw new TimeoutException("The app did not start");
+            phone.Settle();
+            return phone;
+        }
+
+        private static T RunOn<T>(Looper looper, Func<T> func)
+        {
+            if (looper.IsCurrentThread)
+                return func();
+            var result = default(T);
+            Exception error = null;
+            using (var done = new ManualResetEventSlim())
+            {
+                looper.Post(() =>
+                {
+                    try { result = func(); }
+                    catch (Exception e) { error = e; }
+                    finally { done.Set(); }
+                });
+                done.Wait();
+            }
+            if (error != null)
+                throw error;
+            return result;
+        }
+
+        private static void RunOn(Looper looper, Action action) => RunOn(looper, () => { action(); return 0; });
+
+        public T Run<T>(Func<T> func) => RunOn(Looper.MainLooper, func);
+
+        public void Run(Action action) => RunOn(Looper.MainLooper, action);
+
+        /// <summary>
+        /// Waits until the main looper has had nothing to do for a short while.
+        /// </summary>
+        public void Settle(int quietMilliseconds = 400, int timeoutSeconds = 15)
+        {
+            var end = DateTime.Now.AddSeconds(timeoutSeconds);
+            var quietSince = DateTime.Now;
+            while (DateTime.Now < end)
+            {
+                if (!Looper.MainLooper.IsIdle)
+                    quietSince = DateTime.Now;
+                else if ((DateTime.Now - quietSince).TotalMilliseconds >= quietMilliseconds)
+                    return;
+                Thread.Sleep(20);
+            }
+        }
+
+        /// <summary>
+        /// Waits until the screen shows the text; false when it does not within the time.
+        /// </summary>
+        public bool WaitFor(string text, int timeoutSeconds = 20)
+        {
+            var end = DateTime.Now.AddSeconds(timeoutSeconds);
+            while (DateTime.Now < end)
+            {
+                if (Screen().Contains(text))
+                    return true;
+                Thread.Sleep(100);
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// The current screen as text: what is on top (a dialog, a popup, the open menu or the
+        /// page), with the things a user can act on numbered.
+        /// </summary>
+        public string Screen() => Run(() =>
+        {
+            targets.Clear();
+            var sb = new StringBuilder();
+            var app = Xamarin.Forms.Application.Current;
+
+            if (UserDialogs.Loading != null)
+                sb.AppendLine($"(loading) {UserDialogs.Loading}");
+            if (UserDialogs.CurrentToast != null)
+                AddTarget(sb, $"(toast) {UserDialogs.CurrentToast.Message}", () => UserDialogs.TapToast());
+
+            var dialog = Platform.Dialogs.FirstOrDefault();
+            if (dialog != null)
+            {
+                ShowDialog(sb, dialog);
+                return sb.ToString();
+            }
+
+            var popup = PopupNavigation.Instance.PopupStack.LastOrDefault();
+            if (popup != null)
+            {
+                sb.AppendLine("== popup ==");
+                Walk(popup.Content, sb);
+                return sb.ToString();
+            }
+
+            var pages = Activity.VisiblePages();
+            var flyout = pages.OfType<FlyoutPage>().FirstOrDefault();
+            var page = flyout != null && flyout.IsPresented ? flyout.Flyout : pages.LastOrDefault(p => !(p is FlyoutPage) && (flyout == null || p != flyout.Flyout));
+            if (page == null)
+                return sb.ToString();
+
+            sb.AppendLine($"== {page.Title ?? page.GetType().Name} ==");
+            var tabs = pages.OfType<TabbedPage>().LastOrDefault();
+            if (tabs != null && !(flyout?.IsPresented ?? false))
+                foreach (var child in tabs.Children)
+                    AddTarget(sb, $"(tab{(child == tabs.CurrentPage ? ", shown" : "")}) {child.Title}", () => tabs.CurrentPage = child);
+            foreach (var item in page.ToolbarItems)
+                AddTarget(sb, $"(toolbar) {item.Text}", () => ((IMenuItemController)item).Activate());
+            Walk(page, sb);
+            return sb.ToString();
+        });
+
+        private void ShowDialog(StringBuilder sb, object dialog)
+        {
+            switch (dialog)
+            {
+                case AlertArguments alert:
+                    sb.AppendLine($"== alert: {alert.Title} ==").AppendLine(alert.Message);
+                    if (alert.Accept != null)
+                        AddTarget(sb, $"(button) {alert.Accept}", () => Close(dialog, () => alert.SetResult(true)));
+                    if (alert.Cancel != null)
+                        AddTarget(sb, $"(button) {alert.Cancel}", () => Close(dialog, () => alert.SetResult(false)));
+                    break;
+                case ActionSheetArguments sheet:
+                    sb.AppendLine($"== choose: {sheet.Title} ==");
+                    foreach (var button in new[] { sheet.Destruction }.Concat(sheet.Buttons ?? new string[0]).Concat(new[] { sheet.Cancel }).Where(b => b != null))
+                        AddTarget(sb, $"(button) {button}", () => Close(dialog, () => sheet.SetResult(button)));
+                    break;
+                case PromptArguments prompt:
+                    sb.AppendLine($"== prompt: {prompt.Title} ==").AppendLine(prompt.Message);
+                    string typed = prompt.InitialValue;
+                    targets.Add(($"(field) {prompt.Placeholder}", null, text => typed = text));
+                    sb.AppendLine($"[{targets.Count}] (field) {prompt.Placeholder}");
+                    AddTarget(sb, $"(button) {prompt.Accept}", () => Close(dialog, () => prompt.SetResult(typed)));
+                    AddTarget(sb, $"(button) {prompt.Cancel}", () => Close(dialog, () => prompt.SetResult(null)));
+                    break;
+            }
+        }
+
+        private static void Close(object dialog, Action answer)
+        {
+            Platform.Dialogs.Remove(dialog);
+            answer();
+        }
+
+        private void AddTarget(StringBuilder sb, string label, Action act, Action<string> type = null)
+        {
+            targets.Add((label, act, type));
+            sb.AppendLine($"[{targets.Count}] {label}");
+        }
+
+        private void Walk(Element element, StringBuilder sb)
+        {
+            if (element == null || element is VisualElement visual && !visual.IsVisible)
+                return;
+
+            var tap = (element as View)?.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault();
+            if (tap != null)
+            {
+                AddTarget(sb, $"(tap) {Texts(element)}", () =>
+                {
+                    tap.SendTapped((View)element);
+                    if (tap.Command?.CanExecute(tap.CommandParameter) == true)
+                        tap.Command.Execute(tap.CommandParameter);
+                });
+                return;
+            }
+
+            switch (element)
+            {
+                case Label label:
+                    var text = LabelText(label);
+                    if (!string.IsNullOrWhiteSpace(text))
+                        sb.AppendLine(text);
+                    return;
+                case Button button:
+                    AddTarget(sb, $"(button) {button.Text}", () => ((IButtonController)button).SendClicked());
+                    return;
+                case SearchBar search:
+                    AddTarget(sb, $"(field) {search.Placeholder}: {search.Text}", () => search.OnSearchButtonPressed(), t => search.Text = t);
+                    return;
+                case Entry entry:
+                    AddTarget(sb, $"(field) {entry.Placeholder}: {(entry.IsPassword ? new string('*', entry.Text?.Length ?? 0) : entry.Text)}", () => entry.SendCompleted(), t => entry.Text = t);
+                    return;
+                case Editor editor:
+                    AddTarget(sb, $"(field) {editor.Placeholder}: {editor.Text}", () => editor.SendCompleted(), t => editor.Text = t);
+                    return;
+                case Switch toggle:
+                    AddTarget(sb, $"(switch {(toggle.IsToggled ? "on" : "off")})", () => toggle.IsToggled = !toggle.IsToggled);
+                    return;
+                case CheckBox check:
+                    AddTarget(sb, $"(check {(check.IsChecked ? "on" : "off")})", () => check.IsChecked = !check.IsChecked);
+                    return;
+                case Picker picker:
+                    AddTarget(sb, $"(picker) {picker.Title}: {picker.SelectedItem}", null, t => picker.SelectedIndex = picker.Items.IndexOf(t));
+                    return;
+                case WebView web:
+                    sb.AppendLine($"(web) {(web.Source as UrlWebViewSource)?.Url ?? (web.Source as HtmlWebViewSource)?.Html}");
+                    return;
+                case ListView list:
+                    var cells = ((ITemplatedItemsView<Cell>)list).TemplatedItems;
+                    for (var i = 0; i < cells.Count; i++)
+                    {
+                        var index = i;
+                        var cell = cells[i];
+                        AddTarget(sb, $"(row) {CellText(cell)}", () => list.NotifyRowTapped(index, cell));
+                    }
+                    return;
+                case CollectionView collection:
+                    foreach (var item in collection.ItemsSource?.Cast<object>() ?? Enumerable.Empty<object>())
+                    {
+                        var view = Inflate(collection.ItemTemplate, item, collection);
+                        AddTarget(sb, $"(row) {(view == null ? item?.ToString() : Texts(view))}", () => collection.SelectedItem = item);
+                    }
+                    return;
+                case StackLayout stack when BindableLayout.GetItemTemplate(stack) != null:
+                    foreach (var child in stack.Children)
+                        Walk(child, sb);
+                    return;
+            }
+
+            foreach (var child in ((IElementController)element).LogicalChildren)
+                Walk(child, sb);
+        }
+
+        private static View Inflate(DataTemplate template, object item, BindableObject container)
+        {
+            if (template is DataTemplateSelector selector)
+                template = selector.SelectTemplate(item, container);
+            var content = template?.CreateContent();
+            var view = content is ViewCell cell ? cell.View : content as View;
+            if (view != null)
+                view.BindingContext = item;
+            return view;
+        }
+
+        private static string CellText(Cell cell)
+        {
+            switch (cell)
+            {
+                case TextCell text:
+                    return string.Join(" | ", new[] { text.Text, text.Detail }.Where(t => !string.IsNullOrWhiteSpace(t)));
+                case SwitchCell toggle:
+                    return $"{toggle.Text} ({(toggle.On ? "on" : "off")})";
+                case ViewCell view:
+                    return Texts(view.View);
+                default:
+                    return cell.GetType().Name;
+            }
+        }
+
+        private static string LabelText(Label label) =>
+            label.FormattedText != null ? string.Concat(label.FormattedText.Spans.Select(s => s.Text)) : label.Text;
+
+        /// <summary>
+        /// The visible texts inside an element, on one line.
+        /// </summary>
+        private static string Texts(Element element)
+        {
+            var texts = new List<string>();
+            void Collect(Element e)
+            {
+                if (e == null || e is VisualElement v && !v.IsVisible)
+                    return;
+                switch (e)
+                {
+                    case Label l:
+                        texts.Add(LabelText(l));
+                        return;
+                    case Button b:
+                        texts.Add(b.Text);
+                        return;
+                    case Entry en:
+                        texts.Add(en.Text ?? en.Placeholder);
+                        return;
+                }
+                foreach (var child in ((IElementController)e).LogicalChildren)
+                    Collect(child);
+            }
+            Collect(element);
+            return string.Join(" | ", texts.Where(t => !string.IsNullOrWhiteSpace(t)).Select(t => t.Trim().Replace('\n', ' ')));
+        }
+
+        private (string Label, Action Act, Action<string> Type) Target(int number)
+        {
+            if (number < 1 || number > targets.Count)
+                throw new ArgumentException($"There is no [{number}] on the screen");
+            return targets[number - 1];
+        }
+
+        private int Find(string text)
+        {
+            Screen();
+            var index = targets.FindIndex(t => t.Label.Contains(text));
+            if (index < 0)
+                throw new ArgumentException($"Nothing on the screen says \"{text}\"");
+            return index + 1;
+        }
+
+        public void Tap(int number)
+        {
+            var act = Target(number).Act ?? throw new ArgumentException($"[{number}] cannot be tapped");
+            Run(act);
+            Settle();
+        }
+
+        public void Tap(string text) => Tap(Find(text));
+
+        public void Type(int number, string text)
+        {
+            var type = Target(number).Type ?? throw new ArgumentException($"[{number}] is not a field");
+            Run(() => type(text));
+            Settle();
+        }
+
+        public void Type(string field, string text) => Type(Find(field), text);
+
+        public void Back()
+        {
+            Run(() => Activity.PerformBackPressed());
+            Settle();
+        }
+
+        /// <summary>
+        /// Opens or closes the side menu.
+        /// </summary>
+        public void Menu()
+        {
+            Run(() =>
+            {
+                if (Xamarin.Forms.Application.Current.MainPage is FlyoutPage flyout)
+                    flyout.IsPresented = !flyout.IsPresented;
+            });
+            Settle();
+        }
+
+        /// <summary>
+        /// Points the camera at a code: the scanner on the screen reads the text.
+        /// </summary>
+        public bool Scan(string text)
+        {
+            var read = Run(() => ZXingScannerView.Current?.RaiseScanResult(text) ?? false);
+            Settle();
+            return read;
+        }
+
+        /// <summary>
+        /// The user taps a push notification while the app runs: Android hands the activity the
+        /// notification's intent.
+        /// </summary>
+        public void TapNotification(string notificationJson)
+        {
+            Run(() => Activity.PerformNewIntent(NotificationIntent(notificationJson)));
+            Settle();
+        }
+
+        public static Intent NotificationIntent(string notificationJson) =>
+            new Intent(Android.App.Application.Context, typeof(MainActivity)).PutExtra(ELDANOR.App.Droid.PlatformSpecific.Fcm.FirebaseService.NOTIFICATION, notificationJson);
+
+        public static Intent LinkIntent(string uri) => new Intent(Intent.ActionView) { Data = Android.Net.Uri.Parse(uri) };
+    }
+}

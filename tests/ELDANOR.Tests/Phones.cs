@@ -1,0 +1,59 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using Android.Content;
+using ELDANOR.Data.Api.API;
+using ELDANOR.Device;
+using Rg.Plugins.Popup.Services;
+
+namespace ELDANOR.Tests
+{
+    /// <summary>
+    /// Starts the app as the device does, on a fresh data folder, against the server stand-in
+    /// running on a free loopback port.
+    /// </summary>
+    public static class Phones
+    {
+        private static string server;
+
+        public static string Server
+        {
+            get
+            {
+                if (server == null)
+                {
+                    var dll = Path.Combine(AppContext.BaseDirectory, "..", "..", "..", "..", "..", "stubs", "Server", "bin", "Debug", "net10.0", "Server.dll");
+                    var own = Environment.GetEnvironmentVariable("ELDANOR_OUT");
+                    if (own != null)
+                        dll = Path.Combine(own, "Server", "bin", "Debug", "net10.0", "Server.dll");
+                    var process = Process.Start(new ProcessStartInfo("dotnet", $"\"{dll}\" --port 0") { RedirectStandardOutput = true, RedirectStandardError = true });
+                    AppDomain.CurrentDomain.ProcessExit += (s, e) => process.Kill();
+                    server = process.StandardOutput.ReadLine().Replace("listening on ", string.Empty);
+                }
+                return server;
+            }
+        }
+
+        public static Phone Start(Intent intent = null)
+        {
+            AzureApi.BaseUrl = Server + "/api";
+            Environment.SetEnvironmentVariable("ELDANOR_DATA", Directory.CreateTempSubdirectory("eldanor").FullName);
+            Xamarin.Forms.Platform.Android.Forms.Dialogs.Clear();
+            if (PopupNavigation.Instance.PopupStack.Count > 0)
+                PopupNavigation.Instance.PopAllAsync().Wait();
+            return Phone.Launch(intent);
+        }
+
+        /// <summary>
+        /// Chooses the school on the first screen and waits for the login page.
+        /// </summary>
+        public static Phone AtLogin(string school = "Nordby Gymnasium")
+        {
+            var phone = Start();
+            phone.WaitFor(school);
+            phone.Tap(school);
+            phone.WaitFor("Login");
+            return phone;
+        }
+    }
+}
