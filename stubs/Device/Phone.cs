@@ -148,7 +148,7 @@ namespace ELDANOR.Device
 
             var pages = Activity.VisiblePages();
             var flyout = pages.OfType<FlyoutPage>().FirstOrDefault();
-            var page = flyout != null && flyout.IsPresented ? flyout.Flyout : pages.LastOrDefault(p => !(p is FlyoutPage) && (flyout == null || p != flyout.Flyout));
+            var page = flyout != null && flyout.IsPresented ? flyout.Flyout : pages.LastOrDefault();
             if (page == null)
                 return sb.ToString();
 

@@ -39,6 +39,9 @@ namespace ELDANOR.Device
             else if (Option("--notification") != null)
                 intent = Phone.NotificationIntent(Option("--notification"));
 
+            // The app's log (analytics events, caught errors) goes to standard error.
+            System.Diagnostics.Trace.Listeners.Add(new System.Diagnostics.TextWriterTraceListener(Console.Error));
+            System.Diagnostics.Trace.AutoFlush = true;
             var phone = Phone.Launch(intent);
             Console.WriteLine(phone.Screen());
             Console.WriteLine(Help);

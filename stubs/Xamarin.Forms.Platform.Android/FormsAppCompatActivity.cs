@@ -69,7 +69,8 @@ namespace Xamarin.Forms.Platform.Android
 
         /// <summary>
         /// The pages on the screen, outermost first: the main page or the modal on top, and inside
-        /// each container the page it shows (a flyout page shows its flyout and its detail).
+        /// each container the page it shows (a flyout page shows its detail, and its flyout while
+        /// that is open).
         /// </summary>
         public IReadOnlyList<Page> VisiblePages()
         {
@@ -82,7 +83,8 @@ namespace Xamarin.Forms.Platform.Android
                 switch (page)
                 {
                     case FlyoutPage flyout:
-                        pages.Add(flyout.Flyout);
+                        if (flyout.IsPresented)
+                            pages.Add(flyout.Flyout);
                         page = flyout.Detail;
                         break;
                     case IPageContainer<Page> container:

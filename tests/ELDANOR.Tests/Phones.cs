@@ -45,6 +45,22 @@ namespace ELDANOR.Tests
         }
 
         /// <summary>
+        /// Chooses the school, signs in (on the server stand-in, or with the demo's 81422 / 42)
+        /// and waits for the first page of the menu.
+        /// </summary>
+        public static Phone SignedIn(string username = "anna", string password = "anna123", string school = "Nordby Gymnasium")
+        {
+            var phone = AtLogin(school);
+            phone.Type("Username", username);
+            phone.Type("Password", password);
+            phone.Tap("Log in");
+            phone.WaitFor("== News");
+            return phone;
+        }
+
+        public static Phone Demo() => SignedIn("81422", "42");
+
+        /// <summary>
         /// Chooses the school on the first screen and waits for the login page.
         /// </summary>
         public static Phone AtLogin(string school = "Nordby Gymnasium")
@@ -52,7 +68,7 @@ namespace ELDANOR.Tests
             var phone = Start();
             phone.WaitFor(school);
             phone.Tap(school);
-            phone.WaitFor("Login");
+            phone.WaitFor("Log in");
             return phone;
         }
     }
