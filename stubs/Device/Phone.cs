@@ -210,11 +210,28 @@ namespace ELDANOR.Device
             var tap = (element as View)?.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault();
             if (tap != null)
             {
-                AddTarget(sb, $"(tap) {Texts(element)}", () =>
+                AddTarget(sb, $"(tap) {Texts(element)}", TapAction((View)element));
+                // A switch inside a tappable row is a target of its own, as on the phone.
+                foreach (var toggle in Inner(element).OfType<Switch>())
+                    AddTarget(sb, $"(switch {(toggle.IsToggled ? "on" : "off")}) {Texts(element)}", () => toggle.IsToggled = !toggle.IsToggled);
+                return;
+            }
+
+            var pan = (element as View)?.GestureRecognizers.OfType<PanGestureRecognizer>().FirstOrDefault();
+            if (pan != null)
+            {
+                // A slider's thumb: the finger drags it to the far end and lets go. Nothing lays out
+                // the headless page, so the thumb gets the size it asks for and what holds it a
+                // phone screen's width first.
+                AddTarget(sb, $"(slide) {Texts(element.Parent)}", () =>
                 {
-                    tap.SendTapped((View)element);
-                    if (tap.Command?.CanExecute(tap.CommandParameter) == true)
-                        tap.Command.Execute(tap.CommandParameter);
+                    var thumb = (View)element;
+                    thumb.Layout(new Rectangle(Point.Zero, thumb.Measure(360, 640).Request));
+                    for (var holder = thumb.Parent as View; holder != null; holder = holder.Parent as View)
+                        holder.Layout(new Rectangle(0, 0, 360, Math.Max(thumb.Height, holder.Height)));
+                    pan.SendPanStarted(element, 1);
+                    pan.SendPan(element, 10000, 0, 1);
+                    pan.SendPanCompleted(element, 1);
                 });
                 return;
             }
@@ -250,6 +267,20 @@ namespace ELDANOR.Device
                 case WebView web:
                     sb.AppendLine($"(web) {(web.Source as UrlWebViewSource)?.Url ?? (web.Source as HtmlWebViewSource)?.Html}");
                     return;
+                case ListView grouped when grouped.IsGroupingEnabled:
+                    // A grouped list: each group's header, then its rows.
+                    var groups = ((ITemplatedItemsView<Cell>)grouped).TemplatedItems;
+                    for (var g = 0; g < groups.Count; g++)
+                    {
+                        var group = groups.GetGroup(g);
+                        sb.AppendLine(CellText(group.HeaderContent));
+                        for (var i = 0; i < group.Count; i++)
+                        {
+                            var (groupIndex, index, cell) = (g, i, group[i]);
+                            AddTarget(sb, $"(row) {CellText(cell)}", () => grouped.NotifyRowTapped(groupIndex, index, cell));
+                        }
+                    }
+                    return;
                 case ListView list:
                     var cells = ((ITemplatedItemsView<Cell>)list).TemplatedItems;
                     for (var i = 0; i < cells.Count; i++)
@@ -257,6 +288,32 @@ namespace ELDANOR.Device
                         var index = i;
                         var cell = cells[i];
                         AddTarget(sb, $"(row) {CellText(cell)}", () => list.NotifyRowTapped(index, cell));
+                        // Taps and check boxes inside a row are targets of their own, after it.
+                        var n = 0;
+                        foreach (var inner in Inner(cell).OfType<View>().Where(v => v.GestureRecognizers.OfType<TapGestureRecognizer>().Any()))
+                            AddTarget(sb, $"(row tap {++n}) {CellText(cell)}", TapAction(inner));
+                        foreach (var check in Inner(cell).OfType<CheckBox>())
+                            AddTarget(sb, $"(check {(check.IsChecked ? "on" : "off")}) {CellText(cell)}", () => check.IsChecked = !check.IsChecked);
+                        foreach (var toggle in Inner(cell).OfType<Switch>())
+                            AddTarget(sb, $"(switch {(toggle.IsToggled ? "on" : "off")}) {CellText(cell)}", () => toggle.IsToggled = !toggle.IsToggled);
+                    }
+                    return;
+                case TableView table:
+                    // Each section's title, then its cells; a tapped cell hears it through OnTapped,
+                    // as the platform's table tells it.
+                    foreach (var section in table.Root)
+                    {
+                        if (!string.IsNullOrWhiteSpace(section.Title))
+                            sb.AppendLine(section.Title);
+                        foreach (var cell in section)
+                        {
+                            if (cell is SwitchCell switchCell)
+                                AddTarget(sb, $"(switch {(switchCell.On ? "on" : "off")}) {switchCell.Text}", () => switchCell.On = !switchCell.On);
+                            else if (cell is EntryCell entryCell)
+                                AddTarget(sb, $"(field) {entryCell.Label}: {entryCell.Text}", () => entryCell.SendCompleted(), t => entryCell.Text = t);
+                            else
+                                AddTarget(sb, $"(row) {CellText(cell)}", () => typeof(Cell).GetMethod("OnTapped", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(cell, null));
+                        }
                     }
                     return;
                 case CollectionView collection:
@@ -274,6 +331,26 @@ namespace ELDANOR.Device
 
             foreach (var child in ((IElementController)element).LogicalChildren)
                 Walk(child, sb);
+        }
+
+        /// <summary>
+        /// SendTapped runs the gesture's command and raises Tapped, once each.
+        /// </summary>
+        private static Action TapAction(View view) => () => view.GestureRecognizers.OfType<TapGestureRecognizer>().First().SendTapped(view);
+
+        /// <summary>
+        /// The visible elements inside an element, not the element itself.
+        /// </summary>
+        private static IEnumerable<Element> Inner(Element element)
+        {
+            foreach (var child in ((IElementController)element).LogicalChildren)
+            {
+                if (child is VisualElement v && !v.IsVisible)
+                    continue;
+                yield return child;
+                foreach (var inner in Inner(child))
+                    yield return inner;
+            }
         }
 
         private static View Inflate(DataTemplate template, object item, BindableObject container)
@@ -395,6 +472,18 @@ namespace ELDANOR.Device
             var read = Run(() => ZXingScannerView.Current?.RaiseScanResult(text) ?? false);
             Settle();
             return read;
+        }
+
+        /// <summary>
+        /// Takes a photo with the camera the app has opened: the picture file at path is handed to
+        /// it. False when no camera was open.
+        /// </summary>
+        public bool Photo(string path)
+        {
+            var waiting = Xamarin.Essentials.MediaPicker.Pending != null;
+            Xamarin.Essentials.MediaPicker.Deliver(path);
+            Settle();
+            return waiting;
         }
 
         /// <summary>

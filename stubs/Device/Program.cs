@@ -16,6 +16,7 @@ namespace ELDANOR.Device
   back                 the back button
   menu                 open or close the side menu
   scan TEXT            hold a code with TEXT in front of the camera
+  photo PATH           take a photo: the camera the app opened gets the picture file PATH
   notify JSON          tap a push notification with this content
   wait [SECONDS]       let the app work, then show the screen
   quit";
@@ -23,13 +24,15 @@ namespace ELDANOR.Device
         /// <summary>
         /// Options: --server URL (the school directory, default http://127.0.0.1:5080/api),
         /// --data DIR (the app's data folder), --link URI (open the app from an eldanor-app: link),
-        /// --notification JSON (open the app from a push notification).
+        /// --notification JSON (open the app from a push notification), --changelog URL (the
+        /// changelog service, default the server's /log?categoryid=3).
         /// </summary>
         public static int Main(string[] args)
         {
             string Option(string name) => args.SkipWhile(a => a != name).Skip(1).FirstOrDefault();
 
             AzureApi.BaseUrl = Option("--server") ?? Environment.GetEnvironmentVariable("ELDANOR_SERVER") ?? "http://127.0.0.1:5080/api";
+            ELDANOR.App.Core.ViewModels.Changelog.ChangelogViewModel.LogUrl = Option("--changelog") ?? AzureApi.BaseUrl + "/log?categoryid=3";
             if (Option("--data") != null)
                 Environment.SetEnvironmentVariable("ELDANOR_DATA", System.IO.Path.GetFullPath(Option("--data")));
 
@@ -71,6 +74,10 @@ namespace ELDANOR.Device
                             break;
                         case "scan":
                             phone.Scan(line.Trim().Substring(5));
+                            break;
+                        case "photo":
+                            if (!phone.Photo(System.IO.Path.GetFullPath(line.Trim().Substring(6))))
+                                Console.WriteLine("No camera is open");
                             break;
                         case "notify":
                             phone.TapNotification(line.Trim().Substring(7));

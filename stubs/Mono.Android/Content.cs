@@ -9,11 +9,13 @@ namespace Android.Content
     {
         public const string NotificationService = "notification";
         public const string WindowService = "window";
+        public const string AudioService = "audio";
 
         private readonly Dictionary<string, Java.Lang.Object> services = new Dictionary<string, Java.Lang.Object>
         {
             { NotificationService, new Android.App.NotificationManager() },
-            { WindowService, new Android.Views.WindowManager() }
+            { WindowService, new Android.Views.WindowManager() },
+            { AudioService, new Android.Media.AudioManager() }
         };
 
         /// <summary>

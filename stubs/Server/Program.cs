@@ -1,7 +1,8 @@
-// Stand-in for the school directory and the school's server (neither can be had here): serves, on
-// 127.0.0.1, the directory at /api/... and each school at /school/{customerId}/api/..., in the
-// form the app's API classes send and read. Start: dotnet run --project stubs/Server -- --port 5080
-// (port 0 picks a free port; the first line printed is "listening on http://127.0.0.1:<port>").
+// Stand-in for the school directory, the school's server and the changelog service (none can be
+// had here): serves, on 127.0.0.1, the directory at /api/..., the changelog at /api/log and each
+// school at /school/{customerId}/api/..., in the form the app's API classes send and read.
+// Start: dotnet run --project stubs/Server -- --port 5080 (port 0 picks a free port; the first
+// line printed is "listening on http://127.0.0.1:<port>").
 using System;
 using System.IO;
 using System.Linq;
@@ -42,6 +43,9 @@ app.MapGet("/api/GetCustomerUrl/{id:int}", (int id, HttpContext http) =>
     var school = store.School(id);
     return school == null ? Results.NotFound() : Json(store.Customer(school, ServerUrl(http)));
 });
+
+// The changelog service: the release notes of one product.
+app.MapGet("/api/log", (int categoryid) => Json(store.Changelog(categoryid)));
 
 // A school's routes open to everyone: sign-in, public settings, branding and pictures.
 app.MapPost("/school/{cid:int}/api/Login/Authenticate", async (int cid, HttpRequest request) =>

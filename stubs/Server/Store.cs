@@ -109,6 +109,24 @@ namespace Server
         public int EndDayOffset { get; set; }
     }
 
+    /// <summary>
+    /// One note of the changelog service; CategoryId names the product.
+    /// </summary>
+    public class ChangelogData
+    {
+        public int CategoryId { get; set; }
+        public int Id { get; set; }
+        public string BuildVersion { get; set; }
+        public DateTime ReleaseDate { get; set; }
+        public string LogText { get; set; }
+    }
+
+    public class DataFile
+    {
+        public List<SchoolData> Schools { get; set; } = new List<SchoolData>();
+        public List<ChangelogData> Changelog { get; set; } = new List<ChangelogData>();
+    }
+
     public class Store
     {
         private static readonly TimeSpan TokenLifetime = TimeSpan.FromDays(7);
@@ -117,10 +135,24 @@ namespace Server
         private readonly byte[] key = RandomNumberGenerator.GetBytes(32);
         private readonly HashSet<string> revoked = new HashSet<string>();
         private readonly List<SchoolData> schools;
+        private readonly List<ChangelogData> changelog;
 
         public Store(string dataFile)
         {
-            schools = JsonConvert.DeserializeObject<List<SchoolData>>(File.ReadAllText(dataFile));
+            var data = JsonConvert.DeserializeObject<DataFile>(File.ReadAllText(dataFile));
+            schools = data.Schools;
+            changelog = data.Changelog;
+        }
+
+        /// <summary>
+        /// The changelog service's notes of one product, in Id order, with the fields the app reads.
+        /// </summary>
+        public object[] Changelog(int categoryId)
+        {
+            return changelog.Where(c => c.CategoryId == categoryId)
+                            .OrderBy(c => c.Id)
+                            .Select(c => new { c.Id, c.BuildVersion, c.ReleaseDate, c.LogText })
+                            .ToArray();
         }
 
         public SchoolData School(int customerId)
@@ -320,6 +352,7 @@ namespace Server
                 Homework = lesson.Homework ?? "",
                 EldanorHomework = lesson.EldanorHomework ?? "",
                 EldanorComment = comment ?? "",
+                Body = $"<p><b>{System.Net.WebUtility.HtmlEncode(lesson.Subject)}</b></p><p>{System.Net.WebUtility.HtmlEncode(lesson.Teacher)}, {System.Net.WebUtility.HtmlEncode(lesson.Room)}</p>",
                 TimeTableDate = start.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture),
                 TimeTableEndDate = end.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture),
                 TimeTableRealDate = start.Date,

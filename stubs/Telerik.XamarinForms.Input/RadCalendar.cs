@@ -8,12 +8,15 @@ using Xamarin.Forms;
 
 namespace Telerik.XamarinForms.Input
 {
+    /// <summary>
+    /// Month comes first: it is the calendar's default, and a view model's unset field reads it.
+    /// </summary>
     public enum CalendarViewMode
     {
-        Day,
-        Week,
         Month,
+        Week,
         Year,
+        Day,
         Agenda
     }
 

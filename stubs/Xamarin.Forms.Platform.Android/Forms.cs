@@ -77,6 +77,34 @@ namespace Xamarin.Forms.Platform.Android
             protected override void DisableTimer() => timer?.Dispose();
         }
 
+        /// <summary>
+        /// The app's isolated storage (UriImageSource keeps its image cache there): a folder in the
+        /// data folder (ELDANOR_DATA, else LocalApplicationData/ELDANOR), read on every use.
+        /// </summary>
+        private class IsolatedStorage : IIsolatedStorageFile
+        {
+            private static string Root => Path.Combine(Environment.GetEnvironmentVariable("ELDANOR_DATA")
+                ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "ELDANOR"), "IsolatedStorage");
+
+            private static string Full(string path) => Path.Combine(Root, path);
+
+            public Task CreateDirectoryAsync(string path) => Task.FromResult(Directory.CreateDirectory(Full(path)));
+
+            public Task<bool> GetDirectoryExistsAsync(string path) => Task.FromResult(Directory.Exists(Full(path)));
+
+            public Task<bool> GetFileExistsAsync(string path) => Task.FromResult(File.Exists(Full(path)));
+
+            public Task<DateTimeOffset> GetLastWriteTimeAsync(string path) => Task.FromResult(new DateTimeOffset(File.GetLastWriteTimeUtc(Full(path))));
+
+            public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access) => OpenFileAsync(path, mode, access, FileShare.Read);
+
+            public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access, FileShare share)
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(Full(path)));
+                return Task.FromResult<Stream>(new FileStream(Full(path), mode, access, share));
+            }
+        }
+
         private class PlatformServices : IPlatformServices
         {
             private static readonly HttpClient http = new HttpClient();
@@ -127,7 +155,7 @@ namespace Xamarin.Forms.Platform.Android
                 return response.IsSuccessStatusCode ? await response.Content.ReadAsStreamAsync() : null;
             }
 
-            public IIsolatedStorageFile GetUserStoreForApplication() => throw new NotSupportedException("No isolated storage on the device stand-in");
+            public IIsolatedStorageFile GetUserStoreForApplication() => new IsolatedStorage();
 
             public void OpenUriAction(Uri uri) => OpenedUris.Add(uri);
 

@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading.Tasks;
 using System.Xml.Linq;
 using Android.App;
 using Android.Content;
@@ -19,6 +20,8 @@ namespace Xamarin.Forms.Platform.Android
         private static FormsAppCompatActivity current;
         private Xamarin.Forms.Application application;
         private List<Page> shown = new List<Page>();
+        private readonly HashSet<NavigationPage> navigations = new HashSet<NavigationPage>();
+        private readonly List<TaskCompletionSource<bool>> pushes = new List<TaskCompletionSource<bool>>();
         private bool started;
 
         public static int ToolbarResource { get; set; }
@@ -98,18 +101,33 @@ namespace Xamarin.Forms.Platform.Android
             return pages.Where(p => p != null).ToList();
         }
 
+        /// <summary>
+        /// A navigation page's push ends once the pushed page has appeared, as the renderers'
+        /// transitions end after the new page is on the screen.
+        /// </summary>
         private void ShowPages()
         {
+            var pushed = pushes.ToList();
+            pushes.Clear();
             var now = VisiblePages();
             foreach (var page in shown.Except(now).Reverse())
                 page.SendDisappearing();
             foreach (var page in now)
             {
                 page.IsPlatformEnabled = true;
+                if (page is NavigationPage navigation && navigations.Add(navigation))
+                    ((INavigationPageController)navigation).PushRequested += (s, e) =>
+                    {
+                        var push = new TaskCompletionSource<bool>();
+                        pushes.Add(push);
+                        e.Task = push.Task;
+                    };
                 if (!shown.Contains(page))
                     page.SendAppearing();
             }
             shown = now.ToList();
+            foreach (var push in pushed)
+                push.SetResult(true);
         }
 
         /// <summary>

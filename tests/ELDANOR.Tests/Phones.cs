@@ -37,6 +37,7 @@ namespace ELDANOR.Tests
         public static Phone Start(Intent intent = null)
         {
             AzureApi.BaseUrl = Server + "/api";
+            ELDANOR.App.Core.ViewModels.Changelog.ChangelogViewModel.LogUrl = Server + "/api/log?categoryid=3";
             Environment.SetEnvironmentVariable("ELDANOR_DATA", Directory.CreateTempSubdirectory("eldanor").FullName);
             Xamarin.Forms.Platform.Android.Forms.Dialogs.Clear();
             if (PopupNavigation.Instance.PopupStack.Count > 0)
@@ -67,6 +68,9 @@ namespace ELDANOR.Tests
         {
             var phone = Start();
             phone.WaitFor(school);
+            // Half a second after it appears the school list forgets the school chosen before;
+            // a user taps later than that.
+            System.Threading.Thread.Sleep(700);
             phone.Tap(school);
             phone.WaitFor("Log in");
             return phone;

@@ -179,6 +179,9 @@ namespace ELDANOR.App.Core.Forms
             // The auth service must be initialized before GlobalConfig and the demo check, because
             // TriggerDemo acts on that already-initialized service.
             await authService.Initialize();
+            // The stored school with its public settings, which WebVersion reads, comes back with
+            // the user.
+            await kernel.Get<ICustomerService>().Initialize();
             // GlobalConfig falls back to the FallbackUrl resource when no stored config exists, so
             // IsDemo below depends on this call having completed.
             await GlobalConfig.Initialize(kernel.Get<IFileManager>(), this.Resources["FallbackUrl"].ToString());

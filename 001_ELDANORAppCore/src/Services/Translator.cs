@@ -59,9 +59,10 @@ namespace ELDANOR.App.Core.Services
         public string GetText(string key)
         {
             // The built-in resource falls back to its English texts by itself, so the default
-            // language's overrides are reached only for keys the resource lacks.
+            // language's overrides are reached only for keys the resource lacks. A Translate with no
+            // key (the SMS log's detail page title) has no text.
             return FindOverride(language, key)
-                   ?? Strings.ResourceManager.GetString(key, language)
+                   ?? (key == null ? null : Strings.ResourceManager.GetString(key, language))
                    ?? FindOverride(DefaultLanguage, key)
                    ?? key;
         }

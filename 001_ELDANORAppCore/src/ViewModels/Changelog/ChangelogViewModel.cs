@@ -17,6 +17,12 @@ namespace ELDANOR.App.Core.ViewModels.Changelog
 {   
     public class ChangelogViewModel : BaseViewModel
     {
+        /// <summary>
+        /// The changelog service's address; a mutable static field like AzureApi.BaseUrl, so a
+        /// run can point it at another host.
+        /// </summary>
+        public static string LogUrl = "https://changelog.example/api/log?categoryid=3";
+
         public ObservableRangeCollection<ChangelogVersion> ChangelogEntries { get; } =
             new ObservableRangeCollection<ChangelogVersion>();
         
@@ -48,7 +54,7 @@ namespace ELDANOR.App.Core.ViewModels.Changelog
                 using (var http = new HttpClient())
                 {
                     var httpResponseMessage =
-                        await http.GetAsync("https://changelog.example/api/log?categoryid=3");
+                        await http.GetAsync(LogUrl);
 
                     if (!httpResponseMessage.IsSuccessStatusCode)
                     {

@@ -44,6 +44,10 @@ namespace ELDANOR.App.Core.ViewModels.Lending
             return false;
         }
 
+        protected override async Task Init() {
+            await Loader.Load(lendingApi.GetLending, SetItems);
+        }
+
         /// <summary>
         /// A null array leaves the current list untouched, while an empty one clears it.
         /// </summary>

@@ -44,6 +44,11 @@ namespace ELDANOR.App.Core.ViewModels.News
             return false;
         }
 
+        protected override async Task Init()
+        {
+            await Loader.Load(newsApi.GetNewsFeed, SetData);
+        }
+
         /// <summary>
         /// async void, so an exception after the delay is not returned to any caller.
         /// </summary>

@@ -90,7 +90,7 @@ namespace ELDANOR.App.Core.ViewModels.Settings
             var json = string.Empty;
             using (var http = new System.Net.Http.HttpClient())
             {
-                var response = await http.GetAsync("http://changelog.example/api/log?categoryid=3");
+                var response = await http.GetAsync(Changelog.ChangelogViewModel.LogUrl);
                 if (!response.IsSuccessStatusCode)
                     return null;
 

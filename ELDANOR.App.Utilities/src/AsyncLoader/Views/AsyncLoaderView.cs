@@ -5,6 +5,8 @@ namespace ELDANOR.App.Utilities.AsyncLoader.Views
     /// <summary>
     /// Shows the view that matches Status: SuccessView, EmptyView or ErrorView, a spinner while
     /// loading, and nothing before the first load. A status without its view shows nothing.
+    /// The views stay in place and are only shown or hidden, so they keep their binding context
+    /// while a reload runs (a view that loads when its binding context is set loads once).
     /// </summary>
     public class AsyncLoaderView : ContentView
     {
@@ -12,20 +14,33 @@ namespace ELDANOR.App.Utilities.AsyncLoader.Views
             propertyChanged: (bindable, oldValue, newValue) => ((AsyncLoaderView)bindable).ShowCurrentView());
 
         public static readonly BindableProperty SuccessViewProperty = BindableProperty.Create(nameof(SuccessView), typeof(View), typeof(AsyncLoaderView),
-            propertyChanged: (bindable, oldValue, newValue) => ((AsyncLoaderView)bindable).ShowCurrentView());
+            propertyChanged: (bindable, oldValue, newValue) => ((AsyncLoaderView)bindable).successHolder.Content = (View)newValue);
 
         public static readonly BindableProperty EmptyViewProperty = BindableProperty.Create(nameof(EmptyView), typeof(View), typeof(AsyncLoaderView),
-            propertyChanged: (bindable, oldValue, newValue) => ((AsyncLoaderView)bindable).ShowCurrentView());
+            propertyChanged: (bindable, oldValue, newValue) => ((AsyncLoaderView)bindable).emptyHolder.Content = (View)newValue);
 
         public static readonly BindableProperty ErrorViewProperty = BindableProperty.Create(nameof(ErrorView), typeof(View), typeof(AsyncLoaderView),
-            propertyChanged: (bindable, oldValue, newValue) => ((AsyncLoaderView)bindable).ShowCurrentView());
+            propertyChanged: (bindable, oldValue, newValue) => ((AsyncLoaderView)bindable).errorHolder.Content = (View)newValue);
 
-        private readonly ActivityIndicator loadingView = new ActivityIndicator
+        private readonly ContentView loadingHolder = new ContentView
         {
-            IsRunning = true,
-            HorizontalOptions = LayoutOptions.Center,
-            VerticalOptions = LayoutOptions.Center
+            Content = new ActivityIndicator
+            {
+                IsRunning = true,
+                HorizontalOptions = LayoutOptions.Center,
+                VerticalOptions = LayoutOptions.Center
+            }
         };
+
+        private readonly ContentView successHolder = new ContentView();
+        private readonly ContentView emptyHolder = new ContentView();
+        private readonly ContentView errorHolder = new ContentView();
+
+        public AsyncLoaderView()
+        {
+            Content = new Grid { Children = { loadingHolder, successHolder, emptyHolder, errorHolder } };
+            ShowCurrentView();
+        }
 
         public LoaderStatus Status
         {
@@ -60,28 +75,10 @@ namespace ELDANOR.App.Utilities.AsyncLoader.Views
                 return;
             }
 
-            View current;
-            switch (Status)
-            {
-                case LoaderStatus.Loading:
-                    current = loadingView;
-                    break;
-                case LoaderStatus.Success:
-                    current = SuccessView;
-                    break;
-                case LoaderStatus.Empty:
-                    current = EmptyView;
-                    break;
-                case LoaderStatus.Error:
-                    current = ErrorView;
-                    break;
-                default:
-                    current = null;
-                    break;
-            }
-
-            if (!ReferenceEquals(Content, current))
-                Content = current;
+            loadingHolder.IsVisible = Status == LoaderStatus.Loading;
+            successHolder.IsVisible = Status == LoaderStatus.Success;
+            emptyHolder.IsVisible = Status == LoaderStatus.Empty;
+            errorHolder.IsVisible = Status == LoaderStatus.Error;
         }
     }
 }

@@ -23,9 +23,9 @@ namespace ELDANOR.App.Core.Forms.Pages.TimeTable
             InitializeComponent();
             BindingContext = resolver.Get<TimetableViewModel>();
 
-            // The persisted "TTVM" value picks the starting mode: 1 is Day, 3 is Agenda, and any
-            // other value or a non-int keeps the view model's default; 2 is applied only in
-            // OnAppearing, after Initialize.
+            // The persisted "TTVM" value picks the starting mode: 1 is Day, 2 is Week, 3 is Agenda,
+            // and any other value or a non-int keeps the view model's default. Week is set before
+            // the lessons load, so they are grouped by day, and again in OnAppearing.
             if (Application.Current.Properties.ContainsKey("TTVM"))
             {
                 if (Application.Current.Properties["TTVM"] is int ttvm)
@@ -34,6 +34,9 @@ namespace ELDANOR.App.Core.Forms.Pages.TimeTable
                     {
                         case 1:
                             ViewModel.CalendarViewMode = CalendarViewMode.Day;
+                            break;
+                        case 2:
+                            ViewModel.CalendarViewMode = CalendarViewMode.Week;
                             break;
                         case 3:
                             ViewModel.CalendarViewMode = CalendarViewMode.Agenda;
