@@ -36,11 +36,18 @@ namespace ELDANOR.Device
         public EldanorApp App => Run(() => Xamarin.Forms.Application.Current as EldanorApp);
 
         /// <summary>
+        /// The phone's language setting, which the app reads as the current culture.
+        /// </summary>
+        public static string Language { get; set; } = "en-US";
+
+        /// <summary>
         /// Launches the app as Android does: a new MainActivity with the intent (a launcher intent
         /// by default), then its create and start steps. Waits until the app has started.
         /// </summary>
         public static Phone Launch(Intent intent = null, int timeoutSeconds = 30)
         {
+            System.Globalization.CultureInfo.DefaultThreadCurrentCulture = new System.Globalization.CultureInfo(Language);
+            System.Globalization.CultureInfo.DefaultThreadCurrentUICulture = System.Globalization.CultureInfo.DefaultThreadCurrentCulture;
             var looper = Looper.PrepareMainLooper();
             MainActivity activity = null;
             RunOn(looper, () =>
@@ -444,6 +451,15 @@ namespace ELDANOR.Device
         }
 
         public void Type(string field, string text) => Type(Find(field), text);
+
+        /// <summary>
+        /// The user leaves the app: Android stops the activity, and the app goes to sleep.
+        /// </summary>
+        public void Stop()
+        {
+            Run(() => Activity.PerformStop());
+            Settle();
+        }
 
         public void Back()
         {

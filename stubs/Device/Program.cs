@@ -25,7 +25,8 @@ namespace ELDANOR.Device
         /// Options: --server URL (the school directory, default http://127.0.0.1:5080/api),
         /// --data DIR (the app's data folder), --link URI (open the app from an eldanor-app: link),
         /// --notification JSON (open the app from a push notification), --changelog URL (the
-        /// changelog service, default the server's /log?categoryid=3).
+        /// changelog service, default the server's /log?categoryid=3), --language (the phone's
+        /// language, default en-US).
         /// </summary>
         public static int Main(string[] args)
         {
@@ -33,6 +34,7 @@ namespace ELDANOR.Device
 
             AzureApi.BaseUrl = Option("--server") ?? Environment.GetEnvironmentVariable("ELDANOR_SERVER") ?? "http://127.0.0.1:5080/api";
             ELDANOR.App.Core.ViewModels.Changelog.ChangelogViewModel.LogUrl = Option("--changelog") ?? AzureApi.BaseUrl + "/log?categoryid=3";
+            Phone.Language = Option("--language") ?? Phone.Language;
             if (Option("--data") != null)
                 Environment.SetEnvironmentVariable("ELDANOR_DATA", System.IO.Path.GetFullPath(Option("--data")));
 
@@ -87,6 +89,7 @@ namespace ELDANOR.Device
                             phone.Settle();
                             break;
                         case "quit":
+                            phone.Stop();
                             return 0;
                         default:
                             Console.WriteLine(Help);

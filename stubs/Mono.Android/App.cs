@@ -68,6 +68,8 @@ namespace Android.App
 
         public void PerformStart() => OnStart();
 
+        public void PerformStop() => OnStop();
+
         public void PerformNewIntent(Intent intent)
         {
             Intent = intent;
@@ -81,6 +83,10 @@ namespace Android.App
         }
 
         protected virtual void OnStart()
+        {
+        }
+
+        protected virtual void OnStop()
         {
         }
 

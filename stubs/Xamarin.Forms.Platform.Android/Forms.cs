@@ -39,6 +39,7 @@ namespace Xamarin.Forms.Platform.Android
             Device.SetIdiom(TargetIdiom.Phone);
             Device.Info = new PhoneDeviceInfo();
             DependencyService.Register<ISystemResourcesProvider, SystemResourcesProvider>();
+            DependencyService.Register<IDeserializer, Deserializer>();
             if (!IsInitialized)
             {
                 MessagingCenter.Subscribe<Page, AlertArguments>(Dialogs, Page.AlertSignalName, (page, args) => Dialogs.Add(args));
@@ -86,7 +87,7 @@ namespace Xamarin.Forms.Platform.Android
             private static string Root => Path.Combine(Environment.GetEnvironmentVariable("ELDANOR_DATA")
                 ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "ELDANOR"), "IsolatedStorage");
 
-            private static string Full(string path) => Path.Combine(Root, path);
+            public static string Full(string path) => Path.Combine(Root, path);
 
             public Task CreateDirectoryAsync(string path) => Task.FromResult(Directory.CreateDirectory(Full(path)));
 
@@ -102,6 +103,31 @@ namespace Xamarin.Forms.Platform.Android
             {
                 Directory.CreateDirectory(Path.GetDirectoryName(Full(path)));
                 return Task.FromResult<Stream>(new FileStream(Full(path), mode, access, share));
+            }
+        }
+
+        /// <summary>
+        /// Keeps Application.Properties in the isolated storage, saved when the app goes to sleep
+        /// and read back at the next start.
+        /// </summary>
+        private class Deserializer : IDeserializer
+        {
+            private static string File => IsolatedStorage.Full("PropertyStore.forms");
+
+            public Task<IDictionary<string, object>> DeserializePropertiesAsync()
+            {
+                if (!System.IO.File.Exists(File))
+                    return Task.FromResult<IDictionary<string, object>>(null);
+                using (var stream = System.IO.File.OpenRead(File))
+                    return Task.FromResult((IDictionary<string, object>)new System.Runtime.Serialization.DataContractSerializer(typeof(Dictionary<string, object>)).ReadObject(stream));
+            }
+
+            public Task SerializePropertiesAsync(IDictionary<string, object> properties)
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(File));
+                using (var stream = System.IO.File.Create(File))
+                    new System.Runtime.Serialization.DataContractSerializer(typeof(Dictionary<string, object>)).WriteObject(stream, new Dictionary<string, object>(properties));
+                return Task.CompletedTask;
             }
         }
 

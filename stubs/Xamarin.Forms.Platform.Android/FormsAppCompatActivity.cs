@@ -57,6 +57,12 @@ namespace Xamarin.Forms.Platform.Android
             started = true;
         }
 
+        protected override void OnStop()
+        {
+            base.OnStop();
+            application?.SendSleep();
+        }
+
         /// <summary>
         /// Back closes the top modal page, else the main page handles it (a navigation page pops);
         /// when nothing handles it the activity finishes.
