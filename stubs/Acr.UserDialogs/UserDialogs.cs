@@ -1,8 +1,7 @@
 // Stand-in for the Acr.UserDialogs package (not served here): toasts and the loading indicator.
-// What a phone would show is kept in public statics (Loading, CurrentToast, Toasts) for the
+// What a phone would show is kept in public statics (Loading, CurrentToast) for the
 // console device to print, and the device taps a toast with TapToast.
 using System;
-using System.Collections.Generic;
 
 namespace Acr.UserDialogs
 {
@@ -22,12 +21,6 @@ namespace Acr.UserDialogs
         public static IUserDialogs Instance { get; } = new UserDialogs();
 
         /// <summary>
-        /// The current activity as the host passes it (an Android Activity on a phone); typed
-        /// object because the stand-in has no Android types.
-        /// </summary>
-        public static Func<object> CurrentActivity { get; private set; }
-
-        /// <summary>
         /// The text of the loading indicator on screen, or null when none is shown.
         /// </summary>
         public static string Loading { get; private set; }
@@ -39,13 +32,11 @@ namespace Acr.UserDialogs
         public static ToastConfig CurrentToast { get; private set; }
 
         /// <summary>
-        /// Every toast shown since start, oldest first, so the device can print ones it missed.
+        /// Takes the current activity as the host passes it (an Android Activity on a phone); the
+        /// stand-in shows nothing on it.
         /// </summary>
-        public static List<ToastConfig> Toasts { get; } = new List<ToastConfig>();
-
         public static void Init(Func<object> topActivityFactory)
         {
-            CurrentActivity = topActivityFactory;
         }
 
         /// <summary>
@@ -75,7 +66,6 @@ namespace Acr.UserDialogs
             lock (Gate)
             {
                 CurrentToast = config;
-                Toasts.Add(config);
             }
 
             var handle = new ToastHandle(config);

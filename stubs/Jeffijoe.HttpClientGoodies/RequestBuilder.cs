@@ -91,11 +91,5 @@ namespace Jeffijoe.HttpClientGoodies
     /// </summary>
     public class HttpResponseException : Exception
     {
-        public HttpResponseException(HttpResponseMessage response) : base($"The server answered {(int)response.StatusCode} {response.ReasonPhrase}")
-        {
-            Response = response;
-        }
-
-        public HttpResponseMessage Response { get; }
     }
 }

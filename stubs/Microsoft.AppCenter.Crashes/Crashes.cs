@@ -24,29 +24,13 @@ namespace Microsoft.AppCenter.Crashes
     /// <summary>The crash a report is about.</summary>
     public class ErrorReport
     {
-        public ErrorReport(Exception exception)
-        {
-            Exception = exception;
-        }
-
-        public Exception Exception { get; }
     }
 
     public class ErrorAttachmentLog
     {
-        private ErrorAttachmentLog(string text, string fileName)
-        {
-            Text = text;
-            FileName = fileName;
-        }
-
-        public string Text { get; }
-
-        public string FileName { get; }
-
         public static ErrorAttachmentLog AttachmentWithText(string text, string fileName)
         {
-            return new ErrorAttachmentLog(text, fileName);
+            return new ErrorAttachmentLog();
         }
     }
 }

@@ -5,16 +5,10 @@ namespace Microsoft.AppCenter
     public enum LogLevel
     {
         Verbose,
-        Debug,
-        Info,
-        Warn,
-        Error,
-        Assert,
-        None,
     }
 
     public static class AppCenter
     {
-        public static LogLevel LogLevel { get; set; } = LogLevel.Assert;
+        public static LogLevel LogLevel { get; set; }
     }
 }

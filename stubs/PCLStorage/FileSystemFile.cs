@@ -12,10 +12,7 @@ namespace PCLStorage
         public FileSystemFile(string path)
         {
             Path = path;
-            Name = System.IO.Path.GetFileName(path);
         }
-
-        public string Name { get; }
 
         public string Path { get; }
 

@@ -10,10 +10,7 @@ namespace PCLStorage
         public FileSystemFolder(string path)
         {
             Path = path;
-            Name = System.IO.Path.GetFileName(path.TrimEnd(System.IO.Path.DirectorySeparatorChar));
         }
-
-        public string Name { get; }
 
         public string Path { get; }
 

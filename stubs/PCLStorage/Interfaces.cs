@@ -16,8 +16,6 @@ namespace PCLStorage
 
     public interface IFolder
     {
-        string Name { get; }
-
         string Path { get; }
 
         Task<IFile> CreateFileAsync(string desiredName, CreationCollisionOption option, CancellationToken cancellationToken = default(CancellationToken));
@@ -35,8 +33,6 @@ namespace PCLStorage
 
     public interface IFile
     {
-        string Name { get; }
-
         string Path { get; }
 
         Task<Stream> OpenAsync(FileAccess fileAccess, CancellationToken cancellationToken = default(CancellationToken));

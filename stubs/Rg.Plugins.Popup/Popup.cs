@@ -8,11 +8,8 @@ namespace Rg.Plugins.Popup
 {
     public static class Popup
     {
-        public static object Context { get; private set; }
-
         public static void Init(object context)
         {
-            Context = context;
         }
 
         /// <summary>

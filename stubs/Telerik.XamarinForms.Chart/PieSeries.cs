@@ -1,8 +1,6 @@
 // Stand-in for Telerik UI for Xamarin's PieSeries (commercial, not served here): the slices of a
 // pie chart, one per item of ItemsSource, sized by the item property that ValueBinding names.
-using System;
 using System.Collections;
-using System.Collections.Generic;
 using Xamarin.Forms;
 
 namespace Telerik.XamarinForms.Chart
@@ -22,25 +20,5 @@ namespace Telerik.XamarinForms.Chart
         /// The name of the item property that holds a slice's value.
         /// </summary>
         public string ValueBinding { get; set; }
-
-        /// <summary>
-        /// Each item's value, in ItemsSource order.
-        /// </summary>
-        public List<double> GetValues()
-        {
-            var values = new List<double>();
-            if (ItemsSource == null || string.IsNullOrEmpty(ValueBinding))
-            {
-                return values;
-            }
-
-            foreach (var item in ItemsSource)
-            {
-                var value = item?.GetType().GetProperty(ValueBinding)?.GetValue(item);
-                values.Add(value == null ? 0 : Convert.ToDouble(value));
-            }
-
-            return values;
-        }
     }
 }

@@ -1,6 +1,5 @@
 // Stand-in for Telerik UI for Xamarin's RadPieChart (commercial, not served here): a pie chart
-// whose series take the chart's binding context. The console device prints each series' share of
-// the whole from PieSeries.GetValues.
+// whose series take the chart's binding context.
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using Xamarin.Forms;

@@ -19,16 +19,13 @@ namespace Telerik.XamarinForms.Input
 
     public enum HorizontalLocation
     {
-        Left,
-        Center,
-        Right
+        Left
     }
 
     public enum VerticalLocation
     {
         Top,
-        Center,
-        Bottom
+        Center
     }
 
     public class CalendarCellStyle

@@ -53,7 +53,7 @@ namespace ELDANOR.Tests
             Time.NowGetter = () => new DateTime(2018, 9, 20, 12, 0, 0);
             try
             {
-                phone.Tap("19 September 2018");
+                phone.Tap("September 19, 2018");
             }
             finally
             {
@@ -81,7 +81,7 @@ namespace ELDANOR.Tests
             phone.Tap(2);
 
             Assert.True(phone.WaitFor("(tab, shown) Registrations"), phone.Screen());
-            Assert.Contains("Wednesday, 19 September 2018", phone.Screen());
+            Assert.Contains("Wednesday, September 19, 2018", phone.Screen());
         }
 
         [Fact]

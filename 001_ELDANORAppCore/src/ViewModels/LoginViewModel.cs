@@ -56,25 +56,13 @@ namespace ELDANOR.App.Core.ViewModels
         public string Username
         {
             get => username;
-            set
-            {
-                if (string.Equals(username, value, System.StringComparison.Ordinal)) return;
-
-                username = value;
-                OnPropertyChanged(nameof(Username));
-            }
+            set => SetProperty(ref username, value);
         }
 
         public string Password
         {
             get => password;
-            set
-            {
-                if (string.Equals(password, value, System.StringComparison.Ordinal)) return;
-
-                password = value;
-                OnPropertyChanged(nameof(Password));
-            }
+            set => SetProperty(ref password, value);
         }
 
         /// <summary>

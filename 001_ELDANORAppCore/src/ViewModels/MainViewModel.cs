@@ -41,13 +41,7 @@ namespace ELDANOR.App.Core.ViewModels
         public bool IsLoading
         {
             get => isLoading;
-            private set
-            {
-                if (isLoading == value) return;
-
-                isLoading = value;
-                OnPropertyChanged(nameof(IsLoading));
-            }
+            private set => SetProperty(ref isLoading, value);
         }
 
         /// <summary>

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Net.Http;
 using System.Threading.Tasks;
 using Jeffijoe.HttpClientGoodies;
-using Newtonsoft.Json;
 using ELDANOR.Data.Api.API.Interfaces;
 using ELDANOR.Data.Api.Config;
 using ELDANOR.Data.Api.Helpers;
@@ -76,15 +75,7 @@ namespace ELDANOR.Data.Api.API
 
         public async Task UpdateUsersAbsence(params TimetableBlock[] timetableItems)
         {
-            var serializedContent = JsonConvert.SerializeObject(timetableItems);
-            var encodedContent    = Base64UrlEncoder.Encode(serializedContent);
-
-            var requestBuilder = new RequestBuilder()
-                .Method(HttpMethod.Post)
-                .ResourceUri(Routes.Absence.UpdateUsersAbsence)
-                .Content(new StringContent(encodedContent));
-
-            await ExecuteAndHandleRequest(requestBuilder);
+            await ExecuteAndHandleRequest(PostJson(Routes.Absence.UpdateUsersAbsence, timetableItems));
         }
 
         public async Task<AppStudentStatistics> GetUserAbsence(string language)
@@ -99,67 +90,30 @@ namespace ELDANOR.Data.Api.API
 
         public async Task CreateAbsenceReason(params TimetableItem[] timetableItems)
         {
-            var serializedContent = JsonConvert.SerializeObject(timetableItems);
-            var encodedContent    = Base64UrlEncoder.Encode(serializedContent);
-
-            var requestBuilder = new RequestBuilder()
-                .Method(HttpMethod.Post)
-                .ResourceUri(Routes.Absence.CreateAbsenceReason)
-                .Content(new StringContent(encodedContent));
-
-            await ExecuteAndHandleRequest(requestBuilder);
+            await ExecuteAndHandleRequest(PostJson(Routes.Absence.CreateAbsenceReason, timetableItems));
         }
 
         public async Task SetVerified(TimetableItem timetableItem)
         {
-            var serializedContent = JsonConvert.SerializeObject(timetableItem);
-            var encodedContent    = Base64UrlEncoder.Encode(serializedContent);
-
-            var requestBuilder = new RequestBuilder()
-                .Method(HttpMethod.Post)
-                .ResourceUri(Routes.Absence.SetVerified)
-                .Content(new StringContent(encodedContent));
-
-            await ExecuteAndHandleRequest(requestBuilder);
+            await ExecuteAndHandleRequest(PostJson(Routes.Absence.SetVerified, timetableItem));
         }
 
         public async Task CreateNote(CreateNoteCommand noteCommand)
         {
-            var serializedContent = JsonConvert.SerializeObject(noteCommand);
-            var encodedContent    = Base64UrlEncoder.Encode(serializedContent);
-
-            var requestBuilder = new RequestBuilder()
-                .Method(HttpMethod.Post)
-                .ResourceUri(Routes.Absence.CreateNote)
-                .Content(new StringContent(encodedContent));
-
-            await ExecuteAndHandleRequest(requestBuilder);
+            await ExecuteAndHandleRequest(PostJson(Routes.Absence.CreateNote, noteCommand));
         }
 
-        public async Task<ErrorCode> CallInSickV1(CallInAbsence.CallInAbsencePayload payload)
+        public Task<ErrorCode> CallInSickV1(CallInAbsence.CallInAbsencePayload payload) => CallInSick(payload, 1);
+
+        public Task<ErrorCode> CallInSickV2(CallInAbsence.CallInAbsencePayload payload) => CallInSick(payload, 2);
+
+        /// <summary>
+        /// V1 and V2 post the same payload to the same route; only the X-ELDANOR-Version header
+        /// tells them apart.
+        /// </summary>
+        private async Task<ErrorCode> CallInSick(CallInAbsence.CallInAbsencePayload payload, int version)
         {
-            // V1 and V2 post the same payload to the same route; only the X-ELDANOR-Version header
-            // tells them apart.
-            var serializedContent = JsonConvert.SerializeObject(payload);
-            var encodedContent    = Base64UrlEncoder.Encode(serializedContent);
-
-            var requestBuilder = ApiHelper.AddEldanorVersion(new RequestBuilder()
-                                               .Method(HttpMethod.Post)
-                                               .ResourceUri(Routes.Absence.StudentCallInSick), 1)
-                                          .Content(new StringContent(encodedContent));
-
-            return await ExecuteAndHandleRequest<ErrorCode>(requestBuilder);
-        }
-
-        public async Task<ErrorCode> CallInSickV2(CallInAbsence.CallInAbsencePayload payload)
-        {
-            var serializedContent = JsonConvert.SerializeObject(payload);
-            var encodedContent    = Base64UrlEncoder.Encode(serializedContent);
-
-            var requestBuilder = ApiHelper.AddEldanorVersion(new RequestBuilder()
-                                               .Method(HttpMethod.Post)
-                                               .ResourceUri(Routes.Absence.StudentCallInSick), 2)
-                                          .Content(new StringContent(encodedContent));
+            var requestBuilder = ApiHelper.AddEldanorVersion(PostJson(Routes.Absence.StudentCallInSick, payload), version);
 
             return await ExecuteAndHandleRequest<ErrorCode>(requestBuilder);
         }
@@ -168,35 +122,17 @@ namespace ELDANOR.Data.Api.API
         {
             // A single string is posted as the Base64URL text of the string itself, not of its
             // JSON, as WebService posts a push token.
-            var requestBuilder = new RequestBuilder()
-                .Method(HttpMethod.Post)
-                .ResourceUri(Routes.Absence.CheckInQr)
-                .Content(new StringContent(Base64UrlEncoder.Encode(qrCode)));
-
-            await ExecuteAndHandleRequest(requestBuilder);
+            await ExecuteAndHandleRequest(PostEncoded(Routes.Absence.CheckInQr, qrCode));
         }
 
         public async Task CheckInManual(string manualCode)
         {
-            var requestBuilder = new RequestBuilder()
-                .Method(HttpMethod.Post)
-                .ResourceUri(Routes.Absence.CheckInManual)
-                .Content(new StringContent(Base64UrlEncoder.Encode(manualCode)));
-
-            await ExecuteAndHandleRequest(requestBuilder);
+            await ExecuteAndHandleRequest(PostEncoded(Routes.Absence.CheckInManual, manualCode));
         }
 
         public async Task CheckOut(CheckOutRequest payload)
         {
-            var serializedContent = JsonConvert.SerializeObject(payload);
-            var encodedContent    = Base64UrlEncoder.Encode(serializedContent);
-
-            var requestBuilder = new RequestBuilder()
-                .Method(HttpMethod.Post)
-                .ResourceUri(Routes.Absence.CheckOut)
-                .Content(new StringContent(encodedContent));
-
-            await ExecuteAndHandleRequest(requestBuilder);
+            await ExecuteAndHandleRequest(PostJson(Routes.Absence.CheckOut, payload));
         }
     }
 }

@@ -8,6 +8,7 @@ using Jeffijoe.HttpClientGoodies;
 using Newtonsoft.Json;
 using ELDANOR.Data.Api.Config;
 using ELDANOR.Data.Api.Interfaces;
+using ELDANOR.Data.Api.Resources;
 using ELDANOR.Data.Api.Services;
 
 namespace ELDANOR.Data.Api.API
@@ -68,6 +69,26 @@ namespace ELDANOR.Data.Api.API
                 { "ErrorCode", code.ToString() }
             });
             throw new ELDANORException(code);
+        }
+
+        /// <summary>
+        /// A POST of the text as Base64URL, the form in which the school's server takes what is
+        /// posted; a single string is posted so, not as JSON.
+        /// </summary>
+        protected static RequestBuilder PostEncoded(string route, string text)
+        {
+            return new RequestBuilder()
+                .Method(HttpMethod.Post)
+                .ResourceUri(route)
+                .Content(new StringContent(Base64UrlEncoder.Encode(text)));
+        }
+
+        /// <summary>
+        /// A POST of the payload's JSON (of its runtime type) as Base64URL.
+        /// </summary>
+        protected static RequestBuilder PostJson(string route, object payload)
+        {
+            return PostEncoded(route, JsonConvert.SerializeObject(payload));
         }
 
         /// <summary>

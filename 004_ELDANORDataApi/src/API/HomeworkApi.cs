@@ -1,7 +1,6 @@
 using System.Net.Http;
 using System.Threading.Tasks;
 using Jeffijoe.HttpClientGoodies;
-using Newtonsoft.Json;
 using ELDANOR.Data.Api.API.Interfaces;
 using ELDANOR.Data.Api.Config;
 using ELDANOR.Data.Api.Interfaces;
@@ -30,15 +29,7 @@ namespace ELDANOR.Data.Api.API
         {
             // The whole timetable item is posted, as TimetableApi.CreateComment does, as the
             // Base64URL text of its JSON.
-            var serializedContent = JsonConvert.SerializeObject(timetableItem);
-            var encodedContent    = Base64UrlEncoder.Encode(serializedContent);
-
-            var requestBuilder = new RequestBuilder()
-                .Method(HttpMethod.Post)
-                .ResourceUri(Routes.Homework.UpdateHomework)
-                .Content(new StringContent(encodedContent));
-
-            await ExecuteAndHandleRequest(requestBuilder);
+            await ExecuteAndHandleRequest(PostJson(Routes.Homework.UpdateHomework, timetableItem));
         }
     }
 }

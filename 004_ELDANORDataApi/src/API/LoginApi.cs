@@ -1,7 +1,6 @@
 using System.Net.Http;
 using System.Threading.Tasks;
 using Jeffijoe.HttpClientGoodies;
-using Newtonsoft.Json;
 using ELDANOR.Data.Api.API.Interfaces;
 using ELDANOR.Data.Api.Config;
 using ELDANOR.Data.Api.Helpers;
@@ -22,13 +21,7 @@ namespace ELDANOR.Data.Api.API
         {
             // The command is serialized as its runtime type, so a BasicAuthenticateCommand carries
             // Username and Password and a TokenAuthenticateCommand carries AuthToken.
-            var serializedContent = JsonConvert.SerializeObject(command);
-            var encodedContent    = Base64UrlEncoder.Encode(serializedContent);
-
-            var requestBuilder = new RequestBuilder()
-                .Method(HttpMethod.Post)
-                .ResourceUri(Routes.Login.Authenticate)
-                .Content(new StringContent(encodedContent));
+            var requestBuilder = PostJson(Routes.Login.Authenticate, command);
 
             // The app version is sent only when the caller gives one.
             if (appversion != null)

@@ -2,12 +2,10 @@ using System.Collections.Generic;
 using System.Net.Http;
 using System.Threading.Tasks;
 using Jeffijoe.HttpClientGoodies;
-using Newtonsoft.Json;
 using ELDANOR.Common;
 using ELDANOR.Data.Api.API.Interfaces;
 using ELDANOR.Data.Api.Config;
 using ELDANOR.Data.Api.Interfaces;
-using ELDANOR.Data.Api.Resources;
 using ELDANOR.Data.Models.Parking;
 using ELDANOR.Data.Models.Parking.Commands;
 
@@ -46,41 +44,17 @@ namespace ELDANOR.Data.Api.API
 
         public async Task CreateLicensePlate(CreateLicensePlateCommand command)
         {
-            var serializedContent = JsonConvert.SerializeObject(command);
-            var encodedContent    = Base64UrlEncoder.Encode(serializedContent);
-
-            var requestBuilder = new RequestBuilder()
-                .Method(HttpMethod.Post)
-                .ResourceUri(Routes.NewParking.CreateRegistration)
-                .Content(new StringContent(encodedContent));
-
-            await ExecuteAndHandleRequest(requestBuilder);
+            await ExecuteAndHandleRequest(PostJson(Routes.NewParking.CreateRegistration, command));
         }
 
         public async Task UpdateLicensePlate(UpdateLicensePlateCommand command)
         {
-            var serializedContent = JsonConvert.SerializeObject(command);
-            var encodedContent    = Base64UrlEncoder.Encode(serializedContent);
-
-            var requestBuilder = new RequestBuilder()
-                .Method(HttpMethod.Post)
-                .ResourceUri(Routes.NewParking.UpdateRegistration)
-                .Content(new StringContent(encodedContent));
-
-            await ExecuteAndHandleRequest(requestBuilder);
+            await ExecuteAndHandleRequest(PostJson(Routes.NewParking.UpdateRegistration, command));
         }
 
         public async Task DeleteLicensePlate(DeleteLicensePlateCommand command)
         {
-            var serializedContent = JsonConvert.SerializeObject(command);
-            var encodedContent    = Base64UrlEncoder.Encode(serializedContent);
-
-            var requestBuilder = new RequestBuilder()
-                .Method(HttpMethod.Post)
-                .ResourceUri(Routes.NewParking.DeleteRegistration)
-                .Content(new StringContent(encodedContent));
-
-            await ExecuteAndHandleRequest(requestBuilder);
+            await ExecuteAndHandleRequest(PostJson(Routes.NewParking.DeleteRegistration, command));
         }
     }
 }

@@ -2,12 +2,10 @@ using System.Collections.Generic;
 using System.Net.Http;
 using System.Threading.Tasks;
 using Jeffijoe.HttpClientGoodies;
-using Newtonsoft.Json;
 using ELDANOR.Data.Api.API.Interfaces;
 using ELDANOR.Data.Api.Config;
 using ELDANOR.Data.Api.Helpers;
 using ELDANOR.Data.Api.Interfaces;
-using ELDANOR.Data.Api.Resources;
 using ELDANOR.Data.Models.Parking;
 
 namespace ELDANOR.Data.Api.API
@@ -39,28 +37,12 @@ namespace ELDANOR.Data.Api.API
 
         public async Task CreateParkingRegistration(Registration registration)
         {
-            var serializedContent = JsonConvert.SerializeObject(registration);
-            var encodedContent    = Base64UrlEncoder.Encode(serializedContent);
-
-            var requestBuilder = new RequestBuilder()
-                .Method(HttpMethod.Post)
-                .ResourceUri(Routes.OldParking.CreateParkingRegistration)
-                .Content(new StringContent(encodedContent));
-
-            await ExecuteAndHandleRequest(requestBuilder);
+            await ExecuteAndHandleRequest(PostJson(Routes.OldParking.CreateParkingRegistration, registration));
         }
 
         public async Task UpdateParkingRegistration(Registration registration)
         {
-            var serializedContent = JsonConvert.SerializeObject(registration);
-            var encodedContent    = Base64UrlEncoder.Encode(serializedContent);
-
-            var requestBuilder = new RequestBuilder()
-                .Method(HttpMethod.Post)
-                .ResourceUri(Routes.OldParking.UpdateParkingRegistration)
-                .Content(new StringContent(encodedContent));
-
-            await ExecuteAndHandleRequest(requestBuilder);
+            await ExecuteAndHandleRequest(PostJson(Routes.OldParking.UpdateParkingRegistration, registration));
         }
 
         public async Task<Registration[]> GetParkingRegistrations(Common.Parking systemType, int placeId, int adminId)
@@ -81,15 +63,7 @@ namespace ELDANOR.Data.Api.API
 
         public async Task DeleteParkingRegistration(Registration registration)
         {
-            var serializedContent = JsonConvert.SerializeObject(registration);
-            var encodedContent    = Base64UrlEncoder.Encode(serializedContent);
-
-            var requestBuilder = new RequestBuilder()
-                .Method(HttpMethod.Post)
-                .ResourceUri(Routes.OldParking.DeleteParkingRegistration)
-                .Content(new StringContent(encodedContent));
-
-            await ExecuteAndHandleRequest(requestBuilder);
+            await ExecuteAndHandleRequest(PostJson(Routes.OldParking.DeleteParkingRegistration, registration));
         }
     }
 }

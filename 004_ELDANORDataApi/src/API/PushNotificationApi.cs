@@ -1,11 +1,9 @@
 using System.Net.Http;
 using System.Threading.Tasks;
 using Jeffijoe.HttpClientGoodies;
-using Newtonsoft.Json;
 using ELDANOR.Data.Api.API.Interfaces;
 using ELDANOR.Data.Api.Config;
 using ELDANOR.Data.Api.Interfaces;
-using ELDANOR.Data.Api.Resources;
 using ELDANOR.Data.Models.Settings;
 
 namespace ELDANOR.Data.Api.API
@@ -20,25 +18,12 @@ namespace ELDANOR.Data.Api.API
         {
             // The token is posted as the Base64URL text of the token itself, not of its JSON, as
             // WebService posted it.
-            var requestBuilder = new RequestBuilder()
-                .Method(HttpMethod.Post)
-                .ResourceUri(Routes.PushNotification.UpdatePushToken)
-                .Content(new StringContent(Base64UrlEncoder.Encode(pushToken)));
-
-            await ExecuteAndHandleRequest(requestBuilder);
+            await ExecuteAndHandleRequest(PostEncoded(Routes.PushNotification.UpdatePushToken, pushToken));
         }
 
         public async Task UpdateSubscriptions(UpdateSubscriptionCommand command)
         {
-            var serializedContent = JsonConvert.SerializeObject(command);
-            var encodedContent    = Base64UrlEncoder.Encode(serializedContent);
-
-            var requestBuilder = new RequestBuilder()
-                .Method(HttpMethod.Post)
-                .ResourceUri(Routes.PushNotification.UpdateSubscription)
-                .Content(new StringContent(encodedContent));
-
-            await ExecuteAndHandleRequest(requestBuilder);
+            await ExecuteAndHandleRequest(PostJson(Routes.PushNotification.UpdateSubscription, command));
         }
 
         public async Task<UpdateSubscriptionCommand> GetSubscriptions()
@@ -53,28 +38,12 @@ namespace ELDANOR.Data.Api.API
 
         public async Task RegisterPush(DevicePushInfoCommand command)
         {
-            var serializedContent = JsonConvert.SerializeObject(command);
-            var encodedContent    = Base64UrlEncoder.Encode(serializedContent);
-
-            var requestBuilder = new RequestBuilder()
-                .Method(HttpMethod.Post)
-                .ResourceUri(Routes.PushNotification.RegisterPush)
-                .Content(new StringContent(encodedContent));
-
-            await ExecuteAndHandleRequest(requestBuilder);
+            await ExecuteAndHandleRequest(PostJson(Routes.PushNotification.RegisterPush, command));
         }
 
         public async Task DeRegisterPush(DevicePushInfoCommand command)
         {
-            var serializedContent = JsonConvert.SerializeObject(command);
-            var encodedContent    = Base64UrlEncoder.Encode(serializedContent);
-
-            var requestBuilder = new RequestBuilder()
-                .Method(HttpMethod.Post)
-                .ResourceUri(Routes.PushNotification.DeRegisterPush)
-                .Content(new StringContent(encodedContent));
-
-            await ExecuteAndHandleRequest(requestBuilder);
+            await ExecuteAndHandleRequest(PostJson(Routes.PushNotification.DeRegisterPush, command));
         }
     }
 }

@@ -10,12 +10,6 @@ namespace ELDANOR.Data.Api.Exceptions
         public VersionNotSupportedException(int supportedVersion, object resourceUrl)
             : base($"{resourceUrl} is only supported in version {supportedVersion}")
         {
-            SupportedVersion = supportedVersion;
-            ResourceUrl = resourceUrl;
         }
-
-        public int SupportedVersion { get; }
-
-        public object ResourceUrl { get; }
     }
 }

@@ -4,18 +4,13 @@ using static ELDANOR.Common.App;
 namespace ELDANOR.App.Core.Events.Commands
 {
     /// <summary>
-    /// Sent after the user has saved a new menu order.
+    /// Sent after the user has saved a new menu order. The listeners read the saved order, so the
+    /// entries given here are not kept.
     /// </summary>
     public class MainMenuItemsChanged
     {
         public MainMenuItemsChanged(List<MenuType> items)
         {
-            Items = items;
         }
-
-        /// <summary>
-        /// The menu entries in their new order.
-        /// </summary>
-        public List<MenuType> Items { get; }
     }
 }

@@ -1,7 +1,4 @@
-using System;
-using ELDANOR.App.Core.Helpers;
 using ELDANOR.App.Core.Interfaces.Services;
-using ELDANOR.App.Core.Resources;
 using ELDANOR.Data.Models;
 using ELDANOR.Data.Models.Absence;
 using Xamarin.Forms;
@@ -42,7 +39,7 @@ namespace ELDANOR.App.Core.Models.Timetable
             set => item.AbsenceReason = value;
         }
 
-        public Color AbsenceColor => GetAbsenceColor();
+        public Color AbsenceColor => Absence.AbsenceColor;
 
         public bool ShowAbsenceIcon
         {
@@ -52,42 +49,11 @@ namespace ELDANOR.App.Core.Models.Timetable
             set => showAbsenceIcon = value;
         }
 
-        public override bool ShowAbsenceStatus => AuthService.HasLicense(License.Absence) &&
-                                                  AuthService.IsStudent;
+        public override bool ShowAbsenceStatus => Absence.ShowAbsenceStatus;
 
-        public override bool HasAbsenceReason => ShowAbsenceStatus &&
-                                                 !string.IsNullOrEmpty(AbsenceReason) &&
-                                                 Status != AbsenceStatusEnum.Attended;
+        public override bool HasAbsenceReason => Absence.HasAbsenceReason;
 
-        public bool CanEditAbsence
-        {
-            get
-            {
-                // Attended lessons, or ones that have not started yet, cannot take a reason.
-                if (Status == AbsenceStatusEnum.Attended || StartTime > Time.Now)
-                {
-                    return false;
-                }
-
-                if (AbsenceSettings == null)
-                {
-                    return false;
-                }
-
-                if (!AbsenceSettings.ShowAbsenceReason)
-                {
-                    return false;
-                }
-
-                if (!AuthService.HasLicense(License.AppAbsence))
-                {
-                    return false;
-                }
-
-                // Compares dates only, back to StudentReasonDaysBack days before today.
-                return StartTime.Date.CompareTo(Time.Now.Date.AddDays(-1 * AbsenceSettings.StudentReasonDaysBack)) >= 0;
-            }
-        }
+        public bool CanEditAbsence => Absence.CanEditAbsence;
 
         /// <summary>
         /// A timetable item carries no admin or teacher notes, so there are none to show.
@@ -95,49 +61,20 @@ namespace ELDANOR.App.Core.Models.Timetable
         public string AdminTeacherNotes => null;
 
         /// <summary>
-        /// Gives transparent when there are no settings, the status is hidden, no colour is set for
-        /// the status, or the colour string cannot be parsed.
+        /// The absence rules of an absence event, applied to this item as one event.
         /// </summary>
-        private Color GetAbsenceColor()
-        {
-            if (AbsenceSettings == null)
+        private AbsenceItemModel Absence => new AbsenceItemModel(
+            new[]
             {
-                return Color.Transparent;
-            }
-
-            if (!ShowAbsenceStatus)
-            {
-                return Color.Transparent;
-            }
-
-            string colorHex;
-            switch (Status)
-            {
-                case AbsenceStatusEnum.TooLate:
-                    colorHex = AbsenceSettings.AbsenceColorLate;
-                    break;
-                case AbsenceStatusEnum.ApprovedAbsence:
-                    colorHex = AbsenceSettings.AbsenceColorLegal;
-                    break;
-                case AbsenceStatusEnum.IllegalAbsence:
-                    colorHex = AbsenceSettings.AbsenceColorIllegal;
-                    break;
-                // Attended and any other unlisted status use the present colour.
-                default:
-                    colorHex = AbsenceSettings.AbsenceColorPresent;
-                    break;
-            }
-
-            try
-            {
-                return !string.IsNullOrEmpty(colorHex)
-                    ? Color.FromHex(colorHex)
-                    : Color.Transparent;
-            }
-            catch (FormatException)
-            {
-                return Color.Transparent;
-            }
-        }
+                new AbsenceEvent
+                {
+                    StartTime = StartTime,
+                    EndTime = EndTime,
+                    Status = Status,
+                    StudentReason = AbsenceReason
+                }
+            },
+            AbsenceSettings,
+            AuthService);
     }
 }

@@ -82,25 +82,13 @@ namespace ELDANOR.App.Core.ViewModels.Absence
         public bool Enabled
         {
             get => enabled;
-            set
-            {
-                if (enabled == value) return;
-
-                enabled = value;
-                OnPropertyChanged();
-            }
+            set => SetProperty(ref enabled, value);
         }
 
         public ImageSource PictureSource
         {
             get => pictureSource;
-            private set
-            {
-                if (Equals(pictureSource, value)) return;
-
-                pictureSource = value;
-                OnPropertyChanged();
-            }
+            private set => SetProperty(ref pictureSource, value);
         }
 
         /// <summary>

@@ -72,11 +72,9 @@ namespace ELDANOR.App.Core.ViewModels.AbsenceStudent
             get => newAbsenceReason;
             set
             {
-                if (string.Equals(newAbsenceReason, value, StringComparison.Ordinal)) return;
+                if (!SetProperty(ref newAbsenceReason, value)) return;
 
-                newAbsenceReason = value;
                 OnPropertyChanged(nameof(ChangesMade));
-                OnPropertyChanged(nameof(NewAbsenceReason));
             }
         }
 
@@ -90,12 +88,10 @@ namespace ELDANOR.App.Core.ViewModels.AbsenceStudent
             get => wholeDay;
             set
             {
-                if (wholeDay == value) return;
+                if (!SetProperty(ref wholeDay, value)) return;
 
-                wholeDay = value;
                 OnPropertyChanged(nameof(TimetableItems));
                 OnPropertyChanged(nameof(ChangesMade));
-                OnPropertyChanged(nameof(WholeDay));
             }
         }
 

@@ -64,15 +64,13 @@ namespace ELDANOR.App.Core.ViewModels.AbsenceStudent
             get => absenceSettings;
             private set
             {
-                if (Equals(absenceSettings, value)) return;
+                if (!SetProperty(ref absenceSettings, value)) return;
 
-                absenceSettings = value;
                 // The period texts and the chart colours come from the settings.
                 OnPropertyChanged(nameof(OrderByPages));
                 OnPropertyChanged(nameof(DaysBackText));
                 OnPropertyChanged(nameof(DaysBackDate));
                 OnPropertyChanged(nameof(PieChartDataPoints));
-                OnPropertyChanged(nameof(AbsenceSettings));
             }
         }
 
@@ -84,49 +82,29 @@ namespace ELDANOR.App.Core.ViewModels.AbsenceStudent
             get => absenceStatistic;
             private set
             {
-                if (Equals(absenceStatistic, value)) return;
+                if (!SetProperty(ref absenceStatistic, value)) return;
 
-                absenceStatistic = value;
                 OnPropertyChanged(nameof(AbsencePercentage));
                 OnPropertyChanged(nameof(PieChartDataPoints));
-                OnPropertyChanged(nameof(AbsenceStatistic));
             }
         }
 
         public IAbsenceTimetable[] RegisteredAbsences
         {
             get => registeredAbsences;
-            private set
-            {
-                if (Equals(registeredAbsences, value)) return;
-
-                registeredAbsences = value;
-                OnPropertyChanged(nameof(RegisteredAbsences));
-            }
+            private set => SetProperty(ref registeredAbsences, value);
         }
 
         public StudentAbsencePrCourse[] Courses
         {
             get => courses;
-            private set
-            {
-                if (Equals(courses, value)) return;
-
-                courses = value;
-                OnPropertyChanged(nameof(Courses));
-            }
+            private set => SetProperty(ref courses, value);
         }
 
         public StudentAbsencePrActivity[] Activities
         {
             get => activities;
-            private set
-            {
-                if (Equals(activities, value)) return;
-
-                activities = value;
-                OnPropertyChanged(nameof(Activities));
-            }
+            private set => SetProperty(ref activities, value);
         }
 
         /// <summary>

@@ -404,12 +404,10 @@ namespace ELDANOR.App.Core.ViewModels.Base
             get => pictureBytes;
             set
             {
-                if (Equals(pictureBytes, value))
+                if (!SetProperty(ref pictureBytes, value))
                     return;
 
-                pictureBytes = value;
                 OnPictureBytesChanged();
-                OnPropertyChanged();
             }
         }
 

@@ -48,13 +48,7 @@ namespace ELDANOR.App.Core.ViewModels.CallInSick
         public AbsenceCallInSickSettings CallInSickSettings
         {
             get => callInSickSettings;
-            private set
-            {
-                if (Equals(callInSickSettings, value)) return;
-
-                callInSickSettings = value;
-                OnPropertyChanged(nameof(CallInSickSettings));
-            }
+            private set => SetProperty(ref callInSickSettings, value);
         }
 
         private AbsenceSettings AbsenceSettings

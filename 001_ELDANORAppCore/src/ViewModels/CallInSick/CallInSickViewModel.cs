@@ -52,13 +52,11 @@ namespace ELDANOR.App.Core.ViewModels.CallInSick
             get => callInType;
             set
             {
-                if (callInType == value) return;
+                if (!SetProperty(ref callInType, value)) return;
 
-                callInType = value;
                 OnPropertyChanged(nameof(CanEditReason));
                 OnPropertyChanged(nameof(ReasonPlaceholder));
                 OnPropertyChanged(nameof(CanSubmit));
-                OnPropertyChanged(nameof(CallInType));
             }
         }
 
@@ -77,11 +75,9 @@ namespace ELDANOR.App.Core.ViewModels.CallInSick
             get => message;
             set
             {
-                if (string.Equals(message, value, StringComparison.Ordinal)) return;
+                if (!SetProperty(ref message, value)) return;
 
-                message = value;
                 OnPropertyChanged(nameof(CanSubmit));
-                OnPropertyChanged(nameof(Message));
             }
         }
 
@@ -111,13 +107,7 @@ namespace ELDANOR.App.Core.ViewModels.CallInSick
         public AbsenceTemplateMessage SelectedTemplate
         {
             get => selectedTemplate;
-            private set
-            {
-                if (Equals(selectedTemplate, value)) return;
-
-                selectedTemplate = value;
-                OnPropertyChanged(nameof(SelectedTemplate));
-            }
+            private set => SetProperty(ref selectedTemplate, value);
         }
 
         /// <summary>

@@ -149,7 +149,7 @@ namespace ELDANOR.App.Core.ViewModels.CardId
             }
         }
 
-        private async Task GetCardData()
+        protected virtual async Task GetCardData()
         {
             EmployeeCard card;
 

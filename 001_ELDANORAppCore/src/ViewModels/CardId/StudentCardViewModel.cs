@@ -62,26 +62,18 @@ namespace ELDANOR.App.Core.ViewModels.CardId
             get => _barcodeId;
             private set
             {
-                if (string.Equals(_barcodeId, value, StringComparison.Ordinal)) return;
+                if (!SetProperty(ref _barcodeId, value)) return;
 
-                _barcodeId = value;
                 // A new id needs a new barcode, which the page generates when the card is turned.
                 BarcodeImage = null;
                 OnPropertyChanged(nameof(ShowBackside));
-                OnPropertyChanged(nameof(BarcodeId));
             }
         }
 
         public bool ShowCardIdLabel
         {
             get => _showCardIdLabel;
-            private set
-            {
-                if (_showCardIdLabel == value) return;
-
-                _showCardIdLabel = value;
-                OnPropertyChanged(nameof(ShowCardIdLabel));
-            }
+            private set => SetProperty(ref _showCardIdLabel, value);
         }
 
         /// <summary>
@@ -90,13 +82,7 @@ namespace ELDANOR.App.Core.ViewModels.CardId
         public DateTime? ExpirationDate
         {
             get => _expirationDate;
-            private set
-            {
-                if (Equals(_expirationDate, value)) return;
-
-                _expirationDate = value;
-                OnPropertyChanged(nameof(ExpirationDate));
-            }
+            private set => SetProperty(ref _expirationDate, value);
         }
 
         /// <summary>
@@ -105,13 +91,7 @@ namespace ELDANOR.App.Core.ViewModels.CardId
         public CardSection[] Fields
         {
             get => _fields;
-            private set
-            {
-                if (Equals(_fields, value)) return;
-
-                _fields = value;
-                OnPropertyChanged(nameof(Fields));
-            }
+            private set => SetProperty(ref _fields, value);
         }
 
         /// <summary>
@@ -124,13 +104,7 @@ namespace ELDANOR.App.Core.ViewModels.CardId
         public ImageSource BarcodeImage
         {
             get => _barcodeImage;
-            private set
-            {
-                if (Equals(_barcodeImage, value)) return;
-
-                _barcodeImage = value;
-                OnPropertyChanged(nameof(BarcodeImage));
-            }
+            private set => SetProperty(ref _barcodeImage, value);
         }
 
         /// <summary>
@@ -141,11 +115,9 @@ namespace ELDANOR.App.Core.ViewModels.CardId
             get => _validated;
             private set
             {
-                if (_validated == value) return;
+                if (!SetProperty(ref _validated, value)) return;
 
-                _validated = value;
                 OnPropertyChanged(nameof(ValidatedText));
-                OnPropertyChanged(nameof(Validated));
             }
         }
 
@@ -180,38 +152,17 @@ namespace ELDANOR.App.Core.ViewModels.CardId
 
         #region Loading
 
-        protected override async Task Init()
-        {
-            if (!ReadyToRunWebservice())
-            {
-                return;
-            }
-
-            try
-            {
-                await GetCardData();
-            }
-            catch (ELDANORException e)
-            {
-                LoadFirstStage(e.ExceptionCode);
-            }
-        }
-
         /// <summary>
         /// The current card format is asked for first. A server without it answers
         /// DataNotSupported, and the older student card is shown instead, with the birth date as
         /// its only field.
         /// </summary>
-        private async Task GetCardData()
+        protected override async Task GetCardData()
         {
             try
             {
-                var card = await memberCardApi.GetNewStudentCard();
-
-                if (card == null)
-                {
-                    throw new ELDANORException("Invalid card data", ELDANORExceptionCode.InvalidData);
-                }
+                var card = await memberCardApi.GetNewStudentCard()
+                           ?? throw new ELDANORException("Invalid card data", ELDANORExceptionCode.InvalidData);
 
                 FullName = card.FullName;
                 PictureUrl = card.PictureUrl;
@@ -222,12 +173,8 @@ namespace ELDANOR.App.Core.ViewModels.CardId
             }
             catch (ELDANORException e) when (e.ExceptionCode == ELDANORExceptionCode.DataNotSupported)
             {
-                var card = await memberCardApi.GetStudentCard();
-
-                if (card == null)
-                {
-                    throw new ELDANORException("Invalid card data", ELDANORExceptionCode.InvalidData);
-                }
+                var card = await memberCardApi.GetStudentCard()
+                           ?? throw new ELDANORException("Invalid card data", ELDANORExceptionCode.InvalidData);
 
                 FetchedCardData(card);
                 BarcodeId = card.CardId;

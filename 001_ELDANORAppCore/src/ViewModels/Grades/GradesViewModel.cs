@@ -61,61 +61,31 @@ namespace ELDANOR.App.Core.ViewModels.Grades
         public GradeSettings GradeSettings
         {
             get => gradeSettings;
-            private set
-            {
-                if (Equals(gradeSettings, value)) return;
-
-                gradeSettings = value;
-                OnPropertyChanged(nameof(GradeSettings));
-            }
+            private set => SetProperty(ref gradeSettings, value);
         }
 
         public List<GradesDayWrapper> GradesDays
         {
             get => gradesDays;
-            private set
-            {
-                if (Equals(gradesDays, value)) return;
-
-                gradesDays = value;
-                OnPropertyChanged(nameof(GradesDays));
-            }
+            private set => SetProperty(ref gradesDays, value);
         }
 
         public List<GradesCourseWrapper> GradesCourses
         {
             get => gradesCourses;
-            private set
-            {
-                if (Equals(gradesCourses, value)) return;
-
-                gradesCourses = value;
-                OnPropertyChanged(nameof(GradesCourses));
-            }
+            private set => SetProperty(ref gradesCourses, value);
         }
 
         public List<GradesTermWrapper> GradesTerms
         {
             get => gradesTerms;
-            private set
-            {
-                if (Equals(gradesTerms, value)) return;
-
-                gradesTerms = value;
-                OnPropertyChanged(nameof(GradesTerms));
-            }
+            private set => SetProperty(ref gradesTerms, value);
         }
 
         public List<GradesTypeWrapper> GradesTypes
         {
             get => gradesTypes;
-            private set
-            {
-                if (Equals(gradesTypes, value)) return;
-
-                gradesTypes = value;
-                OnPropertyChanged(nameof(GradesTypes));
-            }
+            private set => SetProperty(ref gradesTypes, value);
         }
 
         protected override async Task Init()

@@ -49,16 +49,7 @@ namespace ELDANOR.App.Core.ViewModels.Homework
         public IHomeworkTimetable[] TimetableItems
         {
             get => timetableItems;
-            private set
-            {
-                if (Equals(timetableItems, value))
-                {
-                    return;
-                }
-
-                timetableItems = value;
-                OnPropertyChanged();
-            }
+            private set => SetProperty(ref timetableItems, value);
         }
 
         /// <summary>

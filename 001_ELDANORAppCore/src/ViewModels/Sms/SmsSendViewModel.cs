@@ -244,14 +244,12 @@ namespace ELDANOR.App.Core.ViewModels.Sms
             get => selectedTemplate;
             set
             {
-                if (Equals(selectedTemplate, value))
+                if (!SetProperty(ref selectedTemplate, value))
                 {
                     return;
                 }
 
-                selectedTemplate = value;
                 OnPropertyChanged(nameof(SelectedTemplateText));
-                OnPropertyChanged();
             }
         }
 

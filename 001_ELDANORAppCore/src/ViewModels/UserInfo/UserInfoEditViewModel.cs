@@ -76,10 +76,9 @@ namespace ELDANOR.App.Core.ViewModels.UserInfo
             get => settings;
             private set
             {
-                if (Equals(settings, value))
+                if (!SetProperty(ref settings, value))
                     return;
 
-                settings = value;
                 // Every edit flag and section reads from the settings.
                 OnPropertyChanged(nameof(PhoneNumberAllowEdit));
                 OnPropertyChanged(nameof(PrivateMobilePhoneAllowEdit));
@@ -92,7 +91,6 @@ namespace ELDANOR.App.Core.ViewModels.UserInfo
                 OnPropertyChanged(nameof(PicturePrivacySettingAllowEdit));
                 OnPropertyChanged(nameof(NeverReceiveSmsAllowEdit));
                 OnPropertyChanged(nameof(SelfieEnabled));
-                OnPropertyChanged();
             }
         }
 
@@ -119,79 +117,37 @@ namespace ELDANOR.App.Core.ViewModels.UserInfo
         public string PhoneNumber
         {
             get => phoneNumber;
-            set
-            {
-                if (string.Equals(phoneNumber, value, StringComparison.Ordinal))
-                    return;
-
-                phoneNumber = value;
-                OnPropertyChanged();
-            }
+            set => SetProperty(ref phoneNumber, value);
         }
 
         public string PrivateMobilePhone
         {
             get => privateMobilePhone;
-            set
-            {
-                if (string.Equals(privateMobilePhone, value, StringComparison.Ordinal))
-                    return;
-
-                privateMobilePhone = value;
-                OnPropertyChanged();
-            }
+            set => SetProperty(ref privateMobilePhone, value);
         }
 
         public string WorkMobilePhone
         {
             get => workMobilePhone;
-            set
-            {
-                if (string.Equals(workMobilePhone, value, StringComparison.Ordinal))
-                    return;
-
-                workMobilePhone = value;
-                OnPropertyChanged();
-            }
+            set => SetProperty(ref workMobilePhone, value);
         }
 
         public string WorkPhoneNumber
         {
             get => workPhoneNumber;
-            set
-            {
-                if (string.Equals(workPhoneNumber, value, StringComparison.Ordinal))
-                    return;
-
-                workPhoneNumber = value;
-                OnPropertyChanged();
-            }
+            set => SetProperty(ref workPhoneNumber, value);
         }
 
         public string PrivateMail
         {
             get => privateMail;
-            set
-            {
-                if (string.Equals(privateMail, value, StringComparison.Ordinal))
-                    return;
-
-                privateMail = value;
-                OnPropertyChanged();
-            }
+            set => SetProperty(ref privateMail, value);
         }
 
         public string WorkMail
         {
             get => workMail;
-            set
-            {
-                if (string.Equals(workMail, value, StringComparison.Ordinal))
-                    return;
-
-                workMail = value;
-                OnPropertyChanged();
-            }
+            set => SetProperty(ref workMail, value);
         }
 
         /// <summary>
@@ -200,27 +156,13 @@ namespace ELDANOR.App.Core.ViewModels.UserInfo
         public bool ReceiveSms
         {
             get => receiveSms;
-            set
-            {
-                if (receiveSms == value)
-                    return;
-
-                receiveSms = value;
-                OnPropertyChanged();
-            }
+            set => SetProperty(ref receiveSms, value);
         }
 
         public PicturePrivacyWrapper SelectedPrivacySetting
         {
             get => selectedPrivacySetting;
-            private set
-            {
-                if (Equals(selectedPrivacySetting, value))
-                    return;
-
-                selectedPrivacySetting = value;
-                OnPropertyChanged();
-            }
+            private set => SetProperty(ref selectedPrivacySetting, value);
         }
 
         /// <summary>
@@ -264,12 +206,10 @@ namespace ELDANOR.App.Core.ViewModels.UserInfo
             get => pendingPictureBytes;
             private set
             {
-                if (Equals(pendingPictureBytes, value))
+                if (!SetProperty(ref pendingPictureBytes, value))
                     return;
 
-                pendingPictureBytes = value;
                 OnPropertyChanged(nameof(PendingImages));
-                OnPropertyChanged();
             }
         }
 
@@ -281,14 +221,7 @@ namespace ELDANOR.App.Core.ViewModels.UserInfo
         public bool PictureNotSaved
         {
             get => pictureNotSaved;
-            private set
-            {
-                if (pictureNotSaved == value)
-                    return;
-
-                pictureNotSaved = value;
-                OnPropertyChanged();
-            }
+            private set => SetProperty(ref pictureNotSaved, value);
         }
 
         /// <summary>

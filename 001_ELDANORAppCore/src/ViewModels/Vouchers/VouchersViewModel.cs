@@ -44,16 +44,7 @@ namespace ELDANOR.App.Core.ViewModels.Vouchers
         public VoucherPeriodWrapper[] Vouchers
         {
             get => vouchers;
-            private set
-            {
-                if (Equals(vouchers, value))
-                {
-                    return;
-                }
-
-                vouchers = value;
-                OnPropertyChanged();
-            }
+            private set => SetProperty(ref vouchers, value);
         }
 
         public string EmptyStateTextSource => Translate("VouchersViewModelEmptyStateMessage");
