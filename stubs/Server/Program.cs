@@ -23,6 +23,7 @@ using Microsoft.Extensions.Hosting;
 using Microsoft.Extensions.Logging;
 using Newtonsoft.Json;
 using Server;
+using static Server.Http;
 
 var builder = WebApplication.CreateBuilder(args);
 // The port comes from --port N, else ELDANOR_SERVER_PORT, else 5080.
@@ -195,38 +196,12 @@ secured.MapPost("/Push/DeRegisterPush", async (HttpContext http) =>
     return Results.Ok();
 });
 
+// The jobs behind licences (the app checks them; the server holds no licence rule of its own).
+secured.MapAbsence(store);
+secured.MapSms(store);
+secured.MapContent(store);
+secured.MapProfile(store);
+
 await app.StartAsync();
 Console.WriteLine("listening on " + app.Urls.First());
 await app.WaitForShutdownAsync();
-
-// The address the request came to, so the data holds no port.
-static string ServerUrl(HttpContext http) => http.Request.Scheme + "://" + http.Request.Host;
-
-static SchoolData SchoolOf(HttpContext http) => (SchoolData)http.Items["school"];
-
-static UserData UserOf(HttpContext http) => (UserData)http.Items["user"];
-
-// Replies are written with Newtonsoft.Json, as the app reads them, in the models' own names.
-static IResult Json(object value) => Results.Content(JsonConvert.SerializeObject(value), "application/json");
-
-// A 400 whose body carries the code, as WebService.WebserviceResult reads it.
-static IResult Error(ELDANORExceptionCode code) => Results.Content(JsonConvert.SerializeObject(new ErrorCode { Code = (int)code, Message = code.ToString() }), "application/json", statusCode: 400);
-
-// Most bodies are the base64url text of the JSON.
-static async Task<T> ReadEncoded<T>(HttpRequest request)
-{
-    var text = (await new StreamReader(request.Body).ReadToEndAsync()).Trim();
-    return text.Length == 0 ? default : JsonConvert.DeserializeObject<T>(Base64UrlEncoder.Decode(text));
-}
-
-// An image with its version as the ETag (a positive number from its bytes); a request whose
-// If-None-Match holds that version gets 304 and no bytes.
-static IResult Image(HttpRequest request, byte[] bytes)
-{
-    var version = (BitConverter.ToInt32(System.Security.Cryptography.SHA256.HashData(bytes), 0) & int.MaxValue).ToString();
-    request.HttpContext.Response.Headers.ETag = "\"" + version + "\"";
-    if (request.Headers.IfNoneMatch.ToString().Trim('"') == version)
-        return Results.StatusCode(304);
-    var png = bytes.Length > 3 && bytes[1] == 'P' && bytes[2] == 'N' && bytes[3] == 'G';
-    return Results.File(bytes, png ? "image/png" : "image/jpeg");
-}

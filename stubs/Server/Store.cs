@@ -18,7 +18,7 @@ using static ELDANOR.Data.Api.API.AzureApi;
 
 namespace Server
 {
-    public class SchoolData
+    public partial class SchoolData
     {
         public int CustomerId { get; set; }
         public string SchoolName { get; set; }
@@ -37,7 +37,7 @@ namespace Server
         public List<LessonData> Lessons { get; set; } = new List<LessonData>();
     }
 
-    public class UserData
+    public partial class UserData
     {
         public string Username { get; set; }
         public string Password { get; set; }
@@ -53,6 +53,13 @@ namespace Server
         /// </summary>
         public string Picture { get; set; }
         public List<CourseData> Courses { get; set; } = new List<CourseData>();
+
+        /// <summary>
+        /// The user's own variables in the settings (the register group, the SMS alert
+        /// departments...), and whether the user has vouchers.
+        /// </summary>
+        public UserVariablesApp Variables { get; set; }
+        public bool HasVouchers { get; set; }
 
         // Kept while the server runs: what the app posts.
         public byte[] PendingPicture { get; set; }
@@ -127,7 +134,7 @@ namespace Server
         public List<ChangelogData> Changelog { get; set; } = new List<ChangelogData>();
     }
 
-    public class Store
+    public partial class Store
     {
         private static readonly TimeSpan TokenLifetime = TimeSpan.FromDays(7);
 
@@ -246,7 +253,10 @@ namespace Server
         {
             var settings = Copy(school.AppSettings) ?? new AppSettings();
             settings.Licenses = new List<int>();
-            settings.UserVariables = new UserVariablesApp { Username = user.Username, Domain = user.Info.Domain };
+            settings.UserVariables = Copy(user.Variables) ?? new UserVariablesApp();
+            settings.UserVariables.Username = user.Username;
+            settings.UserVariables.Domain = user.Info.Domain;
+            settings.HasVouchers = user.HasVouchers;
             return settings;
         }
 

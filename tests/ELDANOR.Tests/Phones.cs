@@ -1,7 +1,11 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using Android.Content;
+using ELDANOR.App.Core.Events;
+using ELDANOR.App.Core.Events.Commands;
+using ELDANOR.App.Core.Resources;
 using ELDANOR.Data.Api.API;
 using ELDANOR.Device;
 using Rg.Plugins.Popup.Services;
@@ -56,6 +60,22 @@ namespace ELDANOR.Tests
             phone.Type("Password", password);
             phone.Tap("Log in");
             phone.WaitFor("== News");
+            return phone;
+        }
+
+        /// <summary>
+        /// The test's own step behind the licence check, after sign-in: adds the licences to the
+        /// signed-in user's settings inside the app and has the menu built again, as a saved menu
+        /// order does. The server grants none.
+        /// </summary>
+        public static Phone Licensed(Phone phone, params License[] licenses)
+        {
+            phone.Run(() =>
+            {
+                phone.App.GetAuthService().CurrentUser.AppSettings.Licenses.AddRange(licenses.Select(l => (int)l));
+                phone.App.Resolve<IEventAggregator>().SendMessage(new MainMenuItemsChanged(null));
+            });
+            phone.Settle();
             return phone;
         }
 
