@@ -1,3 +1,4 @@
+using System.Linq;
 using ELDANOR.Device;
 using Xunit;
 
@@ -54,16 +55,23 @@ namespace ELDANOR.Tests
         }
 
         [Fact]
-        public void With_week_chosen_as_the_default_view_the_timetable_opens_on_the_lessons_of_the_coming_days()
+        public void Each_default_view_the_settings_offer_opens_the_timetable_in_that_view_with_the_lessons_and_change_view_goes_on_from_there()
         {
             var phone = Settings();
-            phone.Type("Choose view mode", "Week");
-            phone.Menu();
-            phone.Tap("Timetable");
-
-            Assert.True(phone.WaitFor("Historie"), phone.Screen());
-            Assert.Contains("(picker) Choose view mode: Week", Open(phone, "Settings"));
+            foreach (var (choice, view, next) in new[] { ("Month", "Month", "Week"), ("Week", "Week", "Month"), ("Day", "Day", "Week"), ("Not chosen", "Month", "Week") })
+            {
+                phone.Type("Choose view mode", choice);
+                Open(phone, "Timetable");
+                Assert.True(phone.WaitFor("Matematik"), choice + ": " + phone.Screen());
+                Assert.Equal(view, View(phone));
+                phone.Tap("(toolbar) Change view");
+                Assert.Equal(next, View(phone));
+                Open(phone, "Settings");
+            }
         }
+
+        private static string View(Phone phone) => phone.Run(() =>
+            ((ELDANOR.App.Core.Forms.Pages.TimeTable.TimeTablePage)phone.Activity.VisiblePages().Last()).ViewModel.CalendarViewMode.ToString());
 
         [Fact]
         public void Push_turned_on_registers_the_phone_the_chosen_types_are_kept_by_the_server_and_push_turns_off_again()

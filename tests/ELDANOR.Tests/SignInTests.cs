@@ -49,6 +49,7 @@ namespace ELDANOR.Tests
             phone.Menu();
 
             Assert.True(phone.WaitFor("Jane Doe"), phone.Screen());
+            Assert.False(phone.WaitFor("(toast)", 3), phone.Screen());
             foreach (var entry in new[] { "Grades", "Parking", "Links", "Check in" })
                 Assert.True(phone.WaitFor(entry, 5), phone.Screen());
         }

@@ -388,7 +388,7 @@ namespace ELDANOR.App.Core.ViewModels.Menu
 
                 // Without usable connection settings, and unless push is always active, waits one
                 // second before registering.
-                if ((pushSettings.ConnectionSettings == null || pushSettings.ConnectionSettings.Length == 0 ||
+                if ((pushSettings?.ConnectionSettings == null || pushSettings.ConnectionSettings.Length == 0 ||
                      (pushSettings?.ConnectionSettings?.Any(c => string.IsNullOrWhiteSpace(c.HubName) &&
                                                                  string.IsNullOrWhiteSpace(c.ListenEndpoint)) ?? false)) &&
                     pushChoice != (int) PushChoice.AlwaysActive)

@@ -285,6 +285,7 @@ namespace ELDANOR.App.Core.ViewModels.Timetable
 				{
 				case CalendarViewMode.Month:
 				case CalendarViewMode.Year:
+				case CalendarViewMode.Day:
 					return true;
 				default:
 					return false;
@@ -311,6 +312,7 @@ namespace ELDANOR.App.Core.ViewModels.Timetable
 				}
 				break;
 			case CalendarViewMode.Year:
+			case CalendarViewMode.Day:
 				CalendarViewMode = CalendarViewMode.Week;
 				break;
 			case CalendarViewMode.Week:

@@ -23,8 +23,8 @@ namespace ELDANOR.App.Core.Forms.Pages.TimeTable
             InitializeComponent();
             BindingContext = resolver.Get<TimetableViewModel>();
 
-            // The persisted "TTVM" value picks the starting mode: 1 is Day, 2 is Week, 3 is Agenda,
-            // and any other value or a non-int keeps the view model's default. Week is set before
+            // The persisted "TTVM" value picks the starting mode as the Settings page offers it: 1 is
+            // Month, 2 is Week, 3 is Day, and any other value or a non-int keeps the view model's default. Week is set before
             // the lessons load, so they are grouped by day, and again in OnAppearing.
             if (Application.Current.Properties.ContainsKey("TTVM"))
             {
@@ -33,13 +33,13 @@ namespace ELDANOR.App.Core.Forms.Pages.TimeTable
                     switch (ttvm)
                     {
                         case 1:
-                            ViewModel.CalendarViewMode = CalendarViewMode.Day;
+                            ViewModel.CalendarViewMode = CalendarViewMode.Month;
                             break;
                         case 2:
                             ViewModel.CalendarViewMode = CalendarViewMode.Week;
                             break;
                         case 3:
-                            ViewModel.CalendarViewMode = CalendarViewMode.Agenda;
+                            ViewModel.CalendarViewMode = CalendarViewMode.Day;
                             break;
                     }
                 }
