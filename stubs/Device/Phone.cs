@@ -49,6 +49,9 @@ namespace ELDANOR.Device
             System.Globalization.CultureInfo.DefaultThreadCurrentCulture = new System.Globalization.CultureInfo(Language);
             System.Globalization.CultureInfo.DefaultThreadCurrentUICulture = System.Globalization.CultureInfo.DefaultThreadCurrentCulture;
             var looper = Looper.PrepareMainLooper();
+            // What the phone gives MSAL: its browser tab and network, here the device's window and
+            // the route to the server stand-in.
+            MicrosoftSignIn.Install();
             MainActivity activity = null;
             RunOn(looper, () =>
             {
@@ -132,6 +135,14 @@ namespace ELDANOR.Device
             targets.Clear();
             var sb = new StringBuilder();
             var app = Xamarin.Forms.Application.Current;
+
+            // The Microsoft sign-in window covers the app, as the browser tab does on a phone.
+            if (MicrosoftSignIn.Window != null)
+            {
+                sb.AppendLine($"== {MicrosoftSignIn.Window.Title} ==");
+                Walk(MicrosoftSignIn.Window, sb);
+                return sb.ToString();
+            }
 
             if (UserDialogs.Loading != null)
                 sb.AppendLine($"(loading) {UserDialogs.Loading}");
@@ -251,7 +262,11 @@ namespace ELDANOR.Device
                         sb.AppendLine(text);
                     return;
                 case Button button:
-                    AddTarget(sb, $"(button) {button.Text}", () => ((IButtonController)button).SendClicked());
+                    // A disabled button is shown so and does nothing when tapped.
+                    if (!button.IsEnabled)
+                        AddTarget(sb, $"(button, disabled) {button.Text}", null);
+                    else
+                        AddTarget(sb, $"(button) {button.Text}", () => ((IButtonController)button).SendClicked());
                     return;
                 case SearchBar search:
                     AddTarget(sb, $"(field) {search.Placeholder}: {search.Text}", () => search.OnSearchButtonPressed(), t => search.Text = t);
@@ -270,6 +285,13 @@ namespace ELDANOR.Device
                     return;
                 case Picker picker:
                     AddTarget(sb, $"(picker) {picker.Title}: {picker.SelectedItem}", null, t => picker.SelectedIndex = picker.Items.IndexOf(t));
+                    return;
+                case global::SegmentedControl.FormsPlugin.Abstractions.SegmentedControl segments:
+                    for (var i = 0; i < segments.Children.Count; i++)
+                    {
+                        var segment = i;
+                        AddTarget(sb, $"(segment{(segment == segments.SelectedSegment ? ", chosen" : "")}) {segments.Children[segment].Text}", () => segments.SelectedSegment = segment);
+                    }
                     return;
                 case WebView web:
                     sb.AppendLine($"(web) {(web.Source as UrlWebViewSource)?.Url ?? (web.Source as HtmlWebViewSource)?.Html}");
@@ -436,7 +458,8 @@ namespace ELDANOR.Device
 
         public void Tap(int number)
         {
-            var act = Target(number).Act ?? throw new ArgumentException($"[{number}] cannot be tapped");
+            var target = Target(number);
+            var act = target.Act ?? throw new ArgumentException($"[{number}] {(target.Label.Contains(", disabled)") ? "is disabled" : "cannot be tapped")}");
             Run(act);
             Settle();
         }
@@ -463,7 +486,12 @@ namespace ELDANOR.Device
 
         public void Back()
         {
-            Run(() => Activity.PerformBackPressed());
+            Run(() =>
+            {
+                // The back key closes the Microsoft sign-in window before it reaches the app.
+                if (!MicrosoftSignIn.Back())
+                    Activity.PerformBackPressed();
+            });
             Settle();
         }
 

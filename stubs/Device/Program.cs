@@ -26,13 +26,15 @@ namespace ELDANOR.Device
         /// --data DIR (the app's data folder), --link URI (open the app from an eldanor-app: link),
         /// --notification JSON (open the app from a push notification), --changelog URL (the
         /// changelog service, default the server's /log?categoryid=3), --language (the phone's
-        /// language, default en-US).
+        /// language, default en-US), --client-id ID (the app's registration with the Microsoft
+        /// identity platform, default the one in the server stand-in's data).
         /// </summary>
         public static int Main(string[] args)
         {
             string Option(string name) => args.SkipWhile(a => a != name).Skip(1).FirstOrDefault();
 
             AzureApi.BaseUrl = Option("--server") ?? Environment.GetEnvironmentVariable("ELDANOR_SERVER") ?? "http://127.0.0.1:5080/api";
+            ELDANOR.App.Core.Services.AzureAuthService.ClientId = Option("--client-id") ?? "3c9a1f52-7e4b-4d1a-9f0e-5b2d8c6a41e7";
             ELDANOR.App.Core.ViewModels.Changelog.ChangelogViewModel.LogUrl = Option("--changelog") ?? AzureApi.BaseUrl + "/log?categoryid=3";
             Phone.Language = Option("--language") ?? Phone.Language;
             if (Option("--data") != null)

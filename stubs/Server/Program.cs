@@ -1,6 +1,7 @@
-// Stand-in for the school directory, the school's server and the changelog service (none can be
-// had here): serves, on 127.0.0.1, the directory at /api/..., the changelog at /api/log and each
-// school at /school/{customerId}/api/..., in the form the app's API classes send and read.
+// Stand-in for the school directory, the school's server, the changelog service and the Microsoft
+// identity platform (none can be had here): serves, on 127.0.0.1, the directory at /api/..., the
+// changelog at /api/log, each school at /school/{customerId}/api/... and the identity platform at
+// /{tenant}/... (Identity.cs), in the form the app's API classes and MSAL send and read.
 // Start: dotnet run --project stubs/Server -- --port 5080 (port 0 picks a free port; the first
 // line printed is "listening on http://127.0.0.1:<port>").
 using System;
@@ -54,10 +55,11 @@ app.MapPost("/school/{cid:int}/api/Login/Authenticate", async (int cid, HttpRequ
     var school = store.School(cid);
     if (school == null)
         return Results.NotFound();
-    var command = await ReadEncoded<BasicAuthenticateCommand>(request);
-    var token = store.Login(school, command?.Username, command?.Password);
+    // A password, or a Microsoft access token that the identity platform's stand-in issued.
+    var command = await ReadEncoded<SignInCommand>(request);
+    var token = command?.AuthToken != null ? store.Login(school, store.MicrosoftUser(school, command.AuthToken)) : store.Login(school, command?.Username, command?.Password);
     if (token == null)
-        return Error(ELDANORExceptionCode.WrongUsernameorPassword);
+        return Error(command?.AuthToken != null ? ELDANORExceptionCode.Unauthorized : ELDANORExceptionCode.WrongUsernameorPassword);
     return Json(new AppLoginItem { Token = token, AppSettings = store.AppSettingsFor(school, store.UserFor(school, token)) });
 });
 app.MapGet("/school/{cid:int}/api/Login/GetPublicSettings", (int cid) =>
@@ -80,6 +82,9 @@ app.MapGet("/school/{cid:int}/pictures/{kind}/{username}", (int cid, string kind
     var picture = user == null ? null : store.Picture(user, kind == "pending");
     return picture == null ? Results.NotFound() : Image(request, picture);
 });
+
+// The Microsoft identity platform, where MSAL signs in; not a school's route.
+app.MapIdentity(store);
 
 // A school's routes for a signed-in user: the filter checks the Bearer token and keeps its user.
 var secured = app.MapGroup("/school/{cid:int}/api").AddEndpointFilter(async (context, next) =>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading.Tasks;
 using ELDANOR.App.Core;
 using ELDANOR.App.Core.Events;
@@ -130,15 +129,6 @@ namespace ELDANOR.Tests
 
         public class CheckIn
         {
-            /// <summary>
-            /// A school server that refuses every call with the code.
-            /// </summary>
-            public class Refusing : DispatchProxy
-            {
-                protected override object Invoke(MethodInfo method, object[] args) =>
-                    Task.FromException(new ELDANORException(ELDANORExceptionCode.CheckInAfterCheckOut));
-            }
-
             [Theory]
             [InlineData("0f8fad5b-d9cb-469f-a165-70867728950e")]
             [InlineData("eldanor-app://checkin?code=0f8fad5b-d9cb-469f-a165-70867728950e&room=12")]
@@ -148,18 +138,6 @@ namespace ELDANOR.Tests
 
                 Assert.Equal("0f8fad5b-d9cb-469f-a165-70867728950e", checkIn.ExtractQrCode(scanned));
                 Assert.Throws<InvalidOperationException>(() => checkIn.ExtractQrCode("https://nordby.example/room/12"));
-            }
-
-            [Fact]
-            public void A_check_in_is_true_when_the_server_accepts_it_and_false_when_it_refuses()
-            {
-                var app = Demo().App;
-                var accepting = app.Resolve<CheckInOutViewModel>();
-                var refusing = app.Resolve<IKernel>().Get<CheckInOutViewModel>(
-                    new ConstructorArgument("absenceApi", DispatchProxy.Create<IAbsenceApi, Refusing>()));
-
-                Assert.True(accepting.CheckInWithQr("0f8fad5b-d9cb-469f-a165-70867728950e").Result);
-                Assert.False(refusing.CheckInWithQr("0f8fad5b-d9cb-469f-a165-70867728950e").Result);
             }
         }
 

@@ -9,6 +9,7 @@ using ELDANOR.App.Core.Resources;
 using ELDANOR.Data.Api.API;
 using ELDANOR.Device;
 using Rg.Plugins.Popup.Services;
+using Xunit;
 
 namespace ELDANOR.Tests
 {
@@ -41,6 +42,7 @@ namespace ELDANOR.Tests
         public static Phone Start(Intent intent = null)
         {
             AzureApi.BaseUrl = Server + "/api";
+            ELDANOR.App.Core.Services.AzureAuthService.ClientId = "3c9a1f52-7e4b-4d1a-9f0e-5b2d8c6a41e7";
             ELDANOR.App.Core.ViewModels.Changelog.ChangelogViewModel.LogUrl = Server + "/api/log?categoryid=3";
             Environment.SetEnvironmentVariable("ELDANOR_DATA", Directory.CreateTempSubdirectory("eldanor").FullName);
             Xamarin.Forms.Platform.Android.Forms.Dialogs.Clear();
@@ -76,6 +78,21 @@ namespace ELDANOR.Tests
                 phone.App.Resolve<IEventAggregator>().SendMessage(new MainMenuItemsChanged(null));
             });
             phone.Settle();
+            return phone;
+        }
+
+        /// <summary>
+        /// After sign-in: answers the usage data question, adds the licences (Licensed) and opens
+        /// the menu entry.
+        /// </summary>
+        public static Phone Opened(Phone phone, string entry, params License[] licenses)
+        {
+            Assert.True(phone.WaitFor("Decline"), phone.Screen());
+            phone.Tap("Decline");
+            Licensed(phone, licenses);
+            phone.Menu();
+            Assert.True(phone.WaitFor($"(row) {entry}"), phone.Screen());
+            phone.Tap($"(row) {entry}");
             return phone;
         }
 

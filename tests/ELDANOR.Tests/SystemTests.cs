@@ -85,28 +85,20 @@ namespace ELDANOR.Tests
         }
 
         [Fact]
-        public void An_eldanor_app_link_checks_in_by_qr_code_refused_on_the_schools_server_and_done_in_the_demo()
+        public void An_eldanor_app_link_checks_in_with_the_code_it_carries_when_the_school_knows_the_code()
         {
-            const string link = "eldanor-app://checkin/3f2504e0-4f89-11d3-9a0c-0305e82c3301";
-            var phone = Answered(Phones.SignedIn());
+            var phone = Phones.Licensed(Answered(Phones.SignedIn()), ELDANOR.App.Core.Resources.License.QrAttendance);
             TurnPushOn(phone);
+            // The app keeps the user's settings, licence included, for the day, as sign-in saves
+            // them.
+            phone.Run(() => phone.App.GetAuthService().SaveLogin());
+            phone.Settle();
 
-            phone = Phone.Launch(Phone.LinkIntent(link));
-            Assert.True(phone.WaitFor("You do not have access to this."), phone.Screen());
+            phone = Phone.Launch(Phone.LinkIntent("eldanor-app://checkin/00000000-0000-0000-0000-000000000000"));
+            Assert.True(phone.WaitFor("Check-in failed"), phone.Screen());
             phone.Tap("Back");
-            phone.Menu();
-            phone.Tap("Log out");
-            Assert.True(phone.WaitFor("Nordby Gymnasium"), phone.Screen());
 
-            phone = Phone.Launch(Phone.LinkIntent(link));
-            Assert.True(phone.WaitFor("Nordby Gymnasium"), phone.Screen());
-            System.Threading.Thread.Sleep(700);
-            phone.Tap("Nordby Gymnasium");
-            Assert.True(phone.WaitFor("Log in"), phone.Screen());
-            phone.Type("Username", "81422");
-            phone.Type("Password", "42");
-            phone.Tap("Log in");
-
+            phone = Phone.Launch(Phone.LinkIntent("eldanor-app://checkin/3f2504e0-4f89-11d3-9a0c-0305e82c3301"));
             Assert.True(phone.WaitFor("You are checked in"), phone.Screen());
         }
 

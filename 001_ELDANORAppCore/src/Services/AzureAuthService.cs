@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.Identity.Client;
+using Microsoft.Identity.Client.Extensibility;
 using ELDANOR.App.Core.Forms;
 using ELDANOR.App.Core.Interfaces;
 
@@ -22,6 +23,13 @@ namespace ELDANOR.App.Core.Services
         public static Func<object> ParentWindow { get; set; }
 
         /// <summary>
+        /// How MSAL reaches the identity platform and shows its sign-in, when the platform hands in
+        /// its own; unset, MSAL uses its defaults (the network and the system browser).
+        /// </summary>
+        public static IMsalHttpClientFactory HttpClientFactory { get; set; }
+        public static ICustomWebUi WebUi { get; set; }
+
+        /// <summary>
         /// The app's registration in Azure AD. This build names none, so until one is set a
         /// Microsoft sign-in gives no token.
         /// </summary>
@@ -38,6 +46,7 @@ namespace ELDANOR.App.Core.Services
 
             client = client ?? PublicClientApplicationBuilder.Create(ClientId)
                 .WithRedirectUri($"msal{ClientId}://auth")
+                .WithHttpClientFactory(HttpClientFactory)
                 .Build();
             try
             {
@@ -48,8 +57,9 @@ namespace ELDANOR.App.Core.Services
                 }
                 catch (MsalUiRequiredException)
                 {
-                    return (await client.AcquireTokenInteractive(Scopes)
-                        .WithParentActivityOrWindow(ParentWindow?.Invoke())
+                    var interactive = client.AcquireTokenInteractive(Scopes)
+                        .WithParentActivityOrWindow(ParentWindow?.Invoke());
+                    return (await (WebUi == null ? interactive : interactive.WithCustomWebUi(WebUi))
                         .ExecuteAsync()).AccessToken;
                 }
             }

@@ -41,10 +41,9 @@ namespace ELDANOR.App.Core.ViewModels.Parking
             await TaskHelper.LongRunLoading(
                 AsyncHelpers.ExecuteAndCatch(async () =>
                 {
-                    var places = await parkingApi.GetParkingPlaces();
-                    // Only reached when the call succeeds; on failure the exception is logged and
-                    // the existing list stays as it was.
-                    SetItems(places);
+                    // The loader sets the items only when the call succeeds and shows the page's
+                    // list, empty or error view; on failure the existing list stays as it was.
+                    await Loader.Load(parkingApi.GetParkingPlaces, SetItems);
                 }, e => { EldanorApp.LogException(e); return true; }),
             this);
         }
