@@ -65,8 +65,6 @@ namespace Server
                 Reply(store.CheckOut(SchoolOf(http), UserOf(http), (await ReadEncoded<CheckOutRequest>(http.Request))?.AbsenceMessage)));
         }
 
-        private static IResult Reply(ELDANORExceptionCode code) => code == ELDANORExceptionCode.Success ? Results.Ok() : Error(code);
-
         private static async Task<string> ReadText(HttpRequest request) =>
             Base64UrlEncoder.Decode((await new StreamReader(request.Body).ReadToEndAsync()).Trim());
 

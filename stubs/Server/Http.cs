@@ -15,6 +15,9 @@ namespace Server
         // The address the request came to, so the data holds no port.
         public static string ServerUrl(HttpContext http) => http.Request.Scheme + "://" + http.Request.Host;
 
+        // Where the school's pictures are, {school}/pictures/.
+        public static string PictureUrl(HttpContext http) => ServerUrl(http) + "/school/" + SchoolOf(http).CustomerId + "/pictures/";
+
         public static SchoolData SchoolOf(HttpContext http) => (SchoolData)http.Items["school"];
 
         public static UserData UserOf(HttpContext http) => (UserData)http.Items["user"];
@@ -24,6 +27,9 @@ namespace Server
 
         // A 400 whose body carries the code, as WebService.WebserviceResult reads it.
         public static IResult Error(ELDANORExceptionCode code) => Results.Content(JsonConvert.SerializeObject(new ErrorCode { Code = (int)code, Message = code.ToString() }), "application/json", statusCode: 400);
+
+        // A store's answer: 200 when it took the request, else the code.
+        public static IResult Reply(ELDANORExceptionCode code) => code == ELDANORExceptionCode.Success ? Results.Ok() : Error(code);
 
         // Most bodies are the base64url text of the JSON.
         public static async Task<T> ReadEncoded<T>(HttpRequest request)

@@ -39,12 +39,9 @@ namespace Server
             secured.MapPost("/Password/ChangePassword", (string username, string oldPassword, string newPassword, string repeatNewPassword, HttpContext http) =>
             {
                 string Decode(string value) => Base64UrlEncoder.Decode(value ?? "");
-                var code = store.ChangePassword(SchoolOf(http), UserOf(http), Decode(username), Decode(oldPassword), Decode(newPassword), Decode(repeatNewPassword));
-                return code == ELDANORExceptionCode.Success ? Results.Ok() : Error(code);
+                return Reply(store.ChangePassword(SchoolOf(http), UserOf(http), Decode(username), Decode(oldPassword), Decode(newPassword), Decode(repeatNewPassword)));
             });
         }
-
-        private static string PictureUrl(HttpContext http) => ServerUrl(http) + "/school/" + SchoolOf(http).CustomerId + "/pictures/";
     }
 
     public partial class SchoolData

@@ -148,7 +148,7 @@ secured.MapGet("/UserInfo/GetUserInfo/{username}", (string username, HttpContext
     }
     if (!string.Equals(name, user.Username, StringComparison.OrdinalIgnoreCase))
         return Results.NotFound();
-    return Json(store.UserInfo(user, ServerUrl(http) + "/school/" + SchoolOf(http).CustomerId + "/pictures/"));
+    return Json(store.UserInfo(user, PictureUrl(http)));
 });
 secured.MapGet("/UserInfo/GetUserCourses", (HttpContext http) => Json(store.Courses(UserOf(http))));
 secured.MapGet("/UserInfo/GetUserInfoSettings", (HttpContext http) => Json(SchoolOf(http).UserInfoSettings));

@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using ELDANOR;
 using ELDANOR.Data.Api.Resources;
 using ELDANOR.Data.Models;
@@ -29,20 +30,14 @@ namespace Server
                 return users == null ? Error(ELDANORExceptionCode.AccessDenied) : Json(users);
             });
             secured.MapGet("/Sms/GetSmsTemplates", (HttpContext http) => Json(SchoolOf(http).SmsTemplates));
-            secured.MapPost("/Sms/SendSms", async (HttpContext http) =>
-            {
-                var code = store.SendSms(SchoolOf(http), UserOf(http), await ReadEncoded<SmsSendItem>(http.Request));
-                return code == ELDANORExceptionCode.Success ? Results.Ok() : Error(code);
-            });
+            secured.MapPost("/Sms/SendSms", async Task<IResult> (HttpContext http) =>
+                Reply(store.SendSms(SchoolOf(http), UserOf(http), await ReadEncoded<SmsSendItem>(http.Request))));
             secured.MapGet("/Sms/GetSmsLog", (HttpContext http) => Json(store.SmsLog(SchoolOf(http), UserOf(http))));
 
             secured.MapGet("/SmsAlert/GetSmsAlertSettings", (HttpContext http) => Json(SchoolOf(http).SmsAlertSettings));
             secured.MapGet("/SmsAlert/GetActiveAlerts", (HttpContext http) => Json(store.ActiveAlerts(SchoolOf(http), UserOf(http))));
-            secured.MapPost("/SmsAlert/SendSmsAlert", async (HttpContext http) =>
-            {
-                var code = store.SendAlert(SchoolOf(http), UserOf(http), await ReadEncoded<SmsAlertTemplateItem>(http.Request));
-                return code == ELDANORExceptionCode.Success ? Results.Ok() : Error(code);
-            });
+            secured.MapPost("/SmsAlert/SendSmsAlert", async Task<IResult> (HttpContext http) =>
+                Reply(store.SendAlert(SchoolOf(http), UserOf(http), await ReadEncoded<SmsAlertTemplateItem>(http.Request))));
         }
     }
 
