@@ -106,8 +106,8 @@ namespace Server
                     scope = issued.Scope,
                     expires_in = (int)AccessTokenLifetime.TotalSeconds,
                     ext_expires_in = (int)AccessTokenLifetime.TotalSeconds,
-                    access_token = IdentityToken(new { aud = "00000003-0000-0000-c000-000000000000", iss = $"https://sts.windows.net/{tenant}/", tid = tenant, oid, upn, name, scp = "User.Read", appid = clientId, iat = now.ToUnixTimeSeconds(), exp = now.Add(AccessTokenLifetime).ToUnixTimeSeconds() }),
-                    id_token = IdentityToken(new { ver = "2.0", aud = clientId, iss = $"https://login.microsoftonline.com/{tenant}/v2.0", tid = tenant, oid, sub = oid, preferred_username = upn, name, iat = now.ToUnixTimeSeconds(), exp = now.Add(AccessTokenLifetime).ToUnixTimeSeconds() }),
+                    access_token = Token(identityKey, new { aud = "00000003-0000-0000-c000-000000000000", iss = $"https://sts.windows.net/{tenant}/", tid = tenant, oid, upn, name, scp = "User.Read", appid = clientId, iat = now.ToUnixTimeSeconds(), exp = now.Add(AccessTokenLifetime).ToUnixTimeSeconds() }),
+                    id_token = Token(identityKey, new { ver = "2.0", aud = clientId, iss = $"https://login.microsoftonline.com/{tenant}/v2.0", tid = tenant, oid, sub = oid, preferred_username = upn, name, iat = now.ToUnixTimeSeconds(), exp = now.Add(AccessTokenLifetime).ToUnixTimeSeconds() }),
                     client_info = Base64UrlEncoder.Encode(JsonConvert.SerializeObject(new { uid = oid, utid = tenant }))
                 };
             }
@@ -118,11 +118,8 @@ namespace Server
         /// </summary>
         public UserData MicrosoftUser(SchoolData school, string accessToken)
         {
-            var parts = accessToken?.Split('.');
-            if (school.AzureAD == null || parts?.Length != 3 || !CryptographicOperations.FixedTimeEquals(Encoding.ASCII.GetBytes(IdentitySign(parts[0] + "." + parts[1])), Encoding.ASCII.GetBytes(parts[2])))
-                return null;
-            var payload = JObject.Parse(Base64UrlEncoder.Decode(parts[1]));
-            if ((string)payload["tid"] != school.AzureAD.TenantId || (long)payload["exp"] < DateTimeOffset.UtcNow.ToUnixTimeSeconds())
+            var payload = Payload(identityKey, accessToken);
+            if (school.AzureAD == null || payload == null || (string)payload["tid"] != school.AzureAD.TenantId || (long)payload["exp"] < DateTimeOffset.UtcNow.ToUnixTimeSeconds())
                 return null;
             return FindUser(school, ((string)payload["upn"]).Split('@')[0]);
         }
@@ -131,14 +128,6 @@ namespace Server
         /// The school's own token for a user, as a password login gives it.
         /// </summary>
         public string Login(SchoolData school, UserData user) => user == null ? null : Login(school, user.Username, user.Password);
-
-        private string IdentityToken(object payload)
-        {
-            var text = Base64UrlEncoder.Encode("{\"alg\":\"HS256\",\"typ\":\"JWT\"}") + "." + Base64UrlEncoder.Encode(JsonConvert.SerializeObject(payload));
-            return text + "." + IdentitySign(text);
-        }
-
-        private string IdentitySign(string text) => Base64UrlEncoder.Encode(HMACSHA256.HashData(identityKey, Encoding.ASCII.GetBytes(text)));
     }
 
     public static class Identity

@@ -196,16 +196,14 @@ namespace Server
             if (user == null || user.Password != password)
                 return null;
 
-            var header = Base64UrlEncoder.Encode("{\"alg\":\"HS256\",\"typ\":\"JWT\"}");
-            var payload = Base64UrlEncoder.Encode(JsonConvert.SerializeObject(new
+            return Token(key, new
             {
                 name = user.Username,
                 aud = user.UserTypes.Select(t => t.ToString(CultureInfo.InvariantCulture)).ToArray(),
                 exp = DateTimeOffset.UtcNow.Add(TokenLifetime).ToUnixTimeSeconds(),
                 cid = school.CustomerId,
                 jti = Guid.NewGuid().ToString("N")
-            }));
-            return header + "." + payload + "." + Sign(header + "." + payload);
+            });
         }
 
         /// <summary>
@@ -214,14 +212,8 @@ namespace Server
         /// </summary>
         public UserData UserFor(SchoolData school, string token)
         {
-            var parts = token?.Split('.');
-            if (parts == null || parts.Length != 3)
-                return null;
-            if (!CryptographicOperations.FixedTimeEquals(Encoding.ASCII.GetBytes(Sign(parts[0] + "." + parts[1])), Encoding.ASCII.GetBytes(parts[2])))
-                return null;
-
-            var payload = JObject.Parse(Base64UrlEncoder.Decode(parts[1]));
-            if ((int)payload["cid"] != school.CustomerId || (long)payload["exp"] < DateTimeOffset.UtcNow.ToUnixTimeSeconds())
+            var payload = Payload(key, token);
+            if (payload == null || (int)payload["cid"] != school.CustomerId || (long)payload["exp"] < DateTimeOffset.UtcNow.ToUnixTimeSeconds())
                 return null;
             lock (gate)
             {
@@ -240,10 +232,27 @@ namespace Server
             }
         }
 
-        private string Sign(string text)
+        /// <summary>
+        /// A token signed with the key: header.payload.signature, base64url, HMAC-SHA256.
+        /// </summary>
+        private static string Token(byte[] key, object payload)
         {
-            return Base64UrlEncoder.Encode(HMACSHA256.HashData(key, Encoding.ASCII.GetBytes(text)));
+            var text = Base64UrlEncoder.Encode("{\"alg\":\"HS256\",\"typ\":\"JWT\"}") + "." + Base64UrlEncoder.Encode(JsonConvert.SerializeObject(payload));
+            return text + "." + Signature(key, text);
         }
+
+        /// <summary>
+        /// The payload of a token signed with the key; null for any other text.
+        /// </summary>
+        private static JObject Payload(byte[] key, string token)
+        {
+            var parts = token?.Split('.');
+            if (parts?.Length != 3 || !CryptographicOperations.FixedTimeEquals(Encoding.ASCII.GetBytes(Signature(key, parts[0] + "." + parts[1])), Encoding.ASCII.GetBytes(parts[2])))
+                return null;
+            return JObject.Parse(Base64UrlEncoder.Decode(parts[1]));
+        }
+
+        private static string Signature(byte[] key, string text) => Base64UrlEncoder.Encode(HMACSHA256.HashData(key, Encoding.ASCII.GetBytes(text)));
 
         /// <summary>
         /// The school's settings for this user. The licence list is always empty: no stand-in may
