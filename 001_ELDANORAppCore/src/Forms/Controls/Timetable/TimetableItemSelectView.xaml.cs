@@ -74,12 +74,14 @@ namespace ELDANOR.App.Core.Forms.Controls.Timetable
 
         private async void FixCalendar()
         {
-            await ViewModel.Initialize();
+            var viewModel = ViewModel;
+            await viewModel.Initialize();
 
             // The half-second wait lets the calendar finish its first layout after Initialize
             // before the selection is pushed; without it the reselect may be ignored.
             await Task.Delay(500);
-            var today = ViewModel.SelectedDate ?? DateTime.Today;
+            if (!ReferenceEquals(ViewModel, viewModel)) return;
+            var today = viewModel.SelectedDate ?? DateTime.Today;
             // Selecting the next day and then the target date forces a real change of
             // SelectedDate, so the calendar and the two-way binding redraw even when the date
             // already equals today.
