@@ -107,7 +107,7 @@ namespace ELDANOR.App.Core.Forms.Pages.CheckInOut
                     var page = this.resolver.Get<CheckoutReasonPage>();
                     page.BindingContext = this.ViewModel;
                     await this.Navigation.PushAsync(page);
-                    return;
+                    break;
                 }
 
                 // Only these two codes get an extra toast. The retry dialog below is still shown
