@@ -86,9 +86,9 @@ namespace ELDANOR.App.Core.Forms.Pages.EmployeeCard
                 GridItems.Children.Add(item, isLeft ? 0 : 1, i / 2);
             }
 
-            // Children now holds only the items, so two items give row 1 + 1 = 2 and one item
-            // gives 0 + 1 = 1. The logo always lands below the item rows.
-            int logoRow = (GridItems.Children.Count / 2) + 1;
+            // Children now holds only the items, so two items give row (2 + 1) / 2 = 1 and one item
+            // gives (1 + 1) / 2 = 1. The logo always lands directly below the item rows.
+            int logoRow = (GridItems.Children.Count + 1) / 2;
 
             var logo = new Image
             {
