@@ -28,6 +28,7 @@ namespace ELDANOR.App.Core.Forms.Pages.MyAbsence
 
             CoursesChanged();
 
+            listenCourses?.Dispose();
             listenCourses = MvvmHelper.Listen(ViewModel, nameof(ViewModel.Courses), CoursesChanged);
         }
 
@@ -44,6 +45,7 @@ namespace ELDANOR.App.Core.Forms.Pages.MyAbsence
 
             CoursesChanged();
 
+            listenCourses?.Dispose();
             listenCourses = MvvmHelper.Listen(ViewModel, nameof(ViewModel.Courses), CoursesChanged);
         }
 
@@ -80,7 +82,7 @@ namespace ELDANOR.App.Core.Forms.Pages.MyAbsence
                 StackCells.Children.Add(new MyAbsenceTextDetailCell
                 {
                     Title = name,
-                    Detail = (((course.late + course.illegal + course.legal) / allDays) * 100).ToString("F2").Replace(",", ".") + "%",
+                    Detail = (allDays == 0 ? 0f : ((course.late + course.illegal + course.legal) / allDays) * 100).ToString("F2").Replace(",", ".") + "%",
                 });
             }
         }
