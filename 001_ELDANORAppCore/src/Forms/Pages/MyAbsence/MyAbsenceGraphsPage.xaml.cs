@@ -27,11 +27,25 @@ namespace ELDANOR.App.Core.Forms.Pages.MyAbsence
             };
         }
 
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+
+            DisposeEvents();
+
+            if (ViewModel == null)
+                return;
+
+            SetupEvents();
+
+            RefreshGrid();
+            RefreshPieChart();
+        }
+
         protected override void OnDisappearing()
         {
             base.OnDisappearing();
-            // Listeners are re-created only in OnBindingContextChanged, so returning to the page
-            // with the same context leaves it without updates.
+            // Listeners are re-created in OnAppearing when the page is shown again.
             DisposeEvents();
         }
 
