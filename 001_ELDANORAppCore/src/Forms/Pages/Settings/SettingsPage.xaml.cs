@@ -304,8 +304,12 @@ namespace ELDANOR.App.Core.Forms.Pages.Settings
                             }
                             else
                             {
-                                // When the user declines, it returns early without reverting
-                                // savedPushEnabledSetting or PushChoice, so both stay enabled.
+                                // When the user declines, the saved state, the stored choice and
+                                // the switch are reverted to disabled before returning early.
+                                savedPushEnabledSetting = false;
+                                PushTypeSettingsItem.IsVisible = false;
+                                Xamarin.Essentials.Preferences.Set("PushChoice", 2, $"{cid}");
+                                pushSettingBool.ToggledProp = false;
                                 SwitchLockEndPush();
                                 return;
                             }
