@@ -40,8 +40,8 @@ namespace ELDANOR.App.Core.Forms.Pages.Settings
 
             if (PushItemViewmodel.Items.Count > 0)
             {
-                // The list height grows with the number of items, e.g. 4 items request 60.
-                PushTypesList.HeightRequest = (double)(15 * PushItemViewmodel.Items.Count);
+                // The list height grows with the number of items, e.g. 4 items request 232.
+                PushTypesList.HeightRequest = (double)(58 * PushItemViewmodel.Items.Count);
                 PushTypesList.RowHeight = 58;
             }
             else
@@ -118,7 +118,11 @@ namespace ELDANOR.App.Core.Forms.Pages.Settings
             {
                 // Reached only for non-blank text from the numeric field. NumberStyles.Number also
                 // accepts a sign and group separators.
-                timeTableTime = Int32.Parse(timeTableTimeEntry.Text, System.Globalization.NumberStyles.Number);
+                if (!Int32.TryParse(timeTableTimeEntry.Text, System.Globalization.NumberStyles.Number, null, out int parsedTime))
+                {
+                    return;
+                }
+                timeTableTime = parsedTime;
             }
 
             // Every flag is sent on each save, so types not shown are overwritten with false.
