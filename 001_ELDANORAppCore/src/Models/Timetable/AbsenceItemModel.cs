@@ -143,7 +143,7 @@ namespace ELDANOR.App.Core.Models.Timetable
             get
             {
                 // Returns null rather than an empty string when notes are hidden or none exist.
-                if (!AbsenceSettings.ShowAdminTeacherNotes)
+                if (AbsenceSettings == null || !AbsenceSettings.ShowAdminTeacherNotes)
                 {
                     return null;
                 }
