@@ -52,9 +52,8 @@ namespace ELDANOR.App.Core.Services.DataManagers
             }
             catch (Exception)
             {
-                // A failed fetch yields an empty array, so the cache and the collection are
-                // cleared instead of kept.
-                models = new T[0];
+                // A failed fetch yields null, so the cache and the collection are kept.
+                models = null;
             }
             finally
             {
