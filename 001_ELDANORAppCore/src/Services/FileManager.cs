@@ -74,8 +74,11 @@ namespace ELDANOR.App.Core.Services
             {
                 try
                 {
-                    // Reading a missing file creates it empty, so this path yields null, never an
-                    // error.
+                    // A missing file yields null without being created, never an error.
+                    if (!await ExistsFile(fileName))
+                    {
+                        return null;
+                    }
                     IFile file = await GetFile(fileName);
                     string returnString = await file.ReadAllTextAsync();
                     return string.IsNullOrEmpty(returnString) ? null : returnString;
