@@ -277,6 +277,8 @@ namespace ELDANOR.App.Core.ViewModels.Absence
 			{
 				if (!LoadFirstStage(ex.ExceptionCode))
 				{
+					foreach (AbsenceRegistrationWrap toChangeWrap in wrappers)
+						toChangeWrap.Enabled = true;
 					return false;
 				}
 			}
@@ -644,17 +646,23 @@ namespace ELDANOR.App.Core.ViewModels.Absence
 
 		public async Task ApplyStatusToAll(AbsenceStatusEnum status)
 		{
+			AbsenceRegistrationWrap[] participants = AbsenceParticipant.ToArray();
+			int[] oldStatuses = participants.Select(p => p.Status).ToArray();
+			foreach (var user in participants)
+			{
+				user.Status = (int)status;
+			}
 			bool success = await this.ShowLoadingFor<bool>(
-				() => UpdateAbsence(AbsenceParticipant.ToArray()),
+				() => UpdateAbsence(participants),
 				300);
 
-			// Local statuses only change after the update reports success. On failure the rows
-			// keep their previous values.
-			if (success)
+			// Local statuses are set before the update is sent. On failure the rows get their
+			// previous values back.
+			if (!success)
 			{
-				foreach (var user in AbsenceParticipant)
+				for (int i = 0; i < participants.Length; i++)
 				{
-					user.Status = (int)status;
+					participants[i].Status = oldStatuses[i];
 				}
 			}
 			EldanorApp.LogAnalytic("AbsenceTimetable Apply Status to all", new Dictionary<string, string>
