@@ -11,6 +11,7 @@ using ELDANOR.App.Core.Interfaces.Services;
 using ELDANOR.App.Core.Models;
 using ELDANOR.App.Core.Resources.JsonParse;
 using ELDANOR.App.Core.ViewModels.Base;
+using ELDANOR.App.Core.ViewModels.Settings;
 using ELDANOR.Data.Api.Interfaces;
 
 namespace ELDANOR.App.Core.ViewModels.Changelog
@@ -58,8 +59,8 @@ namespace ELDANOR.App.Core.ViewModels.Changelog
 
                     if (!httpResponseMessage.IsSuccessStatusCode)
                     {
-                        // A failed request yields null, which AddRange below then receives.
-                        return null;
+                        // A failed request yields an empty list, so AddRange below adds nothing.
+                        return new List<ChangelogVersion>();
                     }
 
                     data = await httpResponseMessage.Content.ReadAsStringAsync();
@@ -73,9 +74,9 @@ namespace ELDANOR.App.Core.ViewModels.Changelog
 
                 foreach (var item in changelog)
                 {
-                    // Ordinal comparison, so "10.0" sorts before "9.0"; entries newer than the
+                    // Version comparison, so "10.0" sorts after "9.0"; entries newer than the
                     // running build are skipped.
-                    if (string.CompareOrdinal(currentBuildVersion, item.BuildVersion) < 0) continue;
+                    if (ChangelogSettingOption.CompareVersions(currentBuildVersion, item.BuildVersion) < 0) continue;
 
                     // Linear lookup groups all items of one build under a single version; the
                     // first item seen supplies the release date.
@@ -90,9 +91,9 @@ namespace ELDANOR.App.Core.ViewModels.Changelog
                     version.AddItem(item);
                 }
 
-                // Descending ordinal order puts the newest build first, within the same string
+                // Descending order puts the newest build first, within the same version
                 // ordering used above.
-                return list.OrderByDescending(t => t.BuildVersion).ToList();
+                return list.OrderByDescending(t => t.BuildVersion, Comparer<string>.Create(ChangelogSettingOption.CompareVersions)).ToList();
             }), this, 400);
 
             ChangelogEntries.AddRange(log);

@@ -160,7 +160,7 @@ namespace ELDANOR.App.Core.ViewModels.Settings
         /// Compares as System.Version when both parse, e.g. "1.10" &gt; "1.9"; otherwise falls back
         /// to ordinal string order.
         /// </summary>
-        private static int CompareVersions(string left, string right)
+        internal static int CompareVersions(string left, string right)
         {
             Version leftVersion, rightVersion;
             if (Version.TryParse(left, out leftVersion) && Version.TryParse(right, out rightVersion))
