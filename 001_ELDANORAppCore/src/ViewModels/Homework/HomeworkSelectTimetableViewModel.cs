@@ -122,9 +122,9 @@ namespace ELDANOR.App.Core.ViewModels.Homework
                 itemWrap.EldanorHomework = itemWrap.EldanorHomework.Replace("<br>", "\r\n");
                 itemWrap.ShowHomeworkIcon = false;
             }
-            // The array is assigned on a worker thread, so the change notifications come from that
-            // thread.
-            await Task.Run(() => TimetableItemsWrap = itemsWrap.ToArray());
+            // The array is built on a worker thread and assigned back on the calling thread, so the
+            // change notifications come from that thread.
+            TimetableItemsWrap = await Task.Run(() => itemsWrap.ToArray());
         }
     }
 }
