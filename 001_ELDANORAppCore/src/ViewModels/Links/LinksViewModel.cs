@@ -66,9 +66,13 @@ namespace ELDANOR.App.Core.ViewModels.Links
             Links.Clear();
             LinkItemViewModel[] vms = items.Select(item => new LinkItemViewModel(AuthService, item)).ToArray();
             Links.AddRange(vms, System.Collections.Specialized.NotifyCollectionChangedAction.Add);
-            // Images load in parallel; a failure in one faults WhenAll, and since the method is
-            // async void the exception is not returned to the loader.
-            await Task.WhenAll(vms.Select(async vm => { await vm.LoadImage(); }));
+            // Images load in parallel; a failure in one leaves that row without its image.
+            await Task.WhenAll(vms.Select(async vm => {
+                try {
+                    await vm.LoadImage();
+                } catch (Exception) {
+                }
+            }));
         }
     }
 }
