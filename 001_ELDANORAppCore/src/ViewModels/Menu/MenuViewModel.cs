@@ -367,7 +367,14 @@ namespace ELDANOR.App.Core.ViewModels.Menu
         /// </summary>
         public async void Handle(MainMenuItemsChanged message)
         {
-            await SetupMenuItems();
+            try
+            {
+                await SetupMenuItems();
+            }
+            catch (Exception err)
+            {
+                EldanorApp.LogException(err);
+            }
         }
 
         public Task<NewsItem> GetNewsEntity(int newsId)
