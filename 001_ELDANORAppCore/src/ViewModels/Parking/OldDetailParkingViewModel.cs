@@ -340,7 +340,7 @@ namespace ELDANOR.App.Core.ViewModels.Parking
 
         protected void ParseSettings(ParkingPlace[] places)
         {
-            ParkingPlaces = ParkingPlaces;
+            ParkingPlaces = places?.ToList();
         }
 
         protected Task<ParkingPlace[]> ApiGetParkingSettings()
