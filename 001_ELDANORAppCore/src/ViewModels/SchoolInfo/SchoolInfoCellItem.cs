@@ -65,7 +65,7 @@ namespace ELDANOR.App.Core.ViewModels.SchoolInfo
 
 		public SchoolInfoCellItem<T> FindChild(int id)
 		{
-			if (Item.Id >= -1)
+			if (Item == null)
 			{
 				return null;
 			}
