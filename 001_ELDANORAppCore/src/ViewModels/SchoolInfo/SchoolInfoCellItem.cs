@@ -31,7 +31,7 @@ namespace ELDANOR.App.Core.ViewModels.SchoolInfo
 		{
 			Expanded = !Expanded;
 
-			// The owning list uses this event to insert or remove the direct children of this
+			// The owning list uses this event to insert or remove the visible descendants of this
 			// cell.
 			ExpandedChanged?.Invoke(this, EventArgs.Empty);
 		}

@@ -39,9 +39,9 @@ namespace ELDANOR.App.Core.ViewModels.SchoolInfo
 				return;
 			}
 
-			// Sorting by ParentId puts roots (ParentId 0 or less) first, so they are in parentList
-			// before any child looks for them.
-			foreach (var educationInfoItem in UnderlyingCollection.OrderBy(e => e.ParentId))
+			// Sorting by depth puts roots (ParentId 0 or less) first and every parent before its
+			// children, so they are in parentList before any child looks for them.
+			foreach (var educationInfoItem in UnderlyingCollection.OrderBy(ParentDepth).ThenBy(e => e.ParentId))
 			{
 				SchoolInfoCellItem<T> item = null;
 				// A non-positive ParentId or Id makes the item a root.
@@ -90,6 +90,23 @@ namespace ELDANOR.App.Core.ViewModels.SchoolInfo
 			RefreshView();
 		}
 
+		private int ParentDepth(T educationInfoItem)
+		{
+			var depth = 0;
+			var current = educationInfoItem;
+			while (current.ParentId > 0 && current.Id > 0 && depth < UnderlyingCollection.Count)
+			{
+				var parentId = current.ParentId;
+				var parent = UnderlyingCollection.FirstOrDefault(p => p.Id == parentId);
+				if (parent == null)
+					break;
+				current = parent;
+				depth++;
+			}
+
+			return depth;
+		}
+
 		private void ToggleVisible(SchoolInfoCellItem<T> item)
 		{
 			// This is the visible order, plus the toggled cell itself. The cell's index here
@@ -103,19 +120,20 @@ namespace ELDANOR.App.Core.ViewModels.SchoolInfo
 				if (entry != item)
 					continue;
 
+				var rows = IterateEducations(item, c => c.Expanded || c == item).Skip(1).ToList();
 				if(item.Expanded)
 				{
-					for (var j = 0; j < item.Children.Count; j++)
+					for (var j = 0; j < rows.Count; j++)
 					{
 						// Example: if the toggled cell is at index 3 with two children, they are
 						// inserted at 4 and 5.
-						Items.Insert(i + 1 + j, item.Children[j]);
+						Items.Insert(i + 1 + j, rows[j]);
 					}
 				}
 				else
 				{
 					// Remove children to item
-					for (var j = item.Children.Count - 1; j >= 0; j--)
+					for (var j = rows.Count - 1; j >= 0; j--)
 					{
 						Items.RemoveAt(i + 1 + j);
 					}
