@@ -64,9 +64,11 @@ namespace ELDANOR.App.Core.ViewModels.Sms
                 selectedDepartment = value;
                 OnPropertyChanged();
                 // Filtering needs AllAlertMessages and a non-null department; setting a department
-                // before Init has loaded messages, or setting it to null, throws. Matching
+                // before Init has loaded messages, or setting it to null, gives an empty list. Matching
                 // compares LocationId as text, so a department Value of "7" matches LocationId 7.
-                AvailableAlertMessages = AllAlertMessages.Where(alert => alert.LocationId.ToString() == SelectedDepartment.Value).ToArray();
+                AvailableAlertMessages = AllAlertMessages == null || SelectedDepartment == null
+                    ? Array.Empty<SmsAlertMessage>()
+                    : AllAlertMessages.Where(alert => alert.LocationId.ToString() == SelectedDepartment.Value).ToArray();
             }
         }
 
