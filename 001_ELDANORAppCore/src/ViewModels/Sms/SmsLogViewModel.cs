@@ -57,13 +57,15 @@ namespace ELDANOR.App.Core.ViewModels.Sms
             // rebuild the list.
             logDataManager.CollectionChanged += RefreshCollection;
             
-            // The list is built here only on the first focus with an empty list; later updates
-            // come through RefreshCollection.
+            // The list is built here on every focus, so changes made while unfocused are shown;
+            // updates while focused come through RefreshCollection.
             if (!Logs.Any())
             {
                 Refresh();
                 LoadFinalStage();
             }
+            else
+                Refresh();
         }
 
         public override void Unfocused()
