@@ -205,9 +205,18 @@ namespace ELDANOR.App.Core.ViewModels.Timetable
 					return;
 				}
 
+				var previousComment = absItem.EldanorComment;
 				absItem.EldanorComment = comment;
 
-				await timetableApi.CreateComment(absItem);
+				try
+				{
+					await timetableApi.CreateComment(absItem);
+				}
+				catch (Exception)
+				{
+					absItem.EldanorComment = previousComment;
+					return;
+				}
 
 				item.RefreshComments();
 			}
