@@ -247,6 +247,9 @@ namespace ELDANOR.App.Core.ViewModels.UserInfo
         /// </summary>
         private static string GetStudentPicturePath(UserInfoItem item)
         {
+            if (item == null)
+                return null;
+
             if (!StringHelper.IsNullOrEmpty(item.ApprovedPictureUrl))
                 return item.ApprovedPictureUrl;
 
