@@ -86,8 +86,15 @@ namespace ELDANOR.App.Droid
             var resultIntent = new Intent(this, typeof(MainActivity));
             // ClearTop with the SingleTop launch mode brings the existing activity forward.
             resultIntent.AddFlags(ActivityFlags.ClearTop);
+            if (message.Data != null)
+            {
+                foreach (var entry in message.Data)
+                {
+                    resultIntent.PutExtra(entry.Key, entry.Value);
+                }
+            }
             // Request code 0 and OneShot mean the pending intent can be used once only.
-            var pendingIntent = PendingIntent.GetActivity(this, 0, resultIntent, PendingIntentFlags.OneShot);
+            var pendingIntent = PendingIntent.GetActivity(this, 0, resultIntent, PendingIntentFlags.OneShot | PendingIntentFlags.UpdateCurrent);
 
             // This channel id must match the one created in CreateNotificationChannel, or nothing
             // is shown on API 26 and above.

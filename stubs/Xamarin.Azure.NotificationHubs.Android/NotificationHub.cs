@@ -9,6 +9,8 @@ namespace WindowsAzure.Messaging.NotificationHubs
         string Title { get; }
 
         string Body { get; }
+
+        System.Collections.Generic.IDictionary<string, string> Data { get; }
     }
 
     public interface INotificationListener
