@@ -52,7 +52,7 @@ namespace ELDANOR.Data.Api.API.Fakes
         public Task<NewsSettings> GetNewsSettings()
         {
             return Task.FromResult(
-                JsonConvert.DeserializeObject<NewsSettings>("[{\"FeedUrl\":\"https://graph.facebook.com/v2.6/dallefen.dk/\",\"Description\":\"dallefen 2.5\",\"DaysBack\":\"90\",\"AccessToken\":\"FACEBOOK_APP_ID|FACEBOOK_APP_SECRET\",\"RssFeedDownloadsId\":\"31\"}]\r\n"));
+                JsonConvert.DeserializeObject<NewsSettings[]>("[{\"FeedUrl\":\"https://graph.facebook.com/v2.6/dallefen.dk/\",\"Description\":\"dallefen 2.5\",\"DaysBack\":\"90\",\"AccessToken\":\"FACEBOOK_APP_ID|FACEBOOK_APP_SECRET\",\"RssFeedDownloadsId\":\"31\"}]\r\n")[0]);
         }
     }
 }
