@@ -16,12 +16,19 @@ namespace ELDANOR.Data.Api.Services
 
         protected override async Task InvokeHandler(WebResponse result)
         {
-            // The body is deserialized before the status is read, so malformed JSON throws and the
-            // operation is never invoked.
-            var json = JsonConvert.DeserializeObject<T>(result.JsonResponse);
-            // Only the status code of this result is used; the operation receives it together with
-            // the already deserialized data.
+            // The status is read first; a body that is not valid JSON leaves the data at its default
+            // value so the operation is still invoked.
             var x = WebService.WebserviceResult(result.JsonResponse, result.StatusCode, result.Version);
+            T json = default(T);
+            try
+            {
+                json = JsonConvert.DeserializeObject<T>(result.JsonResponse);
+            }
+            catch (JsonException)
+            {
+            }
+            // Only the status code of this result is used; the operation receives it together with
+            // the deserialized data.
             await this.operation.Invoke(x.StatusCode, json);
         }
     }
