@@ -966,12 +966,19 @@ namespace ELDANOR.Data.Api.Services
                     return null;
                 }
 
-                // A file that does not deserialize to JSON makes this throw, and a literal "null"
-                // file gives a null object that the date check then dereferences.
-                var savedSettings = Newtonsoft.Json.JsonConvert.DeserializeObject<SettingsCache>(json);
+                // A file that does not deserialize, or a literal "null" file, is treated as missing.
+                SettingsCache savedSettings;
+                try
+                {
+                    savedSettings = Newtonsoft.Json.JsonConvert.DeserializeObject<SettingsCache>(json);
+                }
+                catch (Newtonsoft.Json.JsonException)
+                {
+                    return null;
+                }
 
                 // the settingsn was not from today and therefor we remove it from the cache
-                if (savedSettings.Date.Date != System.DateTime.Today)
+                if (savedSettings == null || savedSettings.Date.Date != System.DateTime.Today)
                 {
                     return null;
                 }
