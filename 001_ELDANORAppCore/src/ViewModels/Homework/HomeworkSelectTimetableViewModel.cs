@@ -79,11 +79,11 @@ namespace ELDANOR.App.Core.ViewModels.Homework
         public override void Focused() {
             base.Focused();
             scheduleDataManager.CollectionChanged += RefreshCollection;
-            // The list is built only on the first focus; later refreshes come from
-            // CollectionChanged while focused.
+            // The list is built on every focus, so changes made while unfocused are shown; updates
+            // while focused come from CollectionChanged.
             var any = TimetableItemsWrap.Any();
+            Refresh();
             if (!any) {
-                Refresh();
                 LoadFinalStage();
             }
         }
