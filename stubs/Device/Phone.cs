@@ -228,7 +228,11 @@ namespace ELDANOR.Device
             var tap = (element as View)?.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault();
             if (tap != null)
             {
-                AddTarget(sb, $"(tap) {Texts(element)}", TapAction((View)element));
+                // An input-transparent view takes no tap; it is shown so.
+                if (((View)element).InputTransparent)
+                    AddTarget(sb, $"(tap, blocked) {Texts(element)}", null);
+                else
+                    AddTarget(sb, $"(tap) {Texts(element)}", TapAction((View)element));
                 // A switch inside a tappable row is a target of its own, as on the phone.
                 foreach (var toggle in Inner(element).OfType<Switch>())
                     AddTarget(sb, $"(switch {(toggle.IsToggled ? "on" : "off")}) {Texts(element)}", () => toggle.IsToggled = !toggle.IsToggled);

@@ -120,6 +120,7 @@ namespace ELDANOR.Tests
                 phone.Tap("Continue");
                 Assert.True(phone.WaitFor("Check-in failed"), phone.Screen());
                 phone.Tap("Back");
+                Assert.True(phone.WaitFor("(tap) Enter code"), phone.Screen());
             }
 
             phone.Tap("Enter code");
@@ -145,7 +146,7 @@ namespace ELDANOR.Tests
             phone.Tap("Back");
 
             // Checked out, there is nothing to check out of.
-            Assert.True(phone.WaitFor("Check out when you leave."), phone.Screen());
+            Assert.True(phone.WaitFor("(tap) Check out | Check out when you leave."), phone.Screen());
             phone.Tap("Check out");
             Assert.True(phone.WaitFor("Check-out failed"), phone.Screen());
         }
