@@ -41,6 +41,16 @@ namespace ELDANOR.Tests
         public void A_teacher_in_the_register_group_marks_a_student_late_then_absent_and_the_school_keeps_it_and_the_approval()
         {
             var phone = Phones.Opened(Phones.SignedIn("lars", "lars123"), "Absence registration", License.AppAbsence);
+            // Through News, so the lesson comes from the school again.
+            void Reopen()
+            {
+                phone.Menu();
+                phone.Tap("(row) News");
+                phone.Menu();
+                phone.Tap("(row) Absence registration");
+                Assert.True(phone.WaitFor("14:00 - 15:30"), phone.Screen());
+                phone.Tap("14:00 - 15:30");
+            }
             Assert.True(phone.WaitFor("14:00 - 15:30"), phone.Screen());
             phone.Tap("14:00 - 15:30");
             Assert.True(phone.WaitFor("(tap) Clara | Juhl"), phone.Screen());
@@ -53,12 +63,7 @@ namespace ELDANOR.Tests
 
             // Opened again, the lesson comes with the student late and approved, so leaving asks
             // nothing; marked absent, it asks again.
-            phone.Menu();
-            phone.Tap("(row) News");
-            phone.Menu();
-            phone.Tap("(row) Absence registration");
-            Assert.True(phone.WaitFor("14:00 - 15:30"), phone.Screen());
-            phone.Tap("14:00 - 15:30");
+            Reopen();
             Assert.True(phone.WaitFor("Clara | Juhl | 10 min."), phone.Screen());
             phone.Back();
             Assert.DoesNotContain("Approve it before leaving?", phone.Screen());
@@ -72,6 +77,17 @@ namespace ELDANOR.Tests
             phone.Tap("14:00 - 15:30");
             Assert.True(phone.WaitFor("(tap) Clara | Juhl"), phone.Screen());
             Assert.DoesNotContain("10 min.", phone.Screen());
+
+            // Marked all late from More, the school keeps that too.
+            phone.Tap("(toolbar) More");
+            Assert.True(phone.WaitFor("For sent"), phone.Screen());
+            phone.Tap("For sent");
+            Assert.True(phone.WaitFor("Clara | Juhl | 10 min."), phone.Screen());
+            phone.Back();
+            Assert.True(phone.WaitFor("Approve it before leaving?"), phone.Screen());
+            phone.Tap("No");
+            Reopen();
+            Assert.True(phone.WaitFor("Clara | Juhl | 10 min."), phone.Screen());
         }
 
         [Fact]
