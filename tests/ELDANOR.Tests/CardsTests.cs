@@ -73,6 +73,14 @@ namespace ELDANOR.Tests
             Assert.True(phone.WaitFor("(row) Hovedbygningen"), phone.Screen());
             phone.Tap("(tab) EDUCATIONS");
             Assert.True(phone.WaitFor("(row) STX"), phone.Screen());
+            // Three levels: each opens beneath its parent, and closing the top one hides both.
+            phone.Tap("(row tap 2) STX");
+            Assert.True(phone.WaitFor("Naturvidenskabelig studieretning"), phone.Screen());
+            phone.Tap("(row tap 2) Naturvidenskabelig studieretning");
+            Assert.True(phone.WaitFor("Bioteknologi A"), phone.Screen());
+            phone.Tap("(row tap 2) STX");
+            Assert.DoesNotContain("Naturvidenskabelig studieretning", phone.Screen());
+            Assert.DoesNotContain("Bioteknologi A", phone.Screen());
 
             phone.Menu();
             phone.Tap("(row) Vouchers");
