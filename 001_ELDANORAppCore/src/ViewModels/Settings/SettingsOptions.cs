@@ -101,8 +101,8 @@ namespace ELDANOR.App.Core.ViewModels.Settings
             var html = await Task.Factory.StartNew(() =>
             {
                 // Newest build first; entries of the same build keep their Id order. The ordering
-                // is by string, so "1.10" sorts before "1.9".
-                var logs = JsonHandler.DeserializeObject<List<ChangelogLogItem>>(json).OrderByDescending(t => t.BuildVersion).ThenBy(t => t.Id);
+                // is by version, so "1.10" sorts after "1.9".
+                var logs = JsonHandler.DeserializeObject<List<ChangelogLogItem>>(json).OrderByDescending(t => t.BuildVersion, Comparer<string>.Create(CompareVersions)).ThenBy(t => t.Id);
 
                 var sb = new StringBuilder(@"
 <html lang=""en-DK"">
