@@ -26,13 +26,13 @@ namespace ELDANOR.Common.Absence
         {
             var now = DateTime.Now;
             var currentDay = now.Day;
-            // Despite its name, this holds the number of days in the current month, which caps the
-            // cutoff day. For example, a cutoff of 31 becomes 30 in April.
-            var lastDayOfLastMonth = DateTime.DaysInMonth(now.Year, now.Month);
-            var lastDayOfCurrentMonth = Math.Min(cutoffMonthDay, lastDayOfLastMonth);
+            // The number of days in the current month caps the cutoff day. For example, a cutoff of
+            // 31 becomes 30 in April.
+            var daysInCurrentMonth = DateTime.DaysInMonth(now.Year, now.Month);
+            var cutoffDayThisMonth = Math.Min(cutoffMonthDay, daysInCurrentMonth);
 
             //If the cutoff day has been reached it means it should reset this month
-            if (currentDay >= lastDayOfCurrentMonth)
+            if (currentDay >= cutoffDayThisMonth)
             {
                 return new DateTime(now.Year, now.Month, 1);
             }

@@ -123,16 +123,16 @@ namespace ELDANOR.App.Core.Forms.Pages.TimeTable
 
             EldanorApp.LogAnalytic("Timetable Show details", new());
 
-            var page = resolver.Get<TimetableDetailsViewModel>();
+            var viewModel = resolver.Get<TimetableDetailsViewModel>();
             // The cast fails with an exception if a selected item is not an IHomeworkTimetable;
             // the array passed on holds only the lessons on the tapped lesson's date.
-            page.Init(
+            viewModel.Init(
                 (IHomeworkTimetable) e,
                 ViewModel.SelectedItems.Where(w => w.StartTime.Date == e.StartTime.Date).Select(i => (IHomeworkTimetable) i)
                     .ToArray());
-            var vm = resolver.Get<TimeTableDetailsPage>();
-            vm.BindingContext = page;
-            Navigation.PushAsync(vm);
+            var page = resolver.Get<TimeTableDetailsPage>();
+            page.BindingContext = viewModel;
+            Navigation.PushAsync(page);
         }
 
         private async void BtnChangeView_OnClicked(object sender, System.EventArgs e)
