@@ -236,8 +236,8 @@ namespace ELDANOR.App.Core.Forms
 
         private static void RegisterApis(IKernel kernel)
         {
-            var isAliveApi = kernel.Bind<IAzureApi>().To<AzureApi>();
-            isAliveApi.InSingletonScope();
+            var azureApi = kernel.Bind<IAzureApi>().To<AzureApi>();
+            azureApi.InSingletonScope();
 
             var apiConfig = kernel.Bind<IApiConfig>().To<ApiConfig>();
             apiConfig.InSingletonScope();

@@ -285,13 +285,13 @@ namespace ELDANOR.App.Core.Services
                             pushNotificationApi = eldanorApp.Resolve<PushNotificationApi>();
                         }
                         string deviceToken = await deviceInfo.GetDeviceToken();
-                        var deviceInfoApi = new DevicePushInfoCommand()
+                        var pushInfo = new DevicePushInfoCommand()
                         {
                             DeviceID = deviceInfo.DeviceId,
                             DeviceToken = deviceToken,
                             DeviceOS = deviceInfo.DevicePlatform
                         };
-                        await pushNotificationApi.DeRegisterPush(deviceInfoApi);
+                        await pushNotificationApi.DeRegisterPush(pushInfo);
                     }
                     else
                     {

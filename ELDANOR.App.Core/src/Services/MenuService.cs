@@ -170,11 +170,11 @@ namespace ELDANOR.App.Core.Services
             // The flag is stored under the shared name of the current CID value read from
             // Preferences, with 0 used when none is stored, so each signed-in account keeps its
             // own setting.
-            var user = Preferences.Get("CurrentCID", 0);
+            var cid = Preferences.Get("CurrentCID", 0);
             if (showPush)
-                Preferences.Set("ShowPushSettings", true, $"{user}");
+                Preferences.Set("ShowPushSettings", true, $"{cid}");
             else
-                Preferences.Set("ShowPushSettings", false, $"{user}");
+                Preferences.Set("ShowPushSettings", false, $"{cid}");
 
             return listFinal;
         }

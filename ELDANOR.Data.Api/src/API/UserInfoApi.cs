@@ -52,27 +52,27 @@ namespace ELDANOR.Data.Api.API
 
             // Reads the raw body instead of deserializing directly, so the fallback below can
             // parse the same text a second time.
-            var courses = await (await this.ExecuteAndHandleRequest(requestBuilder)).Content.ReadAsStringAsync();
+            var json = await (await this.ExecuteAndHandleRequest(requestBuilder)).Content.ReadAsStringAsync();
 
             try
             {
                 // Current shape with nullable DateTime dates; a reader error here means the server
                 // sent the old string-date shape.
-                return JsonConvert.DeserializeObject<UserinfoCourse[]>(courses);
+                return JsonConvert.DeserializeObject<UserinfoCourse[]>(json);
             }
             catch (JsonReaderException)
             {
-                var classes = new List<UserinfoCourse>();
+                var courses = new List<UserinfoCourse>();
                 // A null result, as from a body of "null", gives an empty array instead of a
                 // NullReferenceException.
-                foreach (var c in JsonConvert.DeserializeObject<UserinfoCourseOld[]>(courses) ?? new UserinfoCourseOld[0])
+                foreach (var c in JsonConvert.DeserializeObject<UserinfoCourseOld[]>(json) ?? new UserinfoCourseOld[0])
                 {
                     // Dates that fail to parse become null rather than DateTime.MinValue; parsing
                     // uses the current culture.
                     var isStartDate = DateTime.TryParse(c.StartDate, out var startDate);
                     var isEndDate = DateTime.TryParse(c.EndDate, out var endDate);
 
-                    classes.Add(new UserinfoCourse
+                    courses.Add(new UserinfoCourse
                     {
                         Activity = c.Activity,
                         Description = c.Description,
@@ -81,7 +81,7 @@ namespace ELDANOR.Data.Api.API
                     });
                 }
 
-                return classes.ToArray();
+                return courses.ToArray();
             }
         }
 

@@ -27,7 +27,7 @@ namespace ELDANOR.Data.Api.Interfaces
         /// </summary>
         Task<EldanorJsonResponse> GetUserAbsence(string language, int version = 1);
         Task<EldanorJsonResponse> CreateAbsenceReason(IEnumerable<TimetableItem> timetableItems);
-        Task<EldanorJsonResponse> SetVerified(TimetableItem jsonString);
+        Task<EldanorJsonResponse> SetVerified(TimetableItem timetableItem);
         Task<EldanorJsonResponse> CreateNote(CreateNoteCommand noteCommand);
         Task<EldanorJsonResponse> GetGradesSettings();
         Task<EldanorJsonResponse> GetGrades();

@@ -128,7 +128,7 @@ namespace ELDANOR.Data.Api.Services
 		/// <summary>
 		/// The argument is ignored, and the reply is always an empty OK result.
 		/// </summary>
-		public Task<EldanorJsonResponse> SetVerified(TimetableItem jsonString)
+		public Task<EldanorJsonResponse> SetVerified(TimetableItem timetableItem)
 		{
 			return Wait(500, () => Task.FromResult(WebService.WebserviceResult(string.Empty, HttpStatusCode.OK, 1)));
 		}

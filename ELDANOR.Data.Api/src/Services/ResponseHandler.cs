@@ -18,7 +18,7 @@ namespace ELDANOR.Data.Api.Services
         {
             // The status is read first; a body that is not valid JSON leaves the data at its default
             // value so the operation is still invoked.
-            var x = WebService.WebserviceResult(result.JsonResponse, result.StatusCode, result.Version);
+            var status = WebService.WebserviceResult(result.JsonResponse, result.StatusCode, result.Version);
             T json = default(T);
             try
             {
@@ -29,7 +29,7 @@ namespace ELDANOR.Data.Api.Services
             }
             // Only the status code of this result is used; the operation receives it together with
             // the deserialized data.
-            await this.operation.Invoke(x.StatusCode, json);
+            await this.operation.Invoke(status.StatusCode, json);
         }
     }
 }

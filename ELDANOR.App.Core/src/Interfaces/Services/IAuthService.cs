@@ -32,6 +32,6 @@ namespace ELDANOR.App.Core.Interfaces.Services
         Task Logout(bool fasttrack = false);
         void SaveLogin();
 
-        void TriggerDemo(ILoginApi newWebService);
+        void TriggerDemo(ILoginApi newLoginApi);
     }
 }

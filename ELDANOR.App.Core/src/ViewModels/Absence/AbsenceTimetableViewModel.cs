@@ -220,12 +220,12 @@ namespace ELDANOR.App.Core.ViewModels.Absence
 			IFullTimetable timetable = this.SelectedTimetableWrapper;
 			// The upper limit is the lesson length in minutes. Example: 08:00 to 08:45 allows 0 to
 			// 45.
-			int day = (int)(timetable.EndTime - timetable.StartTime).TotalMinutes;
+			int lessonMinutes = (int)(timetable.EndTime - timetable.StartTime).TotalMinutes;
 			int? result = await Dialog.ShowTimeDialog(
 				Translate("ChooseTooLate"),
 				Translate("Cancel"),
 				0,
-				day
+				lessonMinutes
 			);
 			if (result == null) return;
 			string oldTooLate = wrapper.TooLate;
@@ -349,7 +349,7 @@ namespace ELDANOR.App.Core.ViewModels.Absence
 			AddNoteState = false;
 			if (result == null)
 				return;
-			TimetableItem item2 = this.SelectedTimetableWrapper.GetTimetableItem();
+			TimetableItem lesson = this.SelectedTimetableWrapper.GetTimetableItem();
 			var command = new CreateNoteCommand
 			{
 				SliId = item.AbsenceItem.SLI_ID,
@@ -363,9 +363,9 @@ namespace ELDANOR.App.Core.ViewModels.Absence
 				{
 					new TimetableItem
 					{
-						TimetableId = item2.TimetableId,
-						AdminServerId = item2.AdminServerId,
-						TimeTableRealStartDateTime = item2.TimeTableRealStartDateTime
+						TimetableId = lesson.TimetableId,
+						AdminServerId = lesson.AdminServerId,
+						TimeTableRealStartDateTime = lesson.TimeTableRealStartDateTime
 					}
 				}
 			};

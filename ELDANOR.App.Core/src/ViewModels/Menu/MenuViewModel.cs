@@ -156,7 +156,7 @@ namespace ELDANOR.App.Core.ViewModels.Menu
 
             await SetupMenuItems();
 
-            await GetProfilePicture();
+            await LoadProfilePicture();
 
             // Unsubscribe before subscribing so repeated Init calls keep exactly one handler
             // attached.
@@ -168,7 +168,7 @@ namespace ELDANOR.App.Core.ViewModels.Menu
         }
 
 
-        private async Task GetProfilePicture()
+        private async Task LoadProfilePicture()
         {
             // Skips the request when a picture is already loaded.
             if (HasPicture)
@@ -176,20 +176,20 @@ namespace ELDANOR.App.Core.ViewModels.Menu
 
             try
             {
-                var us = await userInfoApi.GetUserInfo();
+                var userInfo = await userInfoApi.GetUserInfo();
 
                 // Tries the URLs in order: small, approved, pending, full; the first non-empty one
                 // wins, and if all are empty nothing is downloaded.
-                var imageUrl = (string) us.PictureUrlSmall;
+                var imageUrl = userInfo.PictureUrlSmall;
 
                 if (imageUrl.IsNullOrEmpty())
-                    imageUrl = us.ApprovedPictureUrl;
+                    imageUrl = userInfo.ApprovedPictureUrl;
 
                 if (imageUrl.IsNullOrEmpty())
-                    imageUrl = us.PendingPictureUrl;
+                    imageUrl = userInfo.PendingPictureUrl;
 
                 if (imageUrl.IsNullOrEmpty())
-                    imageUrl = us.PictureUrl;
+                    imageUrl = userInfo.PictureUrl;
 
                 if (imageUrl.IsNullOrEmpty())
                     return;
@@ -414,14 +414,14 @@ namespace ELDANOR.App.Core.ViewModels.Menu
                     // only when it is accepted.
                     if (acceptPush)
                     {
-                        var deviceInfo = new DevicePushInfoCommand()
+                        var pushInfo = new DevicePushInfoCommand()
                         {
                             DeviceID = DeviceInfo.DeviceId,
                             DeviceToken = devicePushToken,
                             DeviceOS = DeviceInfo.DevicePlatform
                         };
                         
-                        await pushNotificationApi.RegisterPush(deviceInfo);
+                        await pushNotificationApi.RegisterPush(pushInfo);
                     }
                 }
                 else

@@ -69,8 +69,8 @@ namespace ELDANOR.App.Core.Forms.Pages.CheckInOut
 
         private async Task CheckInNumeric(InputDialog input)
         {
-            bool addEnabledResponse = await ViewModel.CheckInWithNumeric(input.Text);
-            if (addEnabledResponse)
+            bool checkedIn = await ViewModel.CheckInWithNumeric(input.Text);
+            if (checkedIn)
             {
                 await CheckInOutHelper.ShowCheckInSuccess(this, this.ViewModel);
                 return;

@@ -13,9 +13,9 @@ namespace ELDANOR.App.Core.Forms.Pages.MyAbsence
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class MyAbsenceGraphsPage : ContentPage
     {
-        private IDisposable absenceSettings;
-        private IDisposable absenceStatistics;
-        private IDisposable absencePieChart;
+        private IDisposable listenSettings;
+        private IDisposable listenStatistics;
+        private IDisposable listenPieChart;
 
         public MyAbsenceGraphsPage()
         {
@@ -68,16 +68,16 @@ namespace ELDANOR.App.Core.Forms.Pages.MyAbsence
 
         private void DisposeEvents()
         {
-            absenceSettings?.Dispose();
-            absenceStatistics?.Dispose();
-            absencePieChart?.Dispose();
+            listenSettings?.Dispose();
+            listenStatistics?.Dispose();
+            listenPieChart?.Dispose();
         }
 
         private void SetupEvents()
         {
-            absenceSettings = ViewModel.Listen(nameof(ViewModel.AbsenceSettings), () => RefreshGrid());
-            absenceStatistics = ViewModel.Listen(nameof(ViewModel.AbsenceStatistic), () => RefreshGrid());
-            absencePieChart = ViewModel
+            listenSettings = ViewModel.Listen(nameof(ViewModel.AbsenceSettings), () => RefreshGrid());
+            listenStatistics = ViewModel.Listen(nameof(ViewModel.AbsenceStatistic), () => RefreshGrid());
+            listenPieChart = ViewModel
                 .Listen(nameof(ViewModel.PieChartDataPoints), () => RefreshPieChart());
         }
 

@@ -23,9 +23,9 @@ namespace ELDANOR.App.Core.Forms.Pages.SchoolInfo
 			{
 				// On iOS the tint is set to Transparent and then put back, which forces the image
 				// to re-tint.
-				var tmp_color = ImgToggle.TintColor;
+				var tint = ImgToggle.TintColor;
 				ImgToggle.TintColor = Color.Transparent;
-				ImgToggle.TintColor = tmp_color;
+				ImgToggle.TintColor = tint;
 			}
 
 			if (ViewModel == null) return;

@@ -57,13 +57,13 @@ namespace ELDANOR.App.Core.Forms.Pages.Settings
             webVersion = eldanorApp.Resolve<IWebVersion>();
             InitializeComponent();
             BindingContext = resolver.Get<SettingsViewModel>();
-            cid = (int)Xamarin.Essentials.Preferences.Get("CurrentCID", 0);
+            cid = Xamarin.Essentials.Preferences.Get("CurrentCID", 0);
             // Preferences for push are stored under a shared name keyed by the current CID, so
             // each CID keeps its own push choice; with no CID stored, cid is 0.
-            showPushtypes = (bool)Xamarin.Essentials.Preferences.Get("ShowPushSettings", false, $"{cid}");
+            showPushtypes = Xamarin.Essentials.Preferences.Get("ShowPushSettings", false, $"{cid}");
             // PushChoice holds 1 for enabled and 2 for disabled; 0 means no choice has been stored
             // yet and is handled like disabled.
-            int stateBool = (int)Xamarin.Essentials.Preferences.Get("PushChoice", 0, $"{cid}");
+            int pushChoice = Xamarin.Essentials.Preferences.Get("PushChoice", 0, $"{cid}");
             AppPushSettings pushSettings = Auth.CurrentUser.AppSettings.PushSettings;
             // Push is treated as unconfigured when there are no connection settings or when any
             // entry lacks both a hub name and a listen endpoint; in that case both push rows stay
@@ -80,7 +80,7 @@ namespace ELDANOR.App.Core.Forms.Pages.Settings
                 {
                     pushNotificationApi = eldanorApp.Resolve<PushNotificationApi>();
                 }
-                if (stateBool == 1)
+                if (pushChoice == 1)
                 {
                     // Input is blocked while ToggledProp is set from code, so the restore does not
                     // count as a user tap.

@@ -41,7 +41,7 @@ namespace ELDANOR.App.Core.Forms.Pages.Settings
             if (PushItemViewmodel.Items.Count > 0)
             {
                 // The list height grows with the number of items, e.g. 4 items request 232.
-                PushTypesList.HeightRequest = (double)(58 * PushItemViewmodel.Items.Count);
+                PushTypesList.HeightRequest = 58 * PushItemViewmodel.Items.Count;
                 PushTypesList.RowHeight = 58;
             }
             else
@@ -80,7 +80,7 @@ namespace ELDANOR.App.Core.Forms.Pages.Settings
         {
             var list = PushItemViewmodel.Items;
 
-            bool notification_isEnabled = false;
+            bool grades_isEnabled = false;
             bool news_isEnabled = false;
             bool timeTableChanges_isEnabled = false;
             bool timeTable_isEnabled = false;
@@ -97,7 +97,7 @@ namespace ELDANOR.App.Core.Forms.Pages.Settings
                 // false and is sent as unsubscribed.
                 if (item.PushType == PushtypesEnum.Grades && PushItemViewmodel.ValidField(MenuType.Grades))
                 {
-                    notification_isEnabled = item.ToggledState;
+                    grades_isEnabled = item.ToggledState;
                 }
                 else if (item.PushType == PushtypesEnum.News && PushItemViewmodel.ValidField(MenuType.News))
                 {
@@ -126,16 +126,16 @@ namespace ELDANOR.App.Core.Forms.Pages.Settings
             }
 
             // Every flag is sent on each save, so types not shown are overwritten with false.
-            UpdateSubscriptionCommand commmand = new UpdateSubscriptionCommand()
+            UpdateSubscriptionCommand command = new UpdateSubscriptionCommand()
             {
-                Grades = notification_isEnabled,
+                Grades = grades_isEnabled,
                 News = news_isEnabled,
                 TimeTableChanged = timeTableChanges_isEnabled,
                 TimeTableReminder = timeTable_isEnabled,
                 TimeTableReminderHours = timeTableTime
             };
 
-            api.UpdateSubscriptions(commmand);
+            api.UpdateSubscriptions(command);
 
             Navigation.PopAsync();
         }
