@@ -53,8 +53,7 @@ namespace ELDANOR.App.Core.Services
 
         public async Task<bool> HasLocalCollection()
         {
-            var exists = await fileManager.ExistsFile("Menu.JSON");
-            return exists ? true : false;
+            return await fileManager.ExistsFile("Menu.JSON");
         }
 
         private static IEnumerable<MenuType> ConvertNamesToEnum(IEnumerable<string> names)

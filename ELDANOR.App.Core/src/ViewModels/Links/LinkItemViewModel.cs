@@ -53,14 +53,13 @@ namespace ELDANOR.App.Core.ViewModels.Links
 
             // Download exceptions are not caught here and reach the caller.
             var bytes = await ImageDownloader.GetImageBytes(authService, PicturePath);
-            var result = bytes;
 
             // An invalid image leaves the previous PictureSource in place.
-            if (ImageHelper.IsImageValid(result))
+            if (ImageHelper.IsImageValid(bytes))
             {
                 // The factory creates a new stream over the same bytes on every call, so the image
                 // can be read again.
-                PictureSource = ImageSource.FromStream(() => new MemoryStream(result));
+                PictureSource = ImageSource.FromStream(() => new MemoryStream(bytes));
             }
         }
     }

@@ -3,7 +3,7 @@ using Xamarin.Forms.Xaml;
 using System.Threading.Tasks;
 using static ELDANOR.Data.Api.API.AzureApi;
 using ELDANOR.App.Core.Interfaces;
-using MWC = ELDANOR.App.Core.Forms.Pages.ChangePassword;
+using ELDANOR.App.Core.Forms.Pages.ChangePassword;
 using ELDANOR.App.Core.Events;
 using ELDANOR.App.Core.Events.Commands;
 using ELDANOR.App.Core.ViewModels.TargetSchool;
@@ -79,7 +79,7 @@ namespace ELDANOR.App.Core.Forms.Pages.TargetSchool
                             eventAggregator.SendMessage<LoginCommand>();
                             return;
                         case LoginViewModel.LoginResult.ChangePassword:
-                            await Navigation.PushAsync(resolver.Get<MWC.ChangePasswordPage>());
+                            await Navigation.PushAsync(resolver.Get<ChangePasswordPage>());
                             return;
                     }
 
