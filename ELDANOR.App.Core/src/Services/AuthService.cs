@@ -73,7 +73,7 @@ namespace ELDANOR.App.Core.Services
             var jsonLogin = "";
             try
             {
-                jsonLogin = await fileManager.ReadFromFile("Login.JSON");
+                jsonLogin = await fileManager.ReadFromFile(FilePaths.FileNameLogin);
             }
             catch (NullReferenceException)
             {
@@ -335,7 +335,7 @@ namespace ELDANOR.App.Core.Services
         /// <summary>
         /// Because this is async void, callers cannot await the write or observe its failures.
         /// </summary>
-        public async void SaveLogin() => await fileManager.SaveFile(CurrentUser, "Login.JSON");
+        public async void SaveLogin() => await fileManager.SaveFile(CurrentUser, FilePaths.FileNameLogin);
 
         #endregion
 

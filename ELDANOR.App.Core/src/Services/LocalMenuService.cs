@@ -33,7 +33,7 @@ namespace ELDANOR.App.Core.Services
 
         private async Task<MenuType[]> GetNewItems()
         {
-            var fileContents = await fileManager.ReadFromFile("Menu.JSON");
+            var fileContents = await fileManager.ReadFromFile(FilePaths.FileNameMenu);
 
             return string.IsNullOrEmpty(fileContents)
                     ? null
@@ -45,7 +45,7 @@ namespace ELDANOR.App.Core.Services
             // Names are stored rather than numbers, so the saved file does not depend on the
             // enum's numeric values.
             var itemsToSave = menuItems.Select(i => i.ToString("G")).ToList();
-            await fileManager.SaveFile(itemsToSave, "Menu.JSON");
+            await fileManager.SaveFile(itemsToSave, FilePaths.FileNameMenu);
             // The cache is updated only after the save completes, so a failed save leaves the
             // previous list in memory.
             items = menuItems;
@@ -53,7 +53,7 @@ namespace ELDANOR.App.Core.Services
 
         public async Task<bool> HasLocalCollection()
         {
-            return await fileManager.ExistsFile("Menu.JSON");
+            return await fileManager.ExistsFile(FilePaths.FileNameMenu);
         }
 
         private static IEnumerable<MenuType> ConvertNamesToEnum(IEnumerable<string> names)

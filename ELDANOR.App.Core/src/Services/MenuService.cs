@@ -27,6 +27,7 @@ using ELDANOR.App.Core.Interfaces.Services;
 using ELDANOR.App.Core.ViewModels.Menu;
 using static ELDANOR.Common.App;
 using ELDANOR.Data.Models;
+using MaterialDesign;
 using Xamarin.Essentials;
 
 namespace ELDANOR.App.Core.Services
@@ -72,14 +73,14 @@ namespace ELDANOR.App.Core.Services
 
             listItems.Add(new MenuWrapper(translator,
                                           "MenuSettings",
-                                          "\uE8B8",
+                                          MaterialDesignIcons.Settings,
                                           typeof(SettingsPage),
                                           null));
 
             // Log-out has no page type and no menu type; both are passed as null.
             listItems.Add(new MenuWrapper(translator,
                                           "MenuLogOut",
-                                          "\uE9BA",
+                                          MaterialDesignIcons.Logout,
                                           null,
                                           null));
 
@@ -201,43 +202,43 @@ namespace ELDANOR.App.Core.Services
             switch (type)
             {
                 case MenuType.News:
-                    return "\uE0E5";
+                    return MaterialDesignIcons.RssFeed;
                 case MenuType.Grades:
-                    return "\uE8D0";
+                    return MaterialDesignIcons.Stars;
                 case MenuType.Timetable:
-                    return "\uE8DF";
+                    return MaterialDesignIcons.Today;
                 case MenuType.Homework:
-                    return "\uE242";
+                    return MaterialDesignIcons.FormatListNumbered;
                 case MenuType.AbsenceRegistration:
-                    return "\uE896";
+                    return MaterialDesignIcons.List;
                 case MenuType.StudentCard:
-                    return "\uEA67";
+                    return MaterialDesignIcons.Badge;
                 case MenuType.EmployeeCard:
-                    return "\uEA67";
+                    return MaterialDesignIcons.Badge;
                 case MenuType.Parking:
-                    return "\uE54F";
+                    return MaterialDesignIcons.LocalParking;
                 case MenuType.UserInformation:
-                    return "\uE853";
+                    return MaterialDesignIcons.AccountCircle;
                 case MenuType.AbsenceUserStatistic:
-                    return "\uF0C5";
+                    return MaterialDesignIcons.FactCheck;
                 case MenuType.LinkCollection:
-                    return "\uE157";
+                    return MaterialDesignIcons.Link;
                 case MenuType.SmsSend:
-                    return "\uE0D8";
+                    return MaterialDesignIcons.Textsms;
                 case MenuType.ChangePassword:
-                    return "\uE898";
+                    return MaterialDesignIcons.LockOpen;
                 case MenuType.ReportAbsence:
-                    return "\uF220";
+                    return MaterialDesignIcons.Sick;
                 case MenuType.SchoolInformation:
-                    return "\uE88E";
+                    return MaterialDesignIcons.Info;
                 case MenuType.SmsAlert:
-                    return "\uE002";
+                    return MaterialDesignIcons.Warning;
                 case MenuType.Vouchers:
-                    return "\uE638";
+                    return MaterialDesignIcons.ConfirmationNumber;
                 case MenuType.Lending:
-                    return "\uE865";
+                    return MaterialDesignIcons.Book;
                 case MenuType.QrAttendance:
-                    return "\uEB4F";
+                    return MaterialDesignIcons.MeetingRoom;
             }
 
             throw new ArgumentOutOfRangeException(nameof(type), type, null);

@@ -60,19 +60,16 @@ namespace ELDANOR.App.Core.Forms.Pages.Absence
             ViewModel.LegendStatus = absenceStatus;
         }
 
-        /// <summary>
-        /// These codes are cast to AbsenceStatusEnum and must match its values.
-        /// </summary>
         private async void BtnMarkAllPresent_OnTapped(object sender, EventArgs e) =>
-            await MarkAllAndPop(0);
+            await MarkAllAndPop(AbsenceStatusEnum.Attended);
         private async void BtnMarkAllLate_OnTapped(object sender, EventArgs e) =>
-            await MarkAllAndPop(1);
+            await MarkAllAndPop(AbsenceStatusEnum.TooLate);
         private async void BtnMarkAllLegal_OnTapped(object sender, EventArgs e) =>
-            await MarkAllAndPop(2);
+            await MarkAllAndPop(AbsenceStatusEnum.ApprovedAbsence);
         private async void BtnMarkAllIllegal_OnTapped(object sender, EventArgs e) =>
-            await MarkAllAndPop(3);
+            await MarkAllAndPop(AbsenceStatusEnum.IllegalAbsence);
 
-        private async Task MarkAllAndPop(int absenceStatus)
+        private async Task MarkAllAndPop(AbsenceStatusEnum absenceStatus)
         {
             // Confirmation is asked only when students' statuses differ. Cancelling leaves
             // statuses and navigation untouched.
@@ -82,7 +79,7 @@ namespace ELDANOR.App.Core.Forms.Pages.Absence
                     return;
             }
 
-            await ViewModel.ApplyStatusToAll((AbsenceStatusEnum) absenceStatus);
+            await ViewModel.ApplyStatusToAll(absenceStatus);
 
             // This skips the pop once the popup has left the stack, so no other page is closed.
             if (Navigation.NavigationStack.Contains(this))

@@ -316,7 +316,7 @@ namespace ELDANOR.App.Core.Forms.Pages.Settings
                         }
                         else
                         {
-                            Models.Login login = JsonConvert.DeserializeObject<Models.Login>(await fileManager.ReadFromFile("Login.JSON"));
+                            Models.Login login = JsonConvert.DeserializeObject<Models.Login>(await fileManager.ReadFromFile(FilePaths.FileNameLogin));
                             await deviceInfo.UpdatePushToken(login.AppSettings.PushSettings, Auth.Username);
                         }
 
@@ -343,7 +343,7 @@ namespace ELDANOR.App.Core.Forms.Pages.Settings
                         Xamarin.Essentials.Preferences.Set("PushChoice", 2, $"{cid}");
                         // The login file is read in both branches here, so a missing or unreadable
                         // file surfaces as a toast even on the new endpoint path.
-                        Models.Login login = JsonConvert.DeserializeObject<Models.Login>(await fileManager.ReadFromFile("Login.JSON"));
+                        Models.Login login = JsonConvert.DeserializeObject<Models.Login>(await fileManager.ReadFromFile(FilePaths.FileNameLogin));
                         if (webVersion.GreaterEldanorFrontendVersion(new DateTime(2022, 6, 20), 1))
                         {
                             //new api endpoint
