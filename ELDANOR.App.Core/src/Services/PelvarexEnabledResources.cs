@@ -116,9 +116,9 @@ namespace ELDANOR.App.Core.Services
             this.LoginBackground = await this.LoadDefault(LoginBackgroundFilename);
             this.MenuBackground = await this.LoadDefault(MenuBackgroundFilename);
 
-            var md5Content = await this.FetchDateTable();
+            var lastChanged = await this.FetchDateTable();
 
-            var results = await Task.WhenAll(this.FetchLogo(uri, md5Content, LogoFilename), this.FetchLoginBg(uri, md5Content, LoginBackgroundFilename), this.FetchMenuBg(uri, md5Content, MenuBackgroundFilename));
+            var results = await Task.WhenAll(this.FetchLogo(uri, lastChanged, LogoFilename), this.FetchLoginBg(uri, lastChanged, LoginBackgroundFilename), this.FetchMenuBg(uri, lastChanged, MenuBackgroundFilename));
             // On any failure the version file is deleted and initialized is reset, so the next
             // call retries and, with every version back at 0, requests all three images again.
             // Images already saved stay on disk.
@@ -130,7 +130,7 @@ namespace ELDANOR.App.Core.Services
                 return false;
             }
 
-            await this.SaveDateTable(md5Content);
+            await this.SaveDateTable(lastChanged);
             return true;
         }
 
@@ -138,7 +138,7 @@ namespace ELDANOR.App.Core.Services
         {
             try
             {
-                await this.FetchAndReplaceHash(lastChanged, uri + "api/Login/GetAppLogo", LogoFilename, s => this.Logo = s, fileName);
+                await this.FetchIfChanged(lastChanged, uri + "api/Login/GetAppLogo", LogoFilename, s => this.Logo = s, fileName);
                 return true;
             }
             catch (Exception e)
@@ -152,7 +152,7 @@ namespace ELDANOR.App.Core.Services
         {
             try
             {
-                await this.FetchAndReplaceHash(lastChanged, uri + "api/Login/GetAppLoginBackground", LoginBackgroundFilename, s => this.LoginBackground = s, fileName);
+                await this.FetchIfChanged(lastChanged, uri + "api/Login/GetAppLoginBackground", LoginBackgroundFilename, s => this.LoginBackground = s, fileName);
                 return true;
             }
             catch (Exception e)
@@ -166,7 +166,7 @@ namespace ELDANOR.App.Core.Services
         {
             try
             {
-                await this.FetchAndReplaceHash(lastChanged, uri + "api/Login/GetAppMenuBackground", MenuBackgroundFilename, s => this.MenuBackground = s, fileName);
+                await this.FetchIfChanged(lastChanged, uri + "api/Login/GetAppMenuBackground", MenuBackgroundFilename, s => this.MenuBackground = s, fileName);
                 return true;
             }
             catch (Exception e)
@@ -176,14 +176,14 @@ namespace ELDANOR.App.Core.Services
             }
         }
 
-        private async Task FetchAndReplaceHash(Dictionary<string, int> lastChanged, string downloadUri, string imageFileName, Action<ImageSource> setImageSource, string fileName)
+        private async Task FetchIfChanged(Dictionary<string, int> lastChanged, string downloadUri, string imageFileName, Action<ImageSource> setImageSource, string fileName)
         {
             // The indexer throws if a table read from disk lacks this key. The Fetch* wrapper
             // catches that and reports failure, which discards the table.
-            var oldHash = lastChanged[imageFileName];
+            var knownVersion = lastChanged[imageFileName];
 
-            var fileSvr = await ImageDownloader.GetLastChangedImage(downloadUri, oldHash);
-            var imageBytes = fileSvr.Item2;
+            var download = await ImageDownloader.GetLastChangedImage(downloadUri, knownVersion);
+            var imageBytes = download.Item2;
             // Null or empty bytes mean there is nothing newer, so the cached image and file are
             // kept.
             if (imageBytes != null && imageBytes.Length != 0) // exists and changed
@@ -205,10 +205,10 @@ namespace ELDANOR.App.Core.Services
             }
 
             // A version of 0 or less from the server leaves the stored one unchanged.
-            if (fileSvr.Item1 > 0)
+            if (download.Item1 > 0)
             {
-                //store hash
-                lastChanged[imageFileName] = fileSvr.Item1;
+                //store version
+                lastChanged[imageFileName] = download.Item1;
             }
         }
 
@@ -217,33 +217,33 @@ namespace ELDANOR.App.Core.Services
             var localF = await this.localFolder.Value;
             // OpenIfExists creates an empty file when none exists, so both the delete and the
             // write below always have a file to work on.
-            IFile mdFile = await localF.CreateFileAsync(LastChangedFilename, CreationCollisionOption.OpenIfExists);
+            IFile versionFile = await localF.CreateFileAsync(LastChangedFilename, CreationCollisionOption.OpenIfExists);
 
             if (lastChanged == null)
             {
-                if (mdFile != null)
+                if (versionFile != null)
                 {
-                    await mdFile.DeleteAsync();
+                    await versionFile.DeleteAsync();
                 }
                 return;
             }
             string serializedObject = JsonConvert.SerializeObject(lastChanged);
 
-            await mdFile.WriteAllTextAsync(serializedObject);
+            await versionFile.WriteAllTextAsync(serializedObject);
         }
 
         private async Task<Dictionary<string, int>> FetchDateTable()
         {
             var localF = await this.localFolder.Value;
-            IFile mdFile = await localF.CreateFileAsync(LastChangedFilename, CreationCollisionOption.OpenIfExists);
+            IFile versionFile = await localF.CreateFileAsync(LastChangedFilename, CreationCollisionOption.OpenIfExists);
 
-            var mdContent = await mdFile.ReadAllTextAsync();
+            var json = await versionFile.ReadAllTextAsync();
 
             // An empty file yields an all-zero table, so every image is requested as if never
             // fetched.
-            if (!string.IsNullOrEmpty(mdContent))
+            if (!string.IsNullOrEmpty(json))
             {
-                return JsonConvert.DeserializeObject<Dictionary<string, int>>(mdContent);
+                return JsonConvert.DeserializeObject<Dictionary<string, int>>(json);
             }
             else
             {
