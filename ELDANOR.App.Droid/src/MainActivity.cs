@@ -198,7 +198,7 @@ namespace ELDANOR.App.Droid
                 var color = isPrimaryColorBright ? Color.Black : Color.White;
                 // BlendModeColorFilter exists only from API 29; older versions use the PorterDuff
                 // overload.
-                if ((int)Build.VERSION.SdkInt >= 29)
+                if (Build.VERSION.SdkInt >= BuildVersionCodes.Q)
                 {
                     toolbar.NavigationIcon?.SetColorFilter(new BlendModeColorFilter(color.ToAndroid(), BlendMode.SrcAtop));
                 }
@@ -226,7 +226,7 @@ namespace ELDANOR.App.Droid
         private void CreateNotificationChannel()
         {
             // Notification channels exist only from API 26; earlier versions post without one.
-            if ((int)Build.VERSION.SdkInt >= 26)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.O)
             {
                 var channelID = "EldanorAppNotifyChannel";
                 var channelName = channelID;
