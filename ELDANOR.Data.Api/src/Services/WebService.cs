@@ -38,8 +38,7 @@ namespace ELDANOR.Data.Api.Services
         public Task<EldanorJsonResponse> GetEldanorVersion()
         {
             var service = new EldanorGetRequest(About.GetEldanorVersion);
-            var task = this.RunApiRequest(service);
-            return task;
+            return this.RunApiRequest(service);
         }
 
         /// <summary>
@@ -190,8 +189,7 @@ namespace ELDANOR.Data.Api.Services
         public async Task<EldanorRawResponse> GetLogin(params BaseHandler[] handlers)
         {
             var request = new EldanorGetRequest(Login.GetLogin);
-            var result = await this.HandleRequest(handlers, request);
-            return result;
+            return await this.HandleRequest(handlers, request);
         }
 
         /// <summary>
@@ -710,8 +708,7 @@ namespace ELDANOR.Data.Api.Services
             {
                 Payload = new PayloadData { UrlParameters = { new UrlParameter("activities", Newtonsoft.Json.JsonConvert.SerializeObject(activities)) } }
             };
-            var task = this.RunApiRequest(service);
-            return task;
+            return this.RunApiRequest(service);
         }
 
         public Task<EldanorJsonResponse> SendSmsTextMessage(SmsSendItem item, string language)
@@ -724,8 +721,7 @@ namespace ELDANOR.Data.Api.Services
                     UrlParameters = new List<UrlParameter> { new UrlParameter("language", language) }
                 }
             };
-            var task = this.RunApiRequest(service);
-            return task;
+            return this.RunApiRequest(service);
         }
 
         public Task<EldanorJsonResponse> GetSmsTemplates()
@@ -802,8 +798,7 @@ namespace ELDANOR.Data.Api.Services
             request.XUMSVersion = handler.Version;
             request.Payload = handler.Payload;
 
-            var response = await this.webApi.RunRequest(request);
-            var res = response;
+            var res = await this.webApi.RunRequest(request);
 
 
             // A 505 reply names the one version the server accepts; the request is retried once
@@ -823,8 +818,7 @@ namespace ELDANOR.Data.Api.Services
                     request.Payload = supported.Payload;
                     request.XUMSVersion = supported.Version;
 
-                    response = await this.webApi.RunRequest(request);
-                    res = response;
+                    res = await this.webApi.RunRequest(request);
 
                     // If still not supported, then that's bad
                     if (res.StatusCode == HttpStatusCode.HttpVersionNotSupported)
@@ -875,8 +869,7 @@ namespace ELDANOR.Data.Api.Services
                             request.XUMSVersion = handler.Version;
                             request.Payload = handler.Payload;
 
-                            response = await this.webApi.RunRequest(request);
-                            res = response;
+                            res = await this.webApi.RunRequest(request);
                         }
                     }
 
