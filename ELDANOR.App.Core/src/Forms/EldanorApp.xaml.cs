@@ -459,8 +459,7 @@ namespace ELDANOR.App.Core.Forms
             this.kernel.Bind<IGradesApi>().To<FakeGradesApi>().InSingletonScope();
 
             // The fake login API is returned so the auth service can sign in against sample data.
-            var api = this.kernel.Get<ILoginApi>();
-            return api;
+            return this.kernel.Get<ILoginApi>();
         }
 
         private void ShowActivePage()

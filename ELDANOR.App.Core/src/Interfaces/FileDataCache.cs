@@ -32,15 +32,15 @@ namespace ELDANOR.App.Core.Interfaces
             using (await cachedFile.Open())
             {
                 // Dictionary keys are dropped; only the values and the expiry are stored.
-                var c = new FileCache<T>
+                var cache = new FileCache<T>
                         {
                             Expiration = expiration,
                             Items = items.Select(p => p.Value).ToArray()
                         };
 
-                var txtC = JsonConvert.SerializeObject(c);
+                var json = JsonConvert.SerializeObject(cache);
 
-                await cachedFile.File.WriteAllTextAsync(txtC);
+                await cachedFile.File.WriteAllTextAsync(json);
             }
         }
 

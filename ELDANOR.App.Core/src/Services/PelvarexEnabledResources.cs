@@ -292,8 +292,7 @@ namespace ELDANOR.App.Core.Services
             // again.
             await this.SaveDateTable(null);
 
-            var foldertask = await this.localFolder.Value;
-            var folder = foldertask;
+            var folder = await this.localFolder.Value;
             // The three deletions run concurrently, and files that are absent are skipped.
             await Task.WhenAll((new [] { LogoFilename, LoginBackgroundFilename, MenuBackgroundFilename }).Select(async filename =>
             {

@@ -98,8 +98,7 @@ namespace ELDANOR.Data.Api.API
                 .Method(HttpMethod.Get)
                 .ResourceUri(Routes.UserInfo.GetUserInfoSettings);
 
-               var responseObject = await ExecuteAndHandleRequest<UserInfoSettings>(requestBuilder);
-               return responseObject;
+               return await ExecuteAndHandleRequest<UserInfoSettings>(requestBuilder);
 
            });
         }

@@ -138,8 +138,8 @@ namespace ELDANOR.App.Core.Forms.Pages.Main
                 return;
             }
 
-            var res = await vm.CheckInWithQr(cleanCode);
-            if (res == false)
+            var checkedIn = await vm.CheckInWithQr(cleanCode);
+            if (checkedIn == false)
             {
                 await CheckInOutHelper.ShowCheckInFailed(this, vm);
             }
