@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using ELDANOR;
 using ELDANOR.Data.Models;
 using ELDANOR.Data.Models.Lending;
@@ -28,11 +29,8 @@ namespace Server
                 var plates = store.ParkingPlates(SchoolOf(http), UserOf(http), placeId, system);
                 return plates == null ? Error(ELDANORExceptionCode.NotFound) : Json(plates);
             });
-            secured.MapPost("/Parking/CreateRegistration", async (HttpContext http) =>
-            {
-                var code = store.AddPlate(SchoolOf(http), UserOf(http), await ReadEncoded<CreateLicensePlateCommand>(http.Request));
-                return code == null ? Results.Ok() : Error(code.Value);
-            });
+            secured.MapPost("/Parking/CreateRegistration", async Task<IResult> (HttpContext http) =>
+                Reply(store.AddPlate(SchoolOf(http), UserOf(http), await ReadEncoded<CreateLicensePlateCommand>(http.Request))));
             secured.MapPost("/Parking/DeleteRegistration", async (HttpContext http) =>
             {
                 var command = await ReadEncoded<DeleteLicensePlateCommand>(http.Request);
@@ -152,9 +150,9 @@ namespace Server
 
         /// <summary>
         /// Adds a plate (without spaces, in capitals, 3 to 30 characters) to one of the user's
-        /// places; null when added, else the code of the refusal.
+        /// places.
         /// </summary>
-        public ELDANORExceptionCode? AddPlate(SchoolData school, UserData user, CreateLicensePlateCommand command)
+        public ELDANORExceptionCode AddPlate(SchoolData school, UserData user, CreateLicensePlateCommand command)
         {
             var place = PlacesOf(school, user).FirstOrDefault(p => p.ID == command?.PlaceId && p.System == command.System);
             if (place == null)
@@ -171,7 +169,7 @@ namespace Server
                     return ELDANORExceptionCode.ThresholdExceeded;
                 var id = school.Users.SelectMany(u => u.ParkingPlates).Select(p => p.ID).DefaultIfEmpty(0).Max() + 1;
                 user.ParkingPlates.Add(new PlateData { ID = id, PlaceID = place.ID, LicensePlate = text, WhenCreated = DateTime.Now });
-                return null;
+                return ELDANORExceptionCode.Success;
             }
         }
 

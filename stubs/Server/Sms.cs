@@ -86,7 +86,7 @@ namespace Server
                 return null;
             lock (gate)
             {
-                return activities.SelectMany(a => school.Users.Where(u => u.UserTypes.Contains(1) && u.Courses.Any(c => c.Activity == a)).Select(u => new SmsUserItem
+                return activities.SelectMany(a => school.Users.Where(u => IsStudent(u) && u.Courses.Any(c => c.Activity == a)).Select(u => new SmsUserItem
                 {
                     DisplayName = u.Info.FirstName + " " + u.Info.LastName, Login = u.Username, Domain = u.Info.Domain, Type = "Student", Activity = a,
                     MobilePhone = u.Info.PrivateMobilePhone ?? u.Info.MobilePhone, Email = u.Info.PrivateMail, NeverReceiveSms = u.Info.NeverReceiveSms

@@ -354,9 +354,7 @@ namespace Server
 
         private static TimetableItem TimetableItem(LessonData lesson, UserData user)
         {
-            var day = DateTime.Today.AddDays(lesson.DayOffset);
-            var start = day.Add(TimeSpan.Parse(lesson.Start, CultureInfo.InvariantCulture));
-            var end = day.Add(TimeSpan.Parse(lesson.End, CultureInfo.InvariantCulture));
+            var (start, end) = Times(lesson);
             user.Comments.TryGetValue(lesson.Id, out var comment);
             return new TimetableItem
             {
