@@ -31,15 +31,8 @@ namespace ELDANOR.App.Core.Forms.Pages.MyAbsence
         {
             base.OnAppearing();
 
-            DisposeEvents();
-
-            if (ViewModel == null)
-                return;
-
-            SetupEvents();
-
-            RefreshGrid();
-            RefreshPieChart();
+            // The listeners dropped in OnDisappearing are set up again.
+            ListenToViewModel();
         }
 
         protected override void OnDisappearing()
@@ -55,6 +48,11 @@ namespace ELDANOR.App.Core.Forms.Pages.MyAbsence
 
             // Drops the listeners on the previous view model before subscribing to the new one;
             // otherwise the old one keeps refreshing this page.
+            ListenToViewModel();
+        }
+
+        private void ListenToViewModel()
+        {
             DisposeEvents();
 
             if (ViewModel == null)
