@@ -35,11 +35,12 @@ namespace Server
             secured.MapGet("/Vouchers/GetVouchers", (HttpContext http) => Json(store.Vouchers(UserOf(http))));
 
             secured.MapGet("/Password/GetChangePasswordSettings", (HttpContext http) => Json(new Settings { ResetPasswordPolicyDescription = SchoolOf(http).PasswordRule?.Description ?? "" }));
-            // Every value comes base64url in the query.
-            secured.MapPost("/Password/ChangePassword", (string username, string oldPassword, string newPassword, string repeatNewPassword, HttpContext http) =>
+            // The username comes base64url in the query, the passwords in the body's JSON.
+            secured.MapPost("/Password/ChangePassword", async (string username, HttpContext http) =>
             {
-                string Decode(string value) => Base64UrlEncoder.Decode(value ?? "");
-                return Reply(store.ChangePassword(SchoolOf(http), UserOf(http), Decode(username), Decode(oldPassword), Decode(newPassword), Decode(repeatNewPassword)));
+                var passwords = await ReadEncoded<Dictionary<string, string>>(http.Request);
+                string Password(string name) => passwords?.GetValueOrDefault(name) ?? "";
+                return Reply(store.ChangePassword(SchoolOf(http), UserOf(http), Base64UrlEncoder.Decode(username ?? ""), Password("oldPassword"), Password("newPassword"), Password("repeatNewPassword")));
             });
         }
     }

@@ -50,6 +50,19 @@ namespace ELDANOR.Tests
         }
 
         [Fact]
+        public async Task A_password_change_posts_the_passwords_in_the_body_and_not_in_the_address()
+        {
+            using var server = new Listener().Reply(200, "");
+
+            await new PasswordApi(new Config { BaseUrl = server.Url }, null, null).PasswordReset("da", "gammel1", "ny2", "ny2");
+
+            var request = server.Requests[0];
+            var body = JObject.Parse(Base64UrlEncoder.Decode(request.Body));
+            Assert.Equal("/api/Password/ChangePassword?username=YW5uYQ&language=ZGE", request.PathAndQuery);
+            Assert.Equal(("gammel1", "ny2", "ny2"), ((string)body["oldPassword"], (string)body["newPassword"], (string)body["repeatNewPassword"]));
+        }
+
+        [Fact]
         public async Task The_demo_token_names_the_user_as_employee_and_student()
         {
             var login = await new FakeLoginApi().Authenticate(null);

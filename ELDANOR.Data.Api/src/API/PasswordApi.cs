@@ -35,16 +35,11 @@ namespace ELDANOR.Data.Api.API
 
         public async Task PasswordReset(string language, string oldPassword, string newPassword, string repeatNewPassword)
         {
-            RequestBuilder requestBuilder = new RequestBuilder()
-                    .Method(HttpMethod.Post)
-                    .ResourceUri(Routes.Password.ChangePassword)
+            RequestBuilder requestBuilder = PostJson(Routes.Password.ChangePassword, new { oldPassword, newPassword, repeatNewPassword })
                     .AddQueries(new[]
                     {
                             new KeyValuePair<string, object>("username", Base64UrlEncoder.Encode(config.Username)),
                             new KeyValuePair<string, object>("language", Base64UrlEncoder.Encode(language)),
-                            new KeyValuePair<string, object>("oldPassword", Base64UrlEncoder.Encode(oldPassword)),
-                            new KeyValuePair<string, object>("newPassword", Base64UrlEncoder.Encode(newPassword)),
-                            new KeyValuePair<string, object>("repeatNewPassword", Base64UrlEncoder.Encode(repeatNewPassword)),
                     });
 
 

@@ -542,12 +542,9 @@ namespace ELDANOR.Data.Api.Services
             {
                 Payload = new PayloadData
                 {
+                    Body = Newtonsoft.Json.JsonConvert.SerializeObject(new { oldPassword, newPassword, repeatNewPassword }),
                     UrlParameters = {
-                        new UrlParameter("language", language),
-                        new UrlParameter("oldPassword", oldPassword),
-                        new UrlParameter("newPassword", newPassword),
-                        new UrlParameter("repeatNewPassword",
-                        repeatNewPassword) }
+                        new UrlParameter("language", language) }
                 }
             };
 
